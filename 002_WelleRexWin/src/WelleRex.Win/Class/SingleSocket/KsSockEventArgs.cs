@@ -1,0 +1,21 @@
+using System.Net.Sockets;
+
+namespace WelleRex
+{
+    public enum KsSockEventType
+    {
+        Error,
+        Accept,
+        Receive,
+        Send,
+        Dispose,
+        Listener,
+    }
+
+    public enum KsSockErrorType
+    {
+        None,
+        WinSock,
+        KsSock,
+    }
+}

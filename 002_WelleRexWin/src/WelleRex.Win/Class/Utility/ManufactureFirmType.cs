@@ -1,0 +1,13 @@
+namespace WelleRex
+{
+    public enum ManufactureFirmType
+    {
+        NORVERIX,
+        SCSPRO,
+        SCSPRO_KSR,
+        TITENG_TTM,
+        TITENG_TDR,
+        UNSUPPORTED,
+        KNF,
+    }
+}

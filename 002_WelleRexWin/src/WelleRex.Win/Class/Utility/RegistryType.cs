@@ -1,0 +1,11 @@
+namespace WelleRex
+{
+    public enum RegistryType
+    {
+        ClassesRoot,
+        CurrentUser,
+        LocalMachine,
+        Users,
+        CurrentConfig
+    }
+}

@@ -1,0 +1,13 @@
+namespace WelleRex
+{
+    public enum ApproveSort
+    {
+        Approve = 22,
+        Cancel,
+        KRW,
+        DCC,
+        NOCard,
+        QR,
+        ReCheck
+    }
+}

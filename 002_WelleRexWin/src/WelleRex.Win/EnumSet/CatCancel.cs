@@ -1,0 +1,9 @@
+namespace WelleRex
+{
+    public enum CatCancel
+    {
+        PayCancel = 29,
+        Error,
+        Etc
+    }
+}

@@ -1,0 +1,7 @@
+namespace WelleRex
+{
+    public enum DCCSelectEnum
+    {
+        KSP_6000S = 31,
+    }
+}

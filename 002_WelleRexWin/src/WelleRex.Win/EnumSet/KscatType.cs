@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+
+namespace WelleRex
+{
+    public enum KscatType
+    {
+        Standard,
+        KIOSK
+    }
+}

@@ -1,0 +1,15 @@
+namespace WelleRex
+{
+    public enum PaySort
+    {
+        Credit,
+        CashReceipt,
+        CashIC,
+        DCC,
+        Digital,
+        ZEROPAY,
+        ALIWECHAT,
+        BQ,
+        ETC,
+    }
+}

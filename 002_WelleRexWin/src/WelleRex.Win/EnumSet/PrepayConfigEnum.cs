@@ -1,0 +1,9 @@
+namespace WelleRex
+{
+    public enum PrepayConfigEnum
+    {
+        Deduction = 0,
+        Income = 1,
+        Customer = 2,
+    }
+}

@@ -1,0 +1,7 @@
+namespace WelleRex
+{
+    public enum QRReaderEnum
+    {
+        KSR_06 = 10,       // in
+    }
+}

@@ -1,0 +1,8 @@
+namespace WelleRex
+{
+    public enum SerialDataType
+    {
+        Hex,
+        Text
+    }
+}

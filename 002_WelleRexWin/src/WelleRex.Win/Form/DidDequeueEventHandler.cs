@@ -1,0 +1,4 @@
+namespace WelleRex
+{
+    public delegate void DidDequeueEventHandler<T>(object sender, DidDequeueEventArgs<T> e);
+}

@@ -1,0 +1,4 @@
+namespace WelleRex
+{
+    public delegate void DidEnqueueEventHandler<T>(object sender, DidEnqueueEventArgs<T> e);
+}

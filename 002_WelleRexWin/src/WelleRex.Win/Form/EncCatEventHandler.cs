@@ -1,0 +1,4 @@
+namespace WelleRex
+{
+    public delegate void EncCatEventHandler(EncCatManager sender, EncCatEventArgs args);
+}

@@ -1,0 +1,4 @@
+namespace WelleRex
+{
+    public delegate void EncMSREventHandler(EncMSRManager sender, EncMSREventArgs args);
+}

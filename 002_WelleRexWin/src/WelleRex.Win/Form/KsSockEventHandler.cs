@@ -1,0 +1,4 @@
+namespace WelleRex
+{
+    public delegate void KsSockEventHandler(object sender, KsSockEventArgs args);
+}

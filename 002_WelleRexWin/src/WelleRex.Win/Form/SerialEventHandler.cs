@@ -1,0 +1,6 @@
+using System.Windows.Forms;
+
+namespace WelleRex
+{
+    public delegate void SerialEventHandler(SerialEventArgs args);
+}
