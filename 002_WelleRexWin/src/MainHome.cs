@@ -23,7 +23,7 @@ namespace WelleRex
         {
             if (_adslCatManager != null)
             {
-                UtilApp.kscatLog(LogTag.TRANSACTION, $"ADSL용 EncCatManager 강제 해제 (포트: {KscatConfig.Instance.CatUseAdslPort})");
+                UtilApp.selmelorLog(LogTag.TRANSACTION, $"ADSL용 EncCatManager 강제 해제 (포트: {SelmelorConfig.Instance.CatUseAdslPort})");
 
                 if (TransactionViewModel.GetInstance()._ecsr == _adslCatManager)
                 {
@@ -41,7 +41,7 @@ namespace WelleRex
         /// <param name="e"></param>
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
-            UtilApp.kscatLog(LogTag.AGENT_MSG, "사용자 선택에 의한 프로그램종료");
+            UtilApp.selmelorLog(LogTag.AGENT_MSG, "사용자 선택에 의한 프로그램종료");
             
             // TrayIcon 제거
             this.icnWelleRex.Visible = false;
@@ -80,7 +80,7 @@ namespace WelleRex
 
         public void btnMainHome_Click(object sender, EventArgs e)
         {
-            UtilApp.kscatLog(LogTag.AGENT_MSG, "MainHome : btnMainHome 메인홈 버튼 클릭");
+            UtilApp.selmelorLog(LogTag.AGENT_MSG, "MainHome : btnMainHome 메인홈 버튼 클릭");
             categoryBarUI.MainHomeClickedUI();
             UIHelper.SetMainStatusInfo();
             if (_ksService != null)
@@ -145,7 +145,7 @@ namespace WelleRex
 
         public void btnMainOption_Click(object sender, EventArgs e)
         {
-            UtilApp.kscatLog(LogTag.AGENT_MSG, "MainHome : btnMainOption 설정 버튼 클릭");
+            UtilApp.selmelorLog(LogTag.AGENT_MSG, "MainHome : btnMainOption 설정 버튼 클릭");
 
             Close_ConfigApproval();
             Close_ConfigDevices();

@@ -11,11 +11,7 @@ using System.Management;
 using System.Threading.Tasks;
 using System.Web;
 using System.Windows.Forms;
-using WelleRex.Device;
 using C1.Win.C1Input;
-using WelleRex.Logger;
-using WelleRex.DataEntity;
-using WelleRex.Common;
 
 namespace WelleRex
 {

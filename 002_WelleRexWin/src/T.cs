@@ -755,7 +755,7 @@ namespace WelleRex
                                     }
                                     if (key == "cardno")
                                     {
-                                        if (data.Length == 366 || data.Length == 266 || (data.Length == 276 && KscatConfig.Instance.CatVersion != "V1")) { length = 0; continue; } //V2의 경우 해당 데이터 매칭하지 않음
+                                        if (data.Length == 366 || data.Length == 266 || (data.Length == 276 && SelmelorConfig.Instance.CatVersion != "V1")) { length = 0; continue; } //V2의 경우 해당 데이터 매칭하지 않음
                                         else
                                         {
                                             int i = 0;

@@ -34,7 +34,7 @@ namespace WelleRex
             int offset = 0;
             int retryCount = 0;
 
-            UtilApp.kscatLog(LogTag.AGENT_MSG, "XModem_SCSPro Send Start");
+            UtilApp.selmelorLog(LogTag.AGENT_MSG, "XModem_SCSPro Send Start");
             while (offset < firmwareData.Length)
             {
                 byte[] block = new byte[256];
@@ -67,7 +67,7 @@ namespace WelleRex
                 {
                     byte[] cancelPacket = new byte[] { 0xFF, 0xFF }; // Cancel 신호
                     _serialPort.Write(cancelPacket, 0, cancelPacket.Length);
-                    UtilApp.kscatLog(LogTag.ERROR1, $"Transmission failed after {5} attempts.");
+                    UtilApp.selmelorLog(LogTag.ERROR1, $"Transmission failed after {5} attempts.");
                     OnComplete?.Invoke(false);
                     return;
                 }
@@ -83,15 +83,15 @@ namespace WelleRex
                 if (WaitForAck()) // KNF
                 { 
                     OnComplete?.Invoke(true);
-                    UtilApp.kscatLog(LogTag.AGENT_MSG, "XModem_SCSPro KNF EOT Acknowledged. Transmission complete.");
+                    UtilApp.selmelorLog(LogTag.AGENT_MSG, "XModem_SCSPro KNF EOT Acknowledged. Transmission complete.");
                     return;
                 }
 
                 retryCount++;
-                UtilApp.kscatLog(LogTag.ERROR1, $"Retry {retryCount}: EOT not acknowledged.");
+                UtilApp.selmelorLog(LogTag.ERROR1, $"Retry {retryCount}: EOT not acknowledged.");
             }
 
-            UtilApp.kscatLog(LogTag.ERROR1, "EOT failed after multiple attempts.");
+            UtilApp.selmelorLog(LogTag.ERROR1, "EOT failed after multiple attempts.");
             OnComplete?.Invoke(true);
         }
 

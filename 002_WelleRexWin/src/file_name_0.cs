@@ -43,7 +43,7 @@ namespace WelleRex
         private string _code = "";
         private string _errMsg = "";
         private bool _encMSREventThread = false;                        // OnEncMSR Event 쓰레드로 실행
-        private int TIMEOUT_WAIT = int.Parse(KscatConfig.Instance.ReaderTimeout);
+        private int TIMEOUT_WAIT = int.Parse(SelmelorConfig.Instance.ReaderTimeout);
         
         const int TIMEOUT_RCV = 3000;   // MSR CMD 응답 대기 시간
         const int TIMEOUT_RCV2 = 8000;  // 재부팅 모드 응답 대기 시간
@@ -168,7 +168,7 @@ namespace WelleRex
             SerialHelper.Instance?.Release(_portName);
             SerialHelper.Instance?.ReleaseAll();
             SerialHelper.Instance?.Dispose();
-            UtilApp.kscatLog(LogTag.PREV_TRANSACTION, "EncMsrManager Dispose Port: " + _portName);
+            UtilApp.selmelorLog(LogTag.PREV_TRANSACTION, "EncMsrManager Dispose Port: " + _portName);
         }
 
         public void DisposeOnlyCurrentPort()
@@ -177,12 +177,12 @@ namespace WelleRex
             OnEncMSREvent -= new EncMSREventHandler(OnEncMSRDataEvent);
             SerialHelper.Instance?.Release(_portName);
             SerialHelper.Instance?.Dispose();
-            UtilApp.kscatLog(LogTag.PREV_TRANSACTION, "Only EncMsrManager Dispose Port: " + _portName);
+            UtilApp.selmelorLog(LogTag.PREV_TRANSACTION, "Only EncMsrManager Dispose Port: " + _portName);
         }
         #region SerialPort
         private bool PortOpen()
         {
-            UtilApp.kscatLog(LogTag.SERIAL_MSG, _portName + " 포트 오픈 호출");
+            UtilApp.selmelorLog(LogTag.SERIAL_MSG, _portName + " 포트 오픈 호출");
             if (SerialHelper.Instance.SetPort(_portName, SerialDataType.Hex, _baudRate))
             {
                 return true;
@@ -215,14 +215,14 @@ namespace WelleRex
 
             byte[] txData = CreatePacket(cmd, data);
             byte[] rxData = new byte[0];
-            UtilApp.kscatLog(LogTag.SERIAL_SEND, _portName + "_" + Util.ByteArrayToHexStringLog(txData));
+            UtilApp.selmelorLog(LogTag.SERIAL_SEND, _portName + "_" + Util.ByteArrayToHexStringLog(txData));
             if (SerialHelper.Instance.SendReceive(_portName, txData, txData.Length, TIMEOUT_RCV, ref rxData) < 1)
             {
-                UtilApp.kscatLog(LogTag.SERIAL_MSG, "[Serial ReceivData Error1]\n" + Util.ByteArrayToHexString(rxData));
+                UtilApp.selmelorLog(LogTag.SERIAL_MSG, "[Serial ReceivData Error1]\n" + Util.ByteArrayToHexString(rxData));
                 errMsg = SerialHelper.Instance.ErrorMessage;
                 return false;
             }
-            UtilApp.kscatLog(LogTag.SERIAL_RECEIVE, _portName + "_" + Util.ByteArrayToHexStringLog(rxData));
+            UtilApp.selmelorLog(LogTag.SERIAL_RECEIVE, _portName + "_" + Util.ByteArrayToHexStringLog(rxData));
             int parseRes = ParsePacket(rxData, out r_cmd, out r_data);
             if (parseRes < 0)
             {   
@@ -233,7 +233,7 @@ namespace WelleRex
                 parseRes = ParsePacket(splitrxData, out r_cmd, out r_data);
                 if (parseRes < 0)
                 {
-                    UtilApp.kscatLog(LogTag.ERROR1, "EncMsrManager [Serial ReceivData Error2]\n" + errMsg);
+                    UtilApp.selmelorLog(LogTag.ERROR1, "EncMsrManager [Serial ReceivData Error2]\n" + errMsg);
                     return false;
                 }
             }
@@ -528,10 +528,10 @@ namespace WelleRex
             byte cmd = C2;
             try
             {
-                if (KscatConfig.Instance.ReaderPort == PortName && DeviceCategory.IsTCDevice(KscatConfig.Instance.ReaderVersion)
-                    || (!String.IsNullOrEmpty(KscatConfig.Instance.ReaderPort2) 
-                        && KscatConfig.Instance.ReaderPort2 == PortName
-                        && DeviceCategory.IsTCDevice(KscatConfig.Instance.ReaderVersion2)))
+                if (SelmelorConfig.Instance.ReaderPort == PortName && DeviceCategory.IsTCDevice(SelmelorConfig.Instance.ReaderVersion)
+                    || (!String.IsNullOrEmpty(SelmelorConfig.Instance.ReaderPort2) 
+                        && SelmelorConfig.Instance.ReaderPort2 == PortName
+                        && DeviceCategory.IsTCDevice(SelmelorConfig.Instance.ReaderVersion2)))
                 {
                     cmd = TelegramChecker.Instance.IsCancel ? T3 : C2;
                 }
@@ -695,10 +695,10 @@ namespace WelleRex
             byte cmd = TC;
             try
             {
-                if (KscatConfig.Instance.ReaderPort == PortName && DeviceCategory.IsTCDevice(KscatConfig.Instance.ReaderVersion)
-                    || (!String.IsNullOrEmpty(KscatConfig.Instance.ReaderPort2)
-                        && KscatConfig.Instance.ReaderPort2 == PortName
-                        && DeviceCategory.IsTCDevice(KscatConfig.Instance.ReaderVersion2)))
+                if (SelmelorConfig.Instance.ReaderPort == PortName && DeviceCategory.IsTCDevice(SelmelorConfig.Instance.ReaderVersion)
+                    || (!String.IsNullOrEmpty(SelmelorConfig.Instance.ReaderPort2)
+                        && SelmelorConfig.Instance.ReaderPort2 == PortName
+                        && DeviceCategory.IsTCDevice(SelmelorConfig.Instance.ReaderVersion2)))
                 {
                     cmd = TelegramChecker.Instance.IsCancel ? T3 : TC;
                 }
@@ -807,13 +807,13 @@ namespace WelleRex
             string type = "1";
             string reader = "";
             
-            if (KscatConfig.Instance.ReaderPort == _portName)
+            if (SelmelorConfig.Instance.ReaderPort == _portName)
             {
-                reader = KscatConfig.Instance.ReaderVersion;
+                reader = SelmelorConfig.Instance.ReaderVersion;
             }
-            else if (KscatConfig.Instance.ReaderPort2 == _portName)
+            else if (SelmelorConfig.Instance.ReaderPort2 == _portName)
             {
-                reader = KscatConfig.Instance.ReaderVersion2;
+                reader = SelmelorConfig.Instance.ReaderVersion2;
             }
             if (DeviceCategory.IsIntiallize8Reader(reader))
             {
@@ -841,7 +841,7 @@ namespace WelleRex
             result = result < 0 ? ParsePacket(data, out _cmd, out _data) : ParsePacket(exceptionData, out _cmd, out _data);
             if (result < 0)
             {
-                UtilApp.kscatLog(LogTag.ERROR1, string.Format("연속데이터 수신 - 오류 확인:: Code {0} ", result));
+                UtilApp.selmelorLog(LogTag.ERROR1, string.Format("연속데이터 수신 - 오류 확인:: Code {0} ", result));
                 if (result == -4 || result == -5)
                 {
                     List<byte[]> splitPackets = SplitPackets(data);
@@ -865,7 +865,7 @@ namespace WelleRex
                                     {
                                         SerialEventArgs args = new SerialEventArgs(_portName, SerialDataType.Hex, packet, null);
                                         OnSerialDataReceived(args);
-                                        UtilApp.kscatLog(LogTag.TRANSACTION, "D6 패킷 OnSerialDataReceived로 전송:\r\n" + Util.ByteArrayToHexStringLog(packet));
+                                        UtilApp.selmelorLog(LogTag.TRANSACTION, "D6 패킷 OnSerialDataReceived로 전송:\r\n" + Util.ByteArrayToHexStringLog(packet));
                                     }
 
 
@@ -876,7 +876,7 @@ namespace WelleRex
                                     {
                                         firstD0Packet = packet;
                                         splitData = firstD0Packet;
-                                        UtilApp.kscatLog(LogTag.TRANSACTION, "D" + (splitCmd == 0xD0 ? "0" : "2") + " 패킷 splitData로 설정:\r\n" + Util.ByteArrayToHexStringLog(splitData));
+                                        UtilApp.selmelorLog(LogTag.TRANSACTION, "D" + (splitCmd == 0xD0 ? "0" : "2") + " 패킷 splitData로 설정:\r\n" + Util.ByteArrayToHexStringLog(splitData));
                                     }
                                 }
                             }
@@ -901,7 +901,7 @@ namespace WelleRex
             {
                 return false;
             }
-            UtilApp.kscatLog(LogTag.SERIAL_MSG, "Reader Initiallize() / Initialize Type: " + type);
+            UtilApp.selmelorLog(LogTag.SERIAL_MSG, "Reader Initiallize() / Initialize Type: " + type);
             byte[] field = GetDataFiled(year, 2, false);
             field = Util.Combine(field, GetDataFiled(type, 1, false));
 
@@ -914,7 +914,7 @@ namespace WelleRex
             {
                 byte[] retryField = GetDataFiled(year, 2, false);
                 retryField = Util.Combine(retryField, GetDataFiled(type, 1, false));
-                UtilApp.kscatLog(LogTag.SERIAL_MSG, "D0가 아닌 응답 수신 -> C0 재요청");
+                UtilApp.selmelorLog(LogTag.SERIAL_MSG, "D0가 아닌 응답 수신 -> C0 재요청");
                 if (!SendReceive(0xC0, retryField, out _cmd, out _data, out _code, out _errMsg))
                 {
                     return false;
@@ -961,7 +961,7 @@ namespace WelleRex
             {
                 return false;
             }
-            UtilApp.kscatLog(LogTag.SERIAL_MSG, "TITENG Initiallize() / Initialize Type: " + type);
+            UtilApp.selmelorLog(LogTag.SERIAL_MSG, "TITENG Initiallize() / Initialize Type: " + type);
             byte[] field = GetDataFiled(year, 2, false);
             if (!TelegramChecker.Instance.IsTitIng && !TelegramChecker.Instance.IsTitEnd)
             {
@@ -997,10 +997,10 @@ namespace WelleRex
             }
             else                                        // Titeng 온라인 후 초기화는 생략하고 기본값만 설정.
             {
-                result[0] = KscatConfig.Instance.ReaderVersion;
+                result[0] = SelmelorConfig.Instance.ReaderVersion;
                 result[1] = "";
                 result[2] = "";
-                result[3] = KscatConfig.Instance.ReaderBaudrate;
+                result[3] = SelmelorConfig.Instance.ReaderBaudrate;
                 result[5] = "0".PadLeft(6, '0');
                 result[6] = "0".PadLeft(6, '0');
 
@@ -1037,7 +1037,7 @@ namespace WelleRex
             {
                 return false;
             }
-            UtilApp.kscatLog(LogTag.AGENT_MSG, "Reader Initialize With CardNotCheck()");
+            UtilApp.selmelorLog(LogTag.AGENT_MSG, "Reader Initialize With CardNotCheck()");
 
             byte[] field = GetDataFiled(year, 2, false);
             field = Util.Combine(field, GetDataFiled("", 1, false));
@@ -1071,15 +1071,15 @@ namespace WelleRex
             {
                 foreach (Exception e in ex.InnerExceptions)
                 {
-                    UtilApp.kscatLog(LogTag.ERROR1, "InitializeWithCardNotCheck() Exception: " + e.Message);
+                    UtilApp.selmelorLog(LogTag.ERROR1, "InitializeWithCardNotCheck() Exception: " + e.Message);
                 }
             }
             catch (Exception ex)
             {
-                UtilApp.kscatLog(LogTag.ERROR1, "InitializeWithCardNotCheck() Exception: " + ex.Message);
+                UtilApp.selmelorLog(LogTag.ERROR1, "InitializeWithCardNotCheck() Exception: " + ex.Message);
             }
             // 초기화 안되었으면 Retry
-            UtilApp.kscatLog(LogTag.AGENT_MSG, "초기화 미응답으로 C0 Retry");
+            UtilApp.selmelorLog(LogTag.AGENT_MSG, "초기화 미응답으로 C0 Retry");
             if (!SendReceive(0xC0, field, out _cmd, out _data, out _code, out _errMsg))
                 return false;
             if (_cmd != 0xD0 || _data.Length < 48)
@@ -1097,7 +1097,7 @@ namespace WelleRex
             {
                 return false;
             }
-            UtilApp.kscatLog(LogTag.AGENT_MSG, "Reader Initialize With S8 To F2");
+            UtilApp.selmelorLog(LogTag.AGENT_MSG, "Reader Initialize With S8 To F2");
 
             byte[] field = new byte[]{0xFF, 0xFF, 0x31};
             if (!SendReceive(0xC0, field, out _cmd, out _data, out _code, out _errMsg))
@@ -1132,7 +1132,7 @@ namespace WelleRex
             {
                 return false;
             }
-            UtilApp.kscatLog(LogTag.AGENT_MSG, "Reader Initialize With S8 To F2");
+            UtilApp.selmelorLog(LogTag.AGENT_MSG, "Reader Initialize With S8 To F2");
 
             string tFileName = Path.GetFileName(fileName);
             byte[] byteFileName = Encoding.GetEncoding("euc-kr").GetBytes(tFileName); //파일명은 euc-kr
@@ -1186,7 +1186,7 @@ namespace WelleRex
             {
                 return false;
             }
-            UtilApp.kscatLog(LogTag.SERIAL_MSG, "Reader DCCTransaction()");
+            UtilApp.selmelorLog(LogTag.SERIAL_MSG, "Reader DCCTransaction()");
             byte[] field = new byte[] { 0x02, 0x5F, 0x2A }; //Transaction currency code
             byte[] field2 = new byte[] { (byte)TransactionCurrencyCode.Length }; // Length of Transaction Currency Code
             field = Util.Combine(field, field2);
@@ -1246,7 +1246,7 @@ namespace WelleRex
             }
             if (_isWait)
             {
-                UtilApp.kscatLog(LogTag.TRANSACTION, "카드번호 중복 요청 리턴");
+                UtilApp.selmelorLog(LogTag.TRANSACTION, "카드번호 중복 요청 리턴");
                 return true;
             }
 
@@ -1275,7 +1275,7 @@ namespace WelleRex
             }
             if (_isWait)
             {
-                UtilApp.kscatLog(LogTag.TRANSACTION, "카드번호 중복 요청 리턴");
+                UtilApp.selmelorLog(LogTag.TRANSACTION, "카드번호 중복 요청 리턴");
                 return true;
             }
 
@@ -1290,7 +1290,7 @@ namespace WelleRex
             }
             if (this._isWait)
             {
-                UtilApp.kscatLog(LogTag.TRANSACTION, "카드번호 중복 요청 리턴");
+                UtilApp.selmelorLog(LogTag.TRANSACTION, "카드번호 중복 요청 리턴");
                 return true;
             }
             _isWait_ms = false;
@@ -1304,7 +1304,7 @@ namespace WelleRex
             }
             if (this._isWait)
             {
-                UtilApp.kscatLog(LogTag.TRANSACTION, "카드번호 중복 요청 리턴");
+                UtilApp.selmelorLog(LogTag.TRANSACTION, "카드번호 중복 요청 리턴");
                 return true;
             }
             _isWait_ms = false;
@@ -1322,7 +1322,7 @@ namespace WelleRex
             }
             if (_isWait)
             {
-                UtilApp.kscatLog(LogTag.TRANSACTION, "QR 코드 중복 요청 리턴");
+                UtilApp.selmelorLog(LogTag.TRANSACTION, "QR 코드 중복 요청 리턴");
                 return true;
             }
             
@@ -1378,7 +1378,7 @@ namespace WelleRex
             }
             if (_isWait)
             {
-                UtilApp.kscatLog(LogTag.TRANSACTION, "카드번호 중복 요청 리턴");
+                UtilApp.selmelorLog(LogTag.TRANSACTION, "카드번호 중복 요청 리턴");
                 return true;
             }
 
@@ -1483,7 +1483,7 @@ namespace WelleRex
         public bool SecondGenerate(string dateTime, double amount, string resCode, int transNo, byte[] emvData, out string output)
         {
             output = "";
-            UtilApp.kscatLog(LogTag.AGENT_MSG, string.Format("SecondGenerate is Wait {0}", _isWait));
+            UtilApp.selmelorLog(LogTag.AGENT_MSG, string.Format("SecondGenerate is Wait {0}", _isWait));
             if (!PortOpen() || _isWait)
             {
                 return false;
@@ -1505,7 +1505,7 @@ namespace WelleRex
             }
             if (_cmd == D6)
             {
-                UtilApp.kscatLog(LogTag.AGENT_MSG, "MultiPad 2nd D6..");
+                UtilApp.selmelorLog(LogTag.AGENT_MSG, "MultiPad 2nd D6..");
                 return true;
             }
             if (_cmd != 0xD3 || _data.Length < 2)
@@ -1534,18 +1534,18 @@ namespace WelleRex
 
             if (!SendReceive(0xC4, field, out _cmd, out _data, out _code, out _errMsg))
             {
-                UtilApp.kscatLog(LogTag.ERROR1, log + "실패(" + _code + ":" + _errMsg + ")");
+                UtilApp.selmelorLog(LogTag.ERROR1, log + "실패(" + _code + ":" + _errMsg + ")");
                 return false;
             }
             else
             {
-                UtilApp.kscatLog(LogTag.TRANSACTION, "[" + type + "] 무결성 점검 성공");
+                UtilApp.selmelorLog(LogTag.TRANSACTION, "[" + type + "] 무결성 점검 성공");
             }
 
             if (_cmd != 0xD4 || _data.Length != 2)
             {
                 _errMsg = "Packet Error (D4)";
-                UtilApp.kscatLog(LogTag.ERROR1, log + "실패(" + _errMsg + ")");
+                UtilApp.selmelorLog(LogTag.ERROR1, log + "실패(" + _errMsg + ")");
                 return false;
             }
 
@@ -1632,7 +1632,7 @@ namespace WelleRex
                     {
                         return false;
                     }
-                    UtilApp.kscatLog(LogTag.AGENT_MSG, "ManufactureFirmType.NORVERIX 부트 진입");
+                    UtilApp.selmelorLog(LogTag.AGENT_MSG, "ManufactureFirmType.NORVERIX 부트 진입");
                     byte[] field = GetDataFiled(reader, 16, false);
                     field = Util.Combine(field, GetDataFiled("UP", 2, false));
 
@@ -1660,18 +1660,18 @@ namespace WelleRex
                     {
                         return false;
                     }
-                    UtilApp.kscatLog(LogTag.AGENT_MSG, "ManufactureFirmType.SCSPRO 부트 진입");
+                    UtilApp.selmelorLog(LogTag.AGENT_MSG, "ManufactureFirmType.SCSPRO 부트 진입");
                     byte[] SCSPRO_SendData = new byte[] { 0x02, 0x00, 0x02, 0xD0, 0x03, 0xD1 };
                     SendReceiveWithPacket(SCSPRO_SendData, out _cmd, out _data, out _code, out _errMsg, 1000);
 
                     if (_data.Length == 1 && _data[0] != 0x06)      // 부트 진입 실패
                     {
-                        UtilApp.kscatLog(LogTag.ERROR1, "ManufactureFirmType.SCSPRO 부트 Fail 1");
+                        UtilApp.selmelorLog(LogTag.ERROR1, "ManufactureFirmType.SCSPRO 부트 Fail 1");
                         return false;
                     }
                     if (_data.Length == 6 && _data[3] != 0x06)      // AA 응답이거나 ACK 7byte -> ReBoot
                     {
-                        UtilApp.kscatLog(LogTag.ERROR1, "ManufactureFirmType.SCSPRO 부트 Fail 2");
+                        UtilApp.selmelorLog(LogTag.ERROR1, "ManufactureFirmType.SCSPRO 부트 Fail 2");
                         return false;
                     }
                     return true;
@@ -1684,7 +1684,7 @@ namespace WelleRex
                     port.Open();
                     port.DiscardInBuffer();
                     
-                    UtilApp.kscatLog(LogTag.AGENT_MSG, "ManufactureFirmType.SCSPRO_KSR 부트 진입");
+                    UtilApp.selmelorLog(LogTag.AGENT_MSG, "ManufactureFirmType.SCSPRO_KSR 부트 진입");
 
                     byte[] SCSPRO_KSR_Reboot = new byte[1024];
                     SCSPRO_KSR_Reboot[0] = 0x40;
@@ -1739,7 +1739,7 @@ namespace WelleRex
                     //부트 진입 성공
                     if (rebootOk)
                     {
-                        UtilApp.kscatLog(LogTag.AGENT_MSG, "ManufactureFirmType.SCSPRO_KSR ReBoot 성공");
+                        UtilApp.selmelorLog(LogTag.AGENT_MSG, "ManufactureFirmType.SCSPRO_KSR ReBoot 성공");
 
                         port = new SerialPort(this._portName, 115200, Parity.None, 8, StopBits.One);
                         port.Open();
@@ -1773,7 +1773,7 @@ namespace WelleRex
                     }
                     else
                     {
-                        UtilApp.kscatLog(LogTag.AGENT_MSG, "ManufactureFirmType.SCSPRO_KSR ReBoot 실패");
+                        UtilApp.selmelorLog(LogTag.AGENT_MSG, "ManufactureFirmType.SCSPRO_KSR ReBoot 실패");
                         port.Dispose();
                         return false;
                     }
@@ -1801,7 +1801,7 @@ namespace WelleRex
 
                                 if(Encoding.ASCII.GetString(SCSPRO_Rcv_readyMessage) == "DpfT4!")
                                 {
-                                    UtilApp.kscatLog(LogTag.AGENT_MSG, "ManufactureFirmType.SCSPRO_KSR ReBoot 수신 준비 Readey");
+                                    UtilApp.selmelorLog(LogTag.AGENT_MSG, "ManufactureFirmType.SCSPRO_KSR ReBoot 수신 준비 Readey");
                                     port.Dispose();
                                     return true;
                                 }
@@ -1812,7 +1812,7 @@ namespace WelleRex
                     }
                     else
                     {
-                        UtilApp.kscatLog(LogTag.AGENT_MSG, "ManufactureFirmType.SCSPRO_KSR ReBoot 수신 준비 Fail");
+                        UtilApp.selmelorLog(LogTag.AGENT_MSG, "ManufactureFirmType.SCSPRO_KSR ReBoot 수신 준비 Fail");
                         port.Dispose();
                         return false;
                     }
@@ -1824,7 +1824,7 @@ namespace WelleRex
                     {
                         return false;
                     }
-                    UtilApp.kscatLog(LogTag.AGENT_MSG, "ManufactureFirmType.TITENG_TTM 부트 진입");
+                    UtilApp.selmelorLog(LogTag.AGENT_MSG, "ManufactureFirmType.TITENG_TTM 부트 진입");
                     byte[] TTM_SendData = new byte[] { 0x02, 0x43, 0x44 ,0x03, 0x76, 0x0D };
 
                     SendReceiveWithPacket(TTM_SendData, out _cmd, out _data, out _code, out _errMsg, 1000);
@@ -1988,13 +1988,13 @@ namespace WelleRex
                         // INS와 DEL이 동시에 존재하면 DEL 무시
                         if (hasIns && hasDel && diStr == CODE_IC_DEL)
                         {
-                            UtilApp.kscatLog(LogTag.TRANSACTION, "D6 DEL 무시 (INS 동시 존재)");
+                            UtilApp.selmelorLog(LogTag.TRANSACTION, "D6 DEL 무시 (INS 동시 존재)");
                             continue;
                         }
                     }
 
                     SerialEventArgs packetArgs = new SerialEventArgs(args.PortName, args.DataType, bytes, args.TextData);
-                    UtilApp.kscatLog(LogTag.TRANSACTION, "SplitPacket 재호출");
+                    UtilApp.selmelorLog(LogTag.TRANSACTION, "SplitPacket 재호출");
                     OnSerialDataReceived(packetArgs);
                 }
             }
@@ -2021,7 +2021,7 @@ namespace WelleRex
 
             if (result < 0)
             {
-                UtilApp.kscatLog(LogTag.ERROR1, string.Format("디바이스 수신데이터 오류 확인:: Code {0} ", result));
+                UtilApp.selmelorLog(LogTag.ERROR1, string.Format("디바이스 수신데이터 오류 확인:: Code {0} ", result));
                 if (result == -4 || result == -5)
                 {
                     List<byte[]> splitPackets = SplitPackets(args.HexData);
@@ -2039,9 +2039,9 @@ namespace WelleRex
                 return;
             }
             if (_cmd != 0xD9 && _cmd != 0xD2 && _cmd != 0xF0)
-                UtilApp.kscatLog(LogTag.SERIAL_RECEIVE, args.PortName + "_" + Util.ByteArrayToHexStringLog(args.HexData));
+                UtilApp.selmelorLog(LogTag.SERIAL_RECEIVE, args.PortName + "_" + Util.ByteArrayToHexStringLog(args.HexData));
             else
-                UtilApp.kscatLog(LogTag.SERIAL_RECEIVE, string.Format("{0}_                           {1:X2}수신 성공", args.PortName, _cmd));
+                UtilApp.selmelorLog(LogTag.SERIAL_RECEIVE, string.Format("{0}_                           {1:X2}수신 성공", args.PortName, _cmd));
 
             if (_cmd == 0xD6)
             {
@@ -2065,7 +2065,7 @@ namespace WelleRex
                 }
                 else if (stringData == CODE_IC_DEL)
                 {
-                    if (_isFallback && (this.PortName == KscatConfig.Instance.ReaderPort && DeviceCategory.IsTitengReader(KscatConfig.Instance.ReaderVersion)))
+                    if (_isFallback && (this.PortName == SelmelorConfig.Instance.ReaderPort && DeviceCategory.IsTitengReader(SelmelorConfig.Instance.ReaderVersion)))
                     {
                         if (Request_Card(true, false, _dateTime, _amount, _fbCode, TIMEOUT_WAIT))
                         {
@@ -2078,7 +2078,7 @@ namespace WelleRex
                     }
                     else if (_isFallback)
                     {
-                        if (this.PortName == KscatConfig.Instance?.ReaderPort2 && DeviceCategory.IsTitengReader(KscatConfig.Instance.ReaderVersion2))
+                        if (this.PortName == SelmelorConfig.Instance?.ReaderPort2 && DeviceCategory.IsTitengReader(SelmelorConfig.Instance.ReaderVersion2))
                         {
                             if (Request_Card(true, false, _dateTime, _amount, _fbCode, TIMEOUT_WAIT))
                             {
@@ -2125,7 +2125,7 @@ namespace WelleRex
                     }
                     if (isFallback)
                     {
-                        if (this.PortName == KscatConfig.Instance.ReaderPort && DeviceCategory.IsTitengReader(KscatConfig.Instance.ReaderVersion))
+                        if (this.PortName == SelmelorConfig.Instance.ReaderPort && DeviceCategory.IsTitengReader(SelmelorConfig.Instance.ReaderVersion))
                         {
                             if (Request_UnLock())//Titeng 타임아웃으로 폴백 프로세스가 돌아가는 경우는 타임아웃된 상태가 Lock 상태이기 때문에 Unlock 하고 시작
                             {
@@ -2140,7 +2140,7 @@ namespace WelleRex
                                 return;
                             }
                         }
-                        else if (this.PortName == KscatConfig.Instance?.ReaderPort2 && DeviceCategory.IsTitengReader(KscatConfig.Instance.ReaderVersion2)) 
+                        else if (this.PortName == SelmelorConfig.Instance?.ReaderPort2 && DeviceCategory.IsTitengReader(SelmelorConfig.Instance.ReaderVersion2)) 
                         {
                             if (Request_UnLock())//Titeng 타임아웃으로 폴백 프로세스가 돌아가는 경우는 타임아웃된 상태가 Lock 상태이기 때문에 Unlock 하고 시작
                             {
@@ -2188,7 +2188,7 @@ namespace WelleRex
                     encArgs.CardType = cardType;
                     encArgs.TransNo = Util.ToInteger(KsEnc.GetString(_data, 2, 3));
                     encArgs.Reader = KsEnc.GetString(_data, 5, 16);
-                    if (KscatConfig.Instance.VanIP == AppDefine.DevelopmentIP)           //Agent Test
+                    if (SelmelorConfig.Instance.VanIP == AppDefine.DevelopmentIP)           //Agent Test
                     {
                         encArgs.IssuerCode = "054";
                     }
@@ -2294,7 +2294,7 @@ namespace WelleRex
                                 && Util.ByteArrayIsEqual(Util.ByteArrayToSubByte(encArgs.AID, 0, _unionAID.Length), _unionAID) 
                                 && !string.IsNullOrEmpty(encArgs.CardNoEnc) 
                                 && DeviceCategory.IsUnionAID(encArgs.Reader)
-                                && !string.IsNullOrEmpty(KscatConfig.Instance.SignpadPort))
+                                && !string.IsNullOrEmpty(SelmelorConfig.Instance.SignpadPort))
                             { // 유니온페이 카드 로직 처리 추가
                                 TelegramChecker.Instance.IsUnionPay = true;
                                 _isUnionAID = true;
@@ -2388,7 +2388,7 @@ namespace WelleRex
 
                 if (index + 3 >= totalLength)
                 {
-                    UtilApp.kscatLog(LogTag.TRANSACTION, "리더기 데이터 길이정보 수신 불가");
+                    UtilApp.selmelorLog(LogTag.TRANSACTION, "리더기 데이터 길이정보 수신 불가");
                     break;
                 }
 
@@ -2397,7 +2397,7 @@ namespace WelleRex
 
                 if (index + packetSize > totalLength)
                 {
-                    UtilApp.kscatLog(LogTag.TRANSACTION, "리더기 데이터 전체패킷만큼 데이터 미수신");
+                    UtilApp.selmelorLog(LogTag.TRANSACTION, "리더기 데이터 전체패킷만큼 데이터 미수신");
                     break;
                 }
 
@@ -2413,7 +2413,7 @@ namespace WelleRex
                 // 남은 잔여 바이트를 로그
                 byte[] remaining = new byte[rawData.Length - index];
                 Buffer.BlockCopy(rawData, index, remaining, 0, remaining.Length);
-                UtilApp.kscatLog(LogTag.ERROR1, "비정상 시리얼 데이터 감지됨: "+ Util.ByteArrayToHexStringLog(remaining));
+                UtilApp.selmelorLog(LogTag.ERROR1, "비정상 시리얼 데이터 감지됨: "+ Util.ByteArrayToHexStringLog(remaining));
             }
 
             return packets;
@@ -2425,31 +2425,31 @@ namespace WelleRex
 
             if (_data_skip && Util.ToInt64(curDate) - Util.ToInt64(_last_received_date) < _data_skip_timer)
             {
-                UtilApp.kscatLog(LogTag.AGENT_MSG, string.Format("수신데이터 무시 (curDate : {0}, lastReceivedDate : {1}, dataSkipTimer : {2})", curDate, _last_received_date, _data_skip_timer));
+                UtilApp.selmelorLog(LogTag.AGENT_MSG, string.Format("수신데이터 무시 (curDate : {0}, lastReceivedDate : {1}, dataSkipTimer : {2})", curDate, _last_received_date, _data_skip_timer));
                 return;
             }
-            UtilApp.kscatLog(LogTag.AGENT_MSG, string.Format("데이터 수신 (dataSkip : {0}, curDate : {1}, lastReceivedDate : {2}, dataSkipTimer : {3})", _data_skip, curDate, _last_received_date, _data_skip_timer));
+            UtilApp.selmelorLog(LogTag.AGENT_MSG, string.Format("데이터 수신 (dataSkip : {0}, curDate : {1}, lastReceivedDate : {2}, dataSkipTimer : {3})", _data_skip, curDate, _last_received_date, _data_skip_timer));
             _last_received_date = curDate;
 
             if (!_OnEncMSREventIsRunning)
             {
                 _OnEncMSREventIsRunning = true;
-                UtilApp.kscatLog(LogTag.AGENT_MSG, "_OnEncMSREventIsRunning false -> true");
+                UtilApp.selmelorLog(LogTag.AGENT_MSG, "_OnEncMSREventIsRunning false -> true");
                 if (OnEncMSREvent != null)
                 {
                     OnEncMSREvent(this, (EncMSREventArgs)args[0]);
-                    UtilApp.kscatLog(LogTag.AGENT_MSG, string.Format("OnEncMSREvent 정상 실행"));
+                    UtilApp.selmelorLog(LogTag.AGENT_MSG, string.Format("OnEncMSREvent 정상 실행"));
                 }
                 else
                 {
-                    UtilApp.kscatLog(LogTag.AGENT_MSG, string.Format("OnEncMSREvent 실행 불가"));
+                    UtilApp.selmelorLog(LogTag.AGENT_MSG, string.Format("OnEncMSREvent 실행 불가"));
                 }
                 _OnEncMSREventIsRunning = false;
-                UtilApp.kscatLog(LogTag.AGENT_MSG, "_OnEncMSREventIsRunning true -> false");
+                UtilApp.selmelorLog(LogTag.AGENT_MSG, "_OnEncMSREventIsRunning true -> false");
             }
             else
             {
-                UtilApp.kscatLog(LogTag.AGENT_MSG, "_OnEncMSREventIsRunning true, EncMSREventThreadProc 종료");
+                UtilApp.selmelorLog(LogTag.AGENT_MSG, "_OnEncMSREventIsRunning true, EncMSREventThreadProc 종료");
                 return;
             }
         }

@@ -5,7 +5,6 @@ using System.Text;
 using System.Threading.Tasks;
 using WelleRex.Model.Com;
 using WelleRex.Model.Com.Utils;
-using WelleRex.Model.Serial;
 
 namespace WelleRex
 {
@@ -218,7 +217,7 @@ namespace WelleRex
 
             var approval = CreateKeyInjectApprovalHelper();
             var onlineKeyResult = approval.Approval(onlineKeyRequest);
-            if (onlineKeyResult.Type != ApprovalResultType.OK || !(onlineKeyResult.Response is Telegram_Online_Key_Res onlineKeyResponse))
+            if (onlineKeyResult.Type != ApprovalResultType.Success || !(onlineKeyResult.Response is Telegram_Online_Key_Res onlineKeyResponse))
             {
                 return KeyInjectOnlineResult.Fail(string.Format("KeyDown 통신 실패: {0} {1}", onlineKeyResult.Code, onlineKeyResult.ErrorMessage));
             }
@@ -256,7 +255,7 @@ namespace WelleRex
             onlineIpekRequest.GetData();
 
             var onlineIpekResult = approval.Approval(onlineIpekRequest);
-            if (onlineIpekResult.Type != ApprovalResultType.OK || !(onlineIpekResult.Response is Telegram_Online_IPEK_Res onlineIpekResponse))
+            if (onlineIpekResult.Type != ApprovalResultType.Success || !(onlineIpekResult.Response is Telegram_Online_IPEK_Res onlineIpekResponse))
             {
                 return KeyInjectOnlineResult.Fail(string.Format("IPEK 통신 실패: {0} {1}", onlineIpekResult.Code, onlineIpekResult.ErrorMessage));
             }

@@ -1,4 +1,3 @@
-using L10N;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -74,14 +74,14 @@ namespace WelleRex
         /// </summary>
         public void SetFromDisplay()
 		{
-			FindControlRecursive<NorverixTextBox>(mainForm, "txtIPAddress").Text = KscatConfig.Instance.VanIP;
-			FindControlRecursive<NorverixTextBox>(mainForm, "txtPortAddress").Text = KscatConfig.Instance.VanPort;
+			FindControlRecursive<NorverixTextBox>(mainForm, "txtIPAddress").Text = SelmelorConfig.Instance.VanIP;
+			FindControlRecursive<NorverixTextBox>(mainForm, "txtPortAddress").Text = SelmelorConfig.Instance.VanPort;
 
-			if (KscatConfig.Instance.VanIP == "203.0.113.10" && KscatConfig.Instance.VanPort == "9563")
+			if (SelmelorConfig.Instance.VanIP == "203.0.113.10" && SelmelorConfig.Instance.VanPort == "9563")
 			{
 				FindControlRecursive<CustomToggle3>(mainForm, "btnToggleServer").PerformButton1Click();
 			}
-			else if (KscatConfig.Instance.VanIP == "203.0.113.11" && KscatConfig.Instance.VanPort == "9563")
+			else if (SelmelorConfig.Instance.VanIP == "203.0.113.11" && SelmelorConfig.Instance.VanPort == "9563")
 			{
 				FindControlRecursive<CustomToggle3>(mainForm, "btnToggleServer").PerformButton2Click();
 			}
@@ -90,7 +90,7 @@ namespace WelleRex
 				FindControlRecursive<CustomToggle3>(mainForm, "btnToggleServer").PerformButton3Click();
 			}
 
-			if (KscatConfig.Instance.VanAutoVat == AppDefine.USE)
+			if (SelmelorConfig.Instance.VanAutoVat == AppDefine.USE)
 			{
 				FindControlRecursive<CustomToggle>(mainForm, "btnToggleAutoVat").PerformButton1Click();
 			}
@@ -99,19 +99,19 @@ namespace WelleRex
 				FindControlRecursive<CustomToggle>(mainForm, "btnToggleAutoVat").PerformButton2Click();
 			}
 
-            if (KscatConfig.Instance.VanVatType == "0")
+            if (SelmelorConfig.Instance.VanVatType == "0")
             {
                 FindControlRecursive<WelleRexComboBox>(mainForm, "cboTaxType").SelectedItem = "포함";
                 FindControlRecursive<WelleRexComboBox>(mainForm, "cboTaxType").SelectedIndex = 0;
-                FindControlRecursive<NorverixTextBox>(mainForm, "txtTaxSetting").Text = KscatConfig.Instance.VanVatRate;
+                FindControlRecursive<NorverixTextBox>(mainForm, "txtTaxSetting").Text = SelmelorConfig.Instance.VanVatRate;
             }
-            else if (KscatConfig.Instance.VanVatType == "1")
+            else if (SelmelorConfig.Instance.VanVatType == "1")
             {
                 FindControlRecursive<WelleRexComboBox>(mainForm, "cboTaxType").SelectedItem = "미포함";
                 FindControlRecursive<WelleRexComboBox>(mainForm, "cboTaxType").SelectedIndex = 1;
-                FindControlRecursive<NorverixTextBox>(mainForm, "txtTaxSetting").Text = KscatConfig.Instance.VanVatRate;
+                FindControlRecursive<NorverixTextBox>(mainForm, "txtTaxSetting").Text = SelmelorConfig.Instance.VanVatRate;
             }
-            else if (KscatConfig.Instance.VanVatType == "2")
+            else if (SelmelorConfig.Instance.VanVatType == "2")
             {
                 FindControlRecursive<WelleRexComboBox>(mainForm, "cboTaxType").SelectedItem = "면세";
                 FindControlRecursive<WelleRexComboBox>(mainForm, "cboTaxType").SelectedIndex = 2;

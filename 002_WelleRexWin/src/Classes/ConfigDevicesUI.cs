@@ -72,7 +72,7 @@ namespace WelleRex
         /// </summary>
         public void SetFromDisplay(bool isAutoUpgrade, bool isCountTimer)
         {
-            if (KscatConfig.Instance.ReaderFwuse == AppDefine.NONE_USE)
+            if (SelmelorConfig.Instance.ReaderFwuse == AppDefine.NONE_USE)
             {
                 FindControlRecursive<CustomToggle>(mainForm, "btnToggleAutoManual").PerformButton2Click();
                 isAutoUpgrade = false;
@@ -84,8 +84,8 @@ namespace WelleRex
                 isAutoUpgrade = true;
             }
 
-            FindControlRecursive<NorverixTextBox>(mainForm, "txtTimeOutSettingReader").Text = KscatConfig.Instance.ReaderTimeout;
-            FindControlRecursive<NorverixTextBox>(mainForm, "txtTimeOutSettingSign").Text = KscatConfig.Instance.SignpadTimeout;
+            FindControlRecursive<NorverixTextBox>(mainForm, "txtTimeOutSettingReader").Text = SelmelorConfig.Instance.ReaderTimeout;
+            FindControlRecursive<NorverixTextBox>(mainForm, "txtTimeOutSettingSign").Text = SelmelorConfig.Instance.SignpadTimeout;
 
             if (Properties.Settings.Default.CountTimer == 1)
             {
@@ -99,13 +99,13 @@ namespace WelleRex
 
             LblInfoTimeOutSettingTextChanged(isCountTimer);
 
-            if (KscatConfig.Instance.SignpadControl == AppDefine.USE)
+            if (SelmelorConfig.Instance.SignpadControl == AppDefine.USE)
             {
                 FindControlRecursive<CustomToggle>(mainForm, "btnSignControl").PerformButton1Click();
 
-                if (KscatConfig.Instance.SignpadStartAmt != "")
+                if (SelmelorConfig.Instance.SignpadStartAmt != "")
                 {
-                    FindControlRecursive<NorverixTextBox>(mainForm, "txtStartAmt").Text = KscatConfig.Instance.SignpadStartAmt;
+                    FindControlRecursive<NorverixTextBox>(mainForm, "txtStartAmt").Text = SelmelorConfig.Instance.SignpadStartAmt;
                 }
                 else
                 {
@@ -119,7 +119,7 @@ namespace WelleRex
 
             }
 
-            if (KscatConfig.Instance.CatUseAdsl == AppDefine.USE)
+            if (SelmelorConfig.Instance.CatUseAdsl == AppDefine.USE)
             {
                 FindControlRecursive<CustomToggle>(mainForm, "btnToggleAdsl").PerformButton1Click();
             }
@@ -128,7 +128,7 @@ namespace WelleRex
                 FindControlRecursive<CustomToggle>(mainForm, "btnToggleAdsl").PerformButton2Click();
             }
 
-			if (!KscatConfig.Instance.ReaderVersion.Contains("KSR-02"))
+			if (!SelmelorConfig.Instance.ReaderVersion.Contains("KSR-02"))
 			{
 				FindControlRecursive<NORVERIXButton>(mainForm, "btnLedState").Enabled = false;
 			}
@@ -206,7 +206,7 @@ namespace WelleRex
         public void LblInfoTimeOutSettingTextChanged(bool isCountTimer )
         {
             C1.Win.C1Input.C1Label lblInfoTimeOut_imsi = FindControlRecursive<C1.Win.C1Input.C1Label>(mainForm, "lblInfoTimeOut");
-            lblInfoTimeOut_imsi.Text = "- 리더기 대기시간 :  " + KscatConfig.Instance.ReaderTimeout + " 초  /  서명패드 대기시간 :  " + KscatConfig.Instance.SignpadTimeout + " 초";
+            lblInfoTimeOut_imsi.Text = "- 리더기 대기시간 :  " + SelmelorConfig.Instance.ReaderTimeout + " 초  /  서명패드 대기시간 :  " + SelmelorConfig.Instance.SignpadTimeout + " 초";
         }
 
 
@@ -222,12 +222,12 @@ namespace WelleRex
             if (cmbReaderSort_imsi.SelectedIndex == 0)
             {
                 isReader1 = true;
-                FindControlRecursive<NorverixTextBox>(mainForm, "txtTimeOutSettingReader").Text = KscatConfig.Instance.ReaderTimeout;
+                FindControlRecursive<NorverixTextBox>(mainForm, "txtTimeOutSettingReader").Text = SelmelorConfig.Instance.ReaderTimeout;
 
 				FindControlRecursive<CustomToggle>(mainForm, "btnToggleAutoManual").Enabled = true;
 
                 // 리더기 펌웨어 자동업데이트 사용이 1이면 자동 체크.
-                if (KscatConfig.Instance.ReaderFwuse == "1")
+                if (SelmelorConfig.Instance.ReaderFwuse == "1")
                 {
                     isAutoUpgrade = true;
                     FindControlRecursive<CustomToggle>(mainForm, "btnToggleAutoManual").PerformButton1Click();
@@ -241,7 +241,7 @@ namespace WelleRex
             else if (cmbReaderSort_imsi.SelectedIndex == 1)
             {
                 isReader1 = false;
-                FindControlRecursive<NorverixTextBox>(mainForm, "txtTimeOutSettingReader").Text = KscatConfig.Instance.ReaderTimeout2;
+                FindControlRecursive<NorverixTextBox>(mainForm, "txtTimeOutSettingReader").Text = SelmelorConfig.Instance.ReaderTimeout2;
                 isAutoUpgrade = false;
                 FindControlRecursive<CustomToggle>(mainForm, "btnToggleAutoManual").PerformButton2Click();
                 FindControlRecursive<CustomToggle>(mainForm, "btnToggleAutoManual").Enabled = false;

@@ -474,17 +474,17 @@ namespace WelleRex
         {
             Application.ThreadException += (s, e) =>
             {
-                UtilApp.kscatLog(LogTag.ERROR1, "UI 예외(ThreadException) :: " + e.Exception.Message);
+                UtilApp.selmelorLog(LogTag.ERROR1, "UI 예외(ThreadException) :: " + e.Exception.Message);
             };
             AppDomain.CurrentDomain.UnhandledException += (s, e) =>
             {
                 var ex = e.ExceptionObject as Exception;
-                UtilApp.kscatLog(LogTag.ERROR1, "크래시로 인한 종료(UnhandledException) :: " + ex?.Message);
+                UtilApp.selmelorLog(LogTag.ERROR1, "크래시로 인한 종료(UnhandledException) :: " + ex?.Message);
             };
             AppDomain.CurrentDomain.ProcessExit += (s, e) =>
             {
                 var stackTrace = Environment.StackTrace;
-                UtilApp.kscatLog(LogTag.ERROR1, "프로그램 종료(ProcessExit) 호출됨. 종료 시점 스택: " + stackTrace);
+                UtilApp.selmelorLog(LogTag.ERROR1, "프로그램 종료(ProcessExit) 호출됨. 종료 시점 스택: " + stackTrace);
             };
             //중복실행 방지 코드
             mutex = new System.Threading.Mutex(true, "WelleRex_UNIQUE_MUTEX", out bool isNew);

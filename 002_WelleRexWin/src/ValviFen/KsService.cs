@@ -40,7 +40,7 @@ namespace WelleRex
 
         public KsService()
         {
-            _port = int.Parse(KscatConfig.Instance.DaemonPort);
+            _port = int.Parse(SelmelorConfig.Instance.DaemonPort);
             _server = new KsSockServer(4086);
             _server.OnSocketEvt += OnSocketEvent;
         }
@@ -79,7 +79,7 @@ namespace WelleRex
         {
             if (sData == null)
             {
-                UtilApp.kscatLog(LogTag.AGENT_MSG, "send Data is Null");
+                UtilApp.selmelorLog(LogTag.AGENT_MSG, "send Data is Null");
 
                 return false;
             }
@@ -106,7 +106,7 @@ namespace WelleRex
             string receivedData = Encoding.GetEncoding(949).GetString(ksSockEventArgs.Data);
 
             string processedData = ProcessData(receivedData);
-            UtilApp.kscatLog(LogTag.AGENT_MSG, "Socket 포트로 부터 데이터 수신");
+            UtilApp.selmelorLog(LogTag.AGENT_MSG, "Socket 포트로 부터 데이터 수신");
 
             // 전문 유형 판별만 수행 (실제 처리는 이벤트 핸들러에서)
             if (TelegramChecker.Instance.CommType != TelegramCommType.None)

@@ -139,7 +139,7 @@ namespace WelleRex
         public bool SetPort(string portName)
         {
             // 시리얼 통신속도 불러오기
-            int val = int.Parse(KscatConfig.Instance.SignpadBaudrate);
+            int val = int.Parse(SelmelorConfig.Instance.SignpadBaudrate);
             BaudRate br = BaudRate._38400;
 
             // 9600/19200/38400/115200
@@ -299,7 +299,7 @@ namespace WelleRex
                 return false;
             }
             
-            UtilApp.kscatLog(LogTag.SERIAL_SEND, portName + "_" + Util.ByteArrayToHexStringLog(data));
+            UtilApp.selmelorLog(LogTag.SERIAL_SEND, portName + "_" + Util.ByteArrayToHexStringLog(data));
 
             _isSerialDataSending = true;
 
@@ -502,7 +502,7 @@ namespace WelleRex
 
             if (_recvDic.ContainsKey(target))
             {
-                UtilApp.kscatLog(LogTag.TRANSACTION, string.Format("SerialHelper.Join: 핸들러가 이미 등록되어 있음 (핸들러: {0}, 등록된 핸들러 수: {1})", 
+                UtilApp.selmelorLog(LogTag.TRANSACTION, string.Format("SerialHelper.Join: 핸들러가 이미 등록되어 있음 (핸들러: {0}, 등록된 핸들러 수: {1})", 
                     target.GetHashCode(), _recvDic.Count));
                 return;
             }
@@ -511,7 +511,7 @@ namespace WelleRex
 
             this.OnDataReceived += target;
 
-            UtilApp.kscatLog(LogTag.TRANSACTION, string.Format("SerialHelper.Join: 핸들러 등록 완료 (핸들러: {0}, 등록된 핸들러 수: {1})", 
+            UtilApp.selmelorLog(LogTag.TRANSACTION, string.Format("SerialHelper.Join: 핸들러 등록 완료 (핸들러: {0}, 등록된 핸들러 수: {1})", 
                 target.GetHashCode(), _recvDic.Count));
         }
 
@@ -653,7 +653,7 @@ namespace WelleRex
                                             {
                                                 if (_healthFailCount.ContainsKey(k) && _healthFailCount[k] > 0)
                                                 {
-                                                    UtilApp.kscatLog(LogTag.TRANSACTION, "HealthCheck 복구: " + k);
+                                                    UtilApp.selmelorLog(LogTag.TRANSACTION, "HealthCheck 복구: " + k);
                                                     _healthFailCount[k] = 0;
                                                     if (_detachNotified.ContainsKey(k)) _detachNotified[k] = false;
                                                 }
@@ -669,7 +669,7 @@ namespace WelleRex
                                                     if (_detachNotified.ContainsKey(k)) notifiedOnce = _detachNotified[k];
                                                     if (!notifiedOnce)
                                                     {
-                                                        UtilApp.kscatLog(LogTag.ERROR1, "HealthCheck DETACH 감지: " + k + " - " + probeError);
+                                                        UtilApp.selmelorLog(LogTag.ERROR1, "HealthCheck DETACH 감지: " + k + " - " + probeError);
                                                         _detachNotified[k] = true;
                                                     }
                                                 }
@@ -682,7 +682,7 @@ namespace WelleRex
                     }
                     catch (Exception e)
                     {
-                        UtilApp.kscatLog(LogTag.ERROR1, "HealthCheck 루프 예외: " + e.Message);
+                        UtilApp.selmelorLog(LogTag.ERROR1, "HealthCheck 루프 예외: " + e.Message);
                     }
                 }
             }
@@ -822,7 +822,7 @@ namespace WelleRex
             }
             catch (Exception ex)
             {
-                UtilApp.kscatLog(LogTag.ERROR1, "SerialHelper GetSerialPort 오류: " + ex.Message);
+                UtilApp.selmelorLog(LogTag.ERROR1, "SerialHelper GetSerialPort 오류: " + ex.Message);
             }
             return null;
         }

@@ -171,7 +171,7 @@ namespace WelleRex
 
         private void btnPayOption_Click(object sender, EventArgs e)
         {
-            UtilApp.kscatLog(LogTag.AGENT_MSG, "ConfigBar : btnPayOption 승인환경 설정 버튼 클릭");
+            UtilApp.selmelorLog(LogTag.AGENT_MSG, "ConfigBar : btnPayOption 승인환경 설정 버튼 클릭");
 
             ConfigApproval = new ConfigApproval(this);
             ConfigApproval.Show();
@@ -180,7 +180,7 @@ namespace WelleRex
 
         private void btnDeviceSetting_Click(object sender, EventArgs e)
         {
-            UtilApp.kscatLog(LogTag.AGENT_MSG, "ConfigBar : btnDeviceSetting 디바이스 설정 버튼 클릭");
+            UtilApp.selmelorLog(LogTag.AGENT_MSG, "ConfigBar : btnDeviceSetting 디바이스 설정 버튼 클릭");
 
             ConfigDevices = new ConfigDevices(this);
             ConfigDevices.Show();
@@ -189,7 +189,7 @@ namespace WelleRex
 
         private void btnAppSetting_Click(object sender, EventArgs e)
         {
-            UtilApp.kscatLog(LogTag.AGENT_MSG, "ConfigBar : btnAppSetting 앱 설정 버튼 클릭");
+            UtilApp.selmelorLog(LogTag.AGENT_MSG, "ConfigBar : btnAppSetting 앱 설정 버튼 클릭");
 
             ConfigKsagent = new ConfigWelleRex(this);
             ConfigKsagent.Show();
@@ -198,7 +198,7 @@ namespace WelleRex
 
         private void btnTransactionHistory_Click(object sender, EventArgs e)
         {
-            UtilApp.kscatLog(LogTag.AGENT_MSG, "ConfigBar : btnTransactionHistory 거래내역 조회 버튼 클릭");
+            UtilApp.selmelorLog(LogTag.AGENT_MSG, "ConfigBar : btnTransactionHistory 거래내역 조회 버튼 클릭");
 
             Close(); // 비밀번호창이 핸들에 막혀 열리지 않음
             var passdlg = new PasswordDlg(this);
@@ -207,7 +207,7 @@ namespace WelleRex
 
         private void btnClose_Click(object sender, EventArgs e)
         {
-            UtilApp.kscatLog(LogTag.AGENT_MSG, "ConfigBar : btnClose 종료 버튼 클릭");
+            UtilApp.selmelorLog(LogTag.AGENT_MSG, "ConfigBar : btnClose 종료 버튼 클릭");
 
             this.Close();
         }

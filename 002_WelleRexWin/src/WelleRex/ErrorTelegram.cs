@@ -79,7 +79,7 @@ namespace WelleRex
                 // 지불
                 else
                 {
-                    if (_branch == TelegramBranch.NI || _branch == TelegramBranch.NULL || _dataType == TelegramDataType.JsonP)
+                    if (_branch == TelegramBranch.NI || _branch == TelegramBranch.NONE || _dataType == TelegramDataType.JsonP)
                     {
                         if (TelegramChecker.Instance.IsQBTelegram == false && TelegramChecker.Instance.IsTcTelegram == false)
                         {
@@ -356,7 +356,7 @@ namespace WelleRex
                         ((Telegram_Json_QB_Res)errTg).TRADEFLAG = "TC";
 
                     // selmelor 코드 일때
-                    if (TelegramWelleRexCode.IsSELMELORCode(_errCode))
+                    if (TelegramWelleRexCode.IsKSCATCode(_errCode))
                     {
                         ((Telegram_Json_QB_Res)errTg).RES = _errCode.ToString();
                         ((Telegram_Json_QB_Res)errTg).MSG = TelegramWelleRexCode.GetStrMessage(_errCode);
@@ -552,7 +552,7 @@ namespace WelleRex
 
                     Telegram_NI nmtgtemp = (Telegram_NI)_posTg;
 
-                    if (TelegramWelleRexCode.IsSELMELORCode(_errCode))
+                    if (TelegramWelleRexCode.IsKSCATCode(_errCode))
                     {
                         ((Telegram_Json_Res)errTg).RES = _errCode.ToString();
                         ((Telegram_Json_Res)errTg).MSG = TelegramWelleRexCode.GetStrMessage(_errCode);

@@ -105,7 +105,7 @@ namespace WelleRex
                     _ipset = _ipset.Substring(1);
 
                     //사용가능한 IP 전부 채팅창에 로그
-                    UtilApp.kscatLog(LogTag.AGENT_MSG, "Available IPs: " + _ipset);
+                    UtilApp.selmelorLog(LogTag.AGENT_MSG, "Available IPs: " + _ipset);
                 }                
                 else
                 {
@@ -123,7 +123,7 @@ namespace WelleRex
 
                     ipe = new IPEndPoint(hostIps[ipIndex], port);
 
-                    UtilApp.kscatLog(LogTag.AGENT_MSG, "Custom IP: " + _customip);
+                    UtilApp.selmelorLog(LogTag.AGENT_MSG, "Custom IP: " + _customip);
                 }
 
                 //소켓 서버 생성 및 바인드
@@ -137,7 +137,7 @@ namespace WelleRex
                 AsyncCallback cb = new AsyncCallback(AcceptCallback);
                 _listener.BeginAccept(cb, this);
 
-                UtilApp.kscatLog(LogTag.AGENT_MSG, "Socket Server started on " + ipe.ToString());
+                UtilApp.selmelorLog(LogTag.AGENT_MSG, "Socket Server started on " + ipe.ToString());
 
                 return true; //서버시작 성공
             }

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Timers;
-using Interop.ACAT;
 using System.Text.Json;
 using System.Security.Cryptography;
 using System.Web;

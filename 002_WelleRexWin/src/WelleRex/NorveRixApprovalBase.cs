@@ -39,23 +39,23 @@ namespace WelleRex
                     serviceType = 6;
             }
 
-            UtilApp.kscatLog(LogTag.PROCESS, "Requst 호출 && 서버 대기 시간 : " +
+            UtilApp.selmelorLog(LogTag.PROCESS, "Requst 호출 && 서버 대기 시간 : " +
                 rTimeout.ToString());
             rstCode = Request(resData, ip, port, serviceType, reqData, reqData.Length, rTimeout, tgOption);
 
-            UtilApp.kscatLog(LogTag.PROCESS, "Requst 응답 && 서버 대기 시간 : " +
+            UtilApp.selmelorLog(LogTag.PROCESS, "Requst 응답 && 서버 대기 시간 : " +
                 rTimeout.ToString());
 
             if (rstCode > 0)
             {
                 rstType = ApprovalResultType.Success;
-                UtilApp.kscatLog(LogTag.PROCESS, "Requst 응답 성공 && rstCode : " + rstCode.ToString());
+                UtilApp.selmelorLog(LogTag.PROCESS, "Requst 응답 성공 && rstCode : " + rstCode.ToString());
             }
             else
             {
                 rstType = ApprovalResultType.Error;
                 errMsg = Telegram.KsEnc.GetString(resData);
-                UtilApp.kscatLog(LogTag.PROCESS, "Requst 응답 실패 && rstType : " + rstType.ToString() +
+                UtilApp.selmelorLog(LogTag.PROCESS, "Requst 응답 실패 && rstType : " + rstType.ToString() +
                     "\r\nerrMsg : " + errMsg);
             }
         }

@@ -10,7 +10,7 @@ namespace WelleRex
 
             System.Text.Encoding ec = System.Text.Encoding.GetEncoding("ks_c_5601-1987");
 
-            string portName = WelleRex.KscatConfig.Instance.SignpadPort;
+            string portName = WelleRex.SelmelorConfig.Instance.SignpadPort;
             BaudRate baudRate = BaudRate._38400;
 
             byte[] boxMsg2 = ec.GetBytes(msg);
@@ -62,7 +62,7 @@ namespace WelleRex
             for (int i = 2; i < ackMsg2.Length - 1; i++)
                 ackMsg2[ackMsg2.Length - 1] ^= ackMsg2[i];
 
-            UtilApp.kscatLog(LogTag.SERIAL_SEND, portName + "_" + Util.ByteArrayToHexStringLog(rcvMsg));
+            UtilApp.selmelorLog(LogTag.SERIAL_SEND, portName + "_" + Util.ByteArrayToHexStringLog(rcvMsg));
 
             try
             {

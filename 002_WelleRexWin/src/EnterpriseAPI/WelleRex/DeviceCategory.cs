@@ -376,18 +376,18 @@ namespace WelleRex
         public static string GetMultipPadPort()
         {
             string MultipPadPort = "";
-            if (KscatConfig.Instance.SignpadPort == KscatConfig.Instance.ReaderPort)
+            if (SelmelorConfig.Instance.SignpadPort == SelmelorConfig.Instance.ReaderPort)
             {
-                if (IsMultiPad(KscatConfig.Instance.ReaderVersion))
+                if (IsMultiPad(SelmelorConfig.Instance.ReaderVersion))
                 {
-                    MultipPadPort = KscatConfig.Instance.ReaderPort;
+                    MultipPadPort = SelmelorConfig.Instance.ReaderPort;
                 }
             }
-            else if (KscatConfig.Instance.SignpadPort == KscatConfig.Instance.ReaderPort2)
+            else if (SelmelorConfig.Instance.SignpadPort == SelmelorConfig.Instance.ReaderPort2)
             {
-                if (IsMultiPad(KscatConfig.Instance.ReaderVersion2))
+                if (IsMultiPad(SelmelorConfig.Instance.ReaderVersion2))
                 {
-                    MultipPadPort = KscatConfig.Instance.ReaderPort2;
+                    MultipPadPort = SelmelorConfig.Instance.ReaderPort2;
                 }
             }
             return MultipPadPort;
@@ -401,19 +401,19 @@ namespace WelleRex
         public static DeviceIndexEnum GetDeviceIndex(string readerName)
         {
             DeviceIndexEnum deviceIndex = DeviceIndexEnum.Reader1;
-            if (readerName == KscatConfig.Instance.ReaderVersion)
+            if (readerName == SelmelorConfig.Instance.ReaderVersion)
             {
                 deviceIndex = DeviceIndexEnum.Reader1;
             }
-            else if (readerName == KscatConfig.Instance.ReaderVersion2)
+            else if (readerName == SelmelorConfig.Instance.ReaderVersion2)
             {
                 deviceIndex = DeviceIndexEnum.Reader2;
             }
-            else if (DeviceCategory.GetDeviceCategory(KscatConfig.Instance.ReaderVersion) == DeviceCategoryEnum.KSP_S8)
+            else if (DeviceCategory.GetDeviceCategory(SelmelorConfig.Instance.ReaderVersion) == DeviceCategoryEnum.KSP_S8)
             {
                 deviceIndex = DeviceIndexEnum.Reader1;
             }
-            else if (DeviceCategory.GetDeviceCategory(KscatConfig.Instance.ReaderVersion2) == DeviceCategoryEnum.KSP_S8)
+            else if (DeviceCategory.GetDeviceCategory(SelmelorConfig.Instance.ReaderVersion2) == DeviceCategoryEnum.KSP_S8)
             {
                 deviceIndex = DeviceIndexEnum.Reader2;
             }
@@ -423,7 +423,7 @@ namespace WelleRex
         public static bool IsOnlyF2Use()
         {
             bool ret = false;
-            DeviceCategory.GetDeviceCategory(KscatConfig.Instance.ReaderVersion);
+            DeviceCategory.GetDeviceCategory(SelmelorConfig.Instance.ReaderVersion);
 
             return ret;
         }

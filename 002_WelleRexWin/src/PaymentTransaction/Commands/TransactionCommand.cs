@@ -19,11 +19,11 @@ namespace WelleRex
             
             if (subdivisionType == SubDeviceType.READER) 
             {
-                if (string.IsNullOrEmpty(KscatConfig.Instance.ReaderPort)) {
+                if (string.IsNullOrEmpty(SelmelorConfig.Instance.ReaderPort)) {
                     PaymentDlg.GetInstance().Transactioning(2001);
                     return;
                 }
-                string readerPort = KscatConfig.Instance.ReaderPort;
+                string readerPort = SelmelorConfig.Instance.ReaderPort;
                 try
                 {
                     if (_viewModel._emsr != null)
@@ -31,7 +31,7 @@ namespace WelleRex
                         _viewModel._emsr.Dispose();
                     }
 
-                    this._viewModel._emsr = new EncMSRManager(readerPort, int.Parse(KscatConfig.Instance.ReaderBaudrate));
+                    this._viewModel._emsr = new EncMSRManager(readerPort, int.Parse(SelmelorConfig.Instance.ReaderBaudrate));
                     this._viewModel._emsr.OnEncMSREvent -= new EncMSREventHandler(_viewModel.Emsr_OnEncMSREvent);
                     this._viewModel._emsr.OnEncMSREvent += new EncMSREventHandler(_viewModel.Emsr_OnEncMSREvent);
                     string[] message2;
@@ -45,24 +45,24 @@ namespace WelleRex
                     else
                     {
                         PaymentDlg.GetInstance().Transactioning(2002);
-                        UtilApp.kscatLog(LogTag.TRANSACTION, $"리더기 초기화 실패 (EMSR / 포트: {readerPort})");
+                        UtilApp.selmelorLog(LogTag.TRANSACTION, $"리더기 초기화 실패 (EMSR / 포트: {readerPort})");
                         return;
                     }
                 }
                 catch (InvalidOperationException ex)
                 {
-                    UtilApp.kscatLog(LogTag.TRANSACTION, "Exception 1: " + ex.Message);
+                    UtilApp.selmelorLog(LogTag.TRANSACTION, "Exception 1: " + ex.Message);
                     PaymentDlg.GetInstance().Transactioning(2001);
                     return;
                 }
             }
             else if (subdivisionType == SubDeviceType.MULTIPAD)
             {
-                if (string.IsNullOrEmpty(KscatConfig.Instance.ReaderPort2)) {
+                if (string.IsNullOrEmpty(SelmelorConfig.Instance.ReaderPort2)) {
                     PaymentDlg.GetInstance().Transactioning(2001);
                     return;
                 }
-                string readerPort2 = KscatConfig.Instance.ReaderPort2;
+                string readerPort2 = SelmelorConfig.Instance.ReaderPort2;
                 try
                 {
                     if (!string.IsNullOrEmpty(readerPort2))
@@ -71,7 +71,7 @@ namespace WelleRex
                         {
                             _viewModel._emsr2.Dispose();
                         }
-                        this._viewModel._emsr2 = new EncMSRManager(readerPort2, int.Parse(KscatConfig.Instance.ReaderBaudrate2));
+                        this._viewModel._emsr2 = new EncMSRManager(readerPort2, int.Parse(SelmelorConfig.Instance.ReaderBaudrate2));
                         this._viewModel._emsr2.OnEncMSREvent -= new EncMSREventHandler(_viewModel.Emsr_OnEncMSREvent);
                         this._viewModel._emsr2.OnEncMSREvent += new EncMSREventHandler(_viewModel.Emsr_OnEncMSREvent);
                         string[] message2;
@@ -85,21 +85,21 @@ namespace WelleRex
                         else
                         {
                             PaymentDlg.GetInstance().Transactioning(2002);
-                            UtilApp.kscatLog(LogTag.TRANSACTION, $"리더기 초기화 실패 (EMSR / 포트: {readerPort2} )");
+                            UtilApp.selmelorLog(LogTag.TRANSACTION, $"리더기 초기화 실패 (EMSR / 포트: {readerPort2} )");
                             return;
                         }
                     }
                 }
                 catch (InvalidOperationException ex)
                 {
-                    UtilApp.kscatLog(LogTag.TRANSACTION, "Exception 1: " + ex.Message);
+                    UtilApp.selmelorLog(LogTag.TRANSACTION, "Exception 1: " + ex.Message);
                     PaymentDlg.GetInstance().Transactioning(2001);
                     return;
                 }
             }
             else if (subdivisionType == SubDeviceType.SIGNPAD)
             {
-                if (string.IsNullOrEmpty(KscatConfig.Instance.SignpadPort)) {
+                if (string.IsNullOrEmpty(SelmelorConfig.Instance.SignpadPort)) {
                     PaymentDlg.GetInstance().Transactioning(2101);
                     return;
                 }
@@ -131,7 +131,7 @@ namespace WelleRex
         
         public void Execute ()
         {
-            string readerPort = KscatConfig.Instance.ReaderPort;
+            string readerPort = SelmelorConfig.Instance.ReaderPort;
             
             try
             {
@@ -141,25 +141,25 @@ namespace WelleRex
                     {
                         _viewModel._emsr.Dispose();
                     }
-                    this._viewModel._emsr = new EncMSRManager(readerPort, int.Parse(KscatConfig.Instance.ReaderBaudrate));
+                    this._viewModel._emsr = new EncMSRManager(readerPort, int.Parse(SelmelorConfig.Instance.ReaderBaudrate));
                     this._viewModel._emsr.OnEncMSREvent -= new EncMSREventHandler(_viewModel.Emsr_OnEncMSREvent);
                     this._viewModel._emsr.OnEncMSREvent += new EncMSREventHandler(_viewModel.Emsr_OnEncMSREvent);
                 }
                 
-                if (!string.IsNullOrEmpty(KscatConfig.Instance.ReaderPort2))
+                if (!string.IsNullOrEmpty(SelmelorConfig.Instance.ReaderPort2))
                 {
                      if (_viewModel._emsr2 != null)
                     {
                         _viewModel._emsr2.Dispose();
                     }
-                    this._viewModel._emsr2 = new EncMSRManager(KscatConfig.Instance.ReaderPort2, int.Parse(KscatConfig.Instance.ReaderBaudrate2));
+                    this._viewModel._emsr2 = new EncMSRManager(SelmelorConfig.Instance.ReaderPort2, int.Parse(SelmelorConfig.Instance.ReaderBaudrate2));
                     this._viewModel._emsr2.OnEncMSREvent -= new EncMSREventHandler(_viewModel.Emsr_OnEncMSREvent);
                     this._viewModel._emsr2.OnEncMSREvent += new EncMSREventHandler(_viewModel.Emsr_OnEncMSREvent);
                 }
             }
             catch (InvalidOperationException ex)
             {
-                UtilApp.kscatLog(LogTag.TRANSACTION, "Exception 1: " + ex.Message);
+                UtilApp.selmelorLog(LogTag.TRANSACTION, "Exception 1: " + ex.Message);
                 PaymentDlg.GetInstance().Transactioning(2001);
                 return;
             }
@@ -214,11 +214,11 @@ namespace WelleRex
         
         public void Execute() {
             {   
-                if (string.IsNullOrEmpty(KscatConfig.Instance.ReaderPort)) {
+                if (string.IsNullOrEmpty(SelmelorConfig.Instance.ReaderPort)) {
                     PaymentDlg.GetInstance().Transactioning(2001);
                     return;
                 }
-                string readerPort = KscatConfig.Instance.ReaderPort;
+                string readerPort = SelmelorConfig.Instance.ReaderPort;
                 try
                 {
                     if (!string.IsNullOrEmpty(readerPort))
@@ -228,7 +228,7 @@ namespace WelleRex
                             _viewModel._emsr.Dispose();
                         }
 
-                        this._viewModel._emsr = new EncMSRManager(readerPort, int.Parse(KscatConfig.Instance.ReaderBaudrate));
+                        this._viewModel._emsr = new EncMSRManager(readerPort, int.Parse(SelmelorConfig.Instance.ReaderBaudrate));
                         this._viewModel._emsr.OnEncMSREvent -= new EncMSREventHandler(_viewModel.Emsr_OnEncMSREvent);
                         this._viewModel._emsr.OnEncMSREvent += new EncMSREventHandler(_viewModel.Emsr_OnEncMSREvent);
                         string[] message2;
@@ -237,19 +237,19 @@ namespace WelleRex
                             _viewModel.ResTelegram = new Telegram_S7_Res();
                             _viewModel.ResTelegram.CommandID = "S7";
                             _viewModel.ResTelegram.ErrorCode = "0000";
-                            _viewModel.ResTelegram.ReaderName = KscatConfig.Instance.ReaderVersion;
+                            _viewModel.ResTelegram.ReaderName = SelmelorConfig.Instance.ReaderVersion;
                         }
                         else
                         {
                             PaymentDlg.GetInstance().Transactioning(2002);
-                            UtilApp.kscatLog(LogTag.TRANSACTION, $"리더기 초기화 실패 (EMSR / 포트: {readerPort})");
+                            UtilApp.selmelorLog(LogTag.TRANSACTION, $"리더기 초기화 실패 (EMSR / 포트: {readerPort})");
                             return;
                         }
                     }
                 }
                 catch (InvalidOperationException ex)
                 {
-                    UtilApp.kscatLog(LogTag.TRANSACTION, "Exception 1: " + ex.Message);
+                    UtilApp.selmelorLog(LogTag.TRANSACTION, "Exception 1: " + ex.Message);
                     PaymentDlg.GetInstance().Transactioning(2001);
                     return;
                 }
@@ -300,7 +300,7 @@ namespace WelleRex
                     
                     System.Threading.Thread.Sleep(1000);
                     if (_viewModel.f1 != null) {
-                        if (!string.IsNullOrEmpty(KscatConfig.Instance.SignpadPort)) {
+                        if (!string.IsNullOrEmpty(SelmelorConfig.Instance.SignpadPort)) {
                             SignpadCommon.PadAsyncInitialization();
                             SignpadCommon.PadAsyncCloseReqest();
                         }
@@ -370,7 +370,7 @@ namespace WelleRex
         }
         
         public void Execute () {
-             string readerPort = KscatConfig.Instance.ReaderPort;
+             string readerPort = SelmelorConfig.Instance.ReaderPort;
             try
             {
                 if (!string.IsNullOrEmpty(readerPort))
@@ -380,18 +380,18 @@ namespace WelleRex
                         _viewModel._emsr.Dispose();
                     }
 
-                    this._viewModel._emsr = new EncMSRManager(readerPort, int.Parse(KscatConfig.Instance.ReaderBaudrate));
+                    this._viewModel._emsr = new EncMSRManager(readerPort, int.Parse(SelmelorConfig.Instance.ReaderBaudrate));
                     this._viewModel._emsr.OnEncMSREvent -= new EncMSREventHandler(_viewModel.Emsr_OnEncMSREvent);
                     this._viewModel._emsr.OnEncMSREvent += new EncMSREventHandler(_viewModel.Emsr_OnEncMSREvent);
                 }
                 
-                if (!string.IsNullOrEmpty(KscatConfig.Instance.ReaderPort2))
+                if (!string.IsNullOrEmpty(SelmelorConfig.Instance.ReaderPort2))
                 {
                      if (_viewModel._emsr2 != null)
                     {
                         _viewModel._emsr2.Dispose();
                     }
-                    this._viewModel._emsr2 = new EncMSRManager(KscatConfig.Instance.ReaderPort2, int.Parse(KscatConfig.Instance.ReaderBaudrate2));
+                    this._viewModel._emsr2 = new EncMSRManager(SelmelorConfig.Instance.ReaderPort2, int.Parse(SelmelorConfig.Instance.ReaderBaudrate2));
                     this._viewModel._emsr2.OnEncMSREvent -= new EncMSREventHandler(_viewModel.Emsr_OnEncMSREvent);
                     this._viewModel._emsr2.OnEncMSREvent += new EncMSREventHandler(_viewModel.Emsr_OnEncMSREvent);
                 }
@@ -470,8 +470,8 @@ namespace WelleRex
             
             ApprovalHelper helper = new ApprovalHelper(VANType.NORVERIX)
             {
-                ServerIP = KscatConfig.Instance.VanIP,
-                ServerPort = Util.ToInteger(KscatConfig.Instance.VanPort)
+                ServerIP = SelmelorConfig.Instance.VanIP,
+                ServerPort = Util.ToInteger(SelmelorConfig.Instance.VanPort)
             };
 
             Telegram_NI tgNI = (Telegram_NI)TelegramChecker.Instance.PosTg;
@@ -526,7 +526,7 @@ namespace WelleRex
             }
 
             //Verify Response
-            if (result_v2.Type == ApprovalResultType.Normal)
+            if (result_v2.Type == ApprovalResultType.Success)
             {
                 bool result_flag = true;
                 
@@ -538,7 +538,7 @@ namespace WelleRex
                     {
                         //DCC
                         // Signpad Check.
-                        if (KscatConfig.Instance.SignpadPort == "" || f.isConnected() == false)
+                        if (SelmelorConfig.Instance.SignpadPort == "" || f.isConnected() == false)
                         {
                             f.isSignpadUse = false;
                         }
@@ -580,7 +580,7 @@ namespace WelleRex
                                 // NI 전문 DCC 데이터 생성 DCCData=NI.ProcCode.Length+NI.TotalAmount+00+NI.CnvRate.Length+NI.CnvRate+NI.CnvRateDecUnit.Length+NI.CnvRateDecUnit+NI.CurrNo.Length+NI.CurrNo+NI.CurrAmount.Length+NI.CurrAmount
                                 StringBuilder sb = new StringBuilder();
 
-                                if (KscatConfig.Instance.ReaderVersion.Contains("6000S")) sb.Append((padResult == "1") ? "0" : "2");
+                                if (SelmelorConfig.Instance.ReaderVersion.Contains("6000S")) sb.Append((padResult == "1") ? "0" : "2");
                                 else sb.Append((padResult == "5") ? "0" : "2");
 
                                 sb.Append("410"); // ProcCode 4 + TotalAmount 12 
@@ -650,7 +650,7 @@ namespace WelleRex
                                 else
                                 {
                                     result_v2 = helper.Approval((ITelegram)tgNI);
-                                    if (result_v2.Type == ApprovalResultType.Normal)
+                                    if (result_v2.Type == ApprovalResultType.Success)
                                     {
                                         _viewModel._resTelegram = (Telegram_NI_Res)result_v2.Response;
                                     }
@@ -666,13 +666,13 @@ namespace WelleRex
 
                 if(result_flag)
                 {
-                    if (args.PortName == _viewModel._emsr?.PortName && DeviceCategory.IsNaverConnect(KscatConfig.Instance.ReaderVersion) ) 
+                    if (args.PortName == _viewModel._emsr?.PortName && DeviceCategory.IsNaverConnect(SelmelorConfig.Instance.ReaderVersion) ) 
                     {
                          _viewModel._emsr.Fowarding_ApprovalResult(_viewModel._resTelegram.Status,_viewModel._resTelegram.ResCode,_viewModel._resTelegram.Message1);
                     } 
-                    else if (!string.IsNullOrEmpty(KscatConfig.Instance.ReaderPort2)) 
+                    else if (!string.IsNullOrEmpty(SelmelorConfig.Instance.ReaderPort2)) 
                     {
-                         if (args.PortName == _viewModel._emsr2?.PortName && DeviceCategory.IsNaverConnect(KscatConfig.Instance.ReaderVersion2)) 
+                         if (args.PortName == _viewModel._emsr2?.PortName && DeviceCategory.IsNaverConnect(SelmelorConfig.Instance.ReaderVersion2)) 
                          {
                            _viewModel._emsr2.Fowarding_ApprovalResult(_viewModel._resTelegram.Status,_viewModel._resTelegram.ResCode,_viewModel._resTelegram.Message1);
                          }                        
@@ -681,7 +681,7 @@ namespace WelleRex
                     // Result Check.
                     if (_viewModel._resTelegram.Status == "O")
                     {
-                        UtilApp.kscatLog(LogTag.APPROVAL_MSG, "정상 승인 완료 [Status : O]");
+                        UtilApp.selmelorLog(LogTag.APPROVAL_MSG, "정상 승인 완료 [Status : O]");
                         bool mOApproval = true;
                         if (args.CardType ==EncMSRCardType.IC) {
                             mOApproval = (_viewModel._resTelegram.Status == "O");
@@ -692,14 +692,14 @@ namespace WelleRex
                             tgNI.PosEntryMode = "F";
                         }
                         if (mOApproval) {
-                            UtilApp.kscatLog(LogTag.SERIAL_MSG, "Sencond Generation Success");
+                            UtilApp.selmelorLog(LogTag.SERIAL_MSG, "Sencond Generation Success");
                              _viewModel._resTelegram.Filler = Util.ReplaceAt(args.CardNo, 8, (args.CardNo.Length - 8), '*');
                             if (TelegramChecker.Instance.IsTcTelegram && TelegramChecker.Instance.DataType==TelegramDataType.ByteArray) {
                                 _viewModel._resTelegram = _viewModel._resTelegram.ConvertQBTelegramFormat();
                             }
                             PaymentDlg.GetInstance().Transactioning(1390);
                         } else {
-                            UtilApp.kscatLog(LogTag.SERIAL_MSG, "Sencond Generation Fail.. Net Cancel Start");
+                            UtilApp.selmelorLog(LogTag.SERIAL_MSG, "Sencond Generation Fail.. Net Cancel Start");
                             if (args.CardType == EncMSRCardType.IC) {
                                 //Net Cancel
                                 tgNI.OrgApprDate = _viewModel._resTelegram.ApprDateTime.Substring(0,6);
@@ -712,7 +712,7 @@ namespace WelleRex
                     }
                     else
                     {
-                        UtilApp.kscatLog(LogTag.APPROVAL_MSG, "승인 거절 [Status : X]");
+                        UtilApp.selmelorLog(LogTag.APPROVAL_MSG, "승인 거절 [Status : X]");
 
                         ManufactureFirmType manufactor = DeviceCategory.GetDeviceManufacture(args.Reader);
                         if (TelegramChecker.Instance.GetDistribution == TelegramDistribution.Normal && !_viewModel.isKeyInjectRetryUsed) 
@@ -720,7 +720,7 @@ namespace WelleRex
                             if (_viewModel._resTelegram.Message1 == "카드번호 복호화" || _viewModel._resTelegram.Message1 == "카드 복호화오류") 
                             {
                                 KeyInjectForkHandler f = new KeyInjectForkHandler(_viewModel);
-                                if (manufactor == ManufactureFirmType.KIS) 
+                                if (manufactor == ManufactureFirmType.KNF) 
                                 {
                                     bool success = f.Execute().GetAwaiter().GetResult();
                                     
@@ -748,14 +748,14 @@ namespace WelleRex
             }
             else
             {
-                UtilApp.kscatLog(LogTag.APPROVAL_MSG, $"승인 실패.. Result Code : {result_v2.Code}]");
-                if (args.PortName == _viewModel._emsr?.PortName && DeviceCategory.IsNaverConnect(KscatConfig.Instance.ReaderVersion))
+                UtilApp.selmelorLog(LogTag.APPROVAL_MSG, $"승인 실패.. Result Code : {result_v2.Code}]");
+                if (args.PortName == _viewModel._emsr?.PortName && DeviceCategory.IsNaverConnect(SelmelorConfig.Instance.ReaderVersion))
                 {
                     _viewModel._emsr.Fowarding_ApprovalResult(_viewModel._resTelegram.Status,_viewModel._resTelegram.ResCode,_viewModel._resTelegram.Message1);
                 }
-                else if (!string.IsNullOrEmpty(KscatConfig.Instance.ReaderPort2))
+                else if (!string.IsNullOrEmpty(SelmelorConfig.Instance.ReaderPort2))
                 {
-                    if (args.PortName == _viewModel._emsr2?.PortName && DeviceCategory.IsNaverConnect(KscatConfig.Instance.ReaderVersion2))
+                    if (args.PortName == _viewModel._emsr2?.PortName && DeviceCategory.IsNaverConnect(SelmelorConfig.Instance.ReaderVersion2))
                     {
                         _viewModel._emsr2.Fowarding_ApprovalResult(_viewModel._resTelegram.Status,_viewModel._resTelegram.ResCode,_viewModel._resTelegram.Message1);
                     }                        

@@ -13,7 +13,7 @@ namespace WelleRex
 
         public void Execute()
         {
-            UtilApp.kscatLog(LogTag.TRANSACTION, "TelegramDisTribution: ByPass");
+            UtilApp.selmelorLog(LogTag.TRANSACTION, "TelegramDisTribution: ByPass");
 
             try
             {
@@ -51,7 +51,7 @@ namespace WelleRex
             }
             catch (Exception ex)
             {
-                UtilApp.kscatLog(LogTag.TRANSACTION, "Bypass Exception: " + ex.Message);
+                UtilApp.selmelorLog(LogTag.TRANSACTION, "Bypass Exception: " + ex.Message);
                 PaymentDlg.GetInstance().Transactioning(1391);
             }
         }

@@ -17,11 +17,11 @@ namespace WelleRex
 
         public void Execute()
         {
-            var port = KscatConfig.Instance.CatPort;
+            var port = SelmelorConfig.Instance.CatPort;
 
             if (string.IsNullOrEmpty(port))
             {
-                UtilApp.kscatLog(LogTag.ERROR1, "단말기 포트가 설정되지 않았습니다.");
+                UtilApp.selmelorLog(LogTag.ERROR1, "단말기 포트가 설정되지 않았습니다.");
                 PaymentDlg.GetInstance().Transactioning(2201);
                 return;
             }
@@ -34,13 +34,13 @@ namespace WelleRex
                 // ADSL 사용: _viewModel._ecsr만 사용 (startup 인스턴스는 다른 포트 pooling 사용 중일 수 있음)
                 if (_viewModel._ecsr != null)
                 {
-                    UtilApp.kscatLog(LogTag.TRANSACTION, $"ADSL 사용 - 단말기연동 진행 (포트: {port})");
+                    UtilApp.selmelorLog(LogTag.TRANSACTION, $"ADSL 사용 - 단말기연동 진행 (포트: {port})");
                     _viewModel._ecsr.OnEncCatEvent -= _viewModel.Emsr_OnEncCatEvent;
                     _viewModel._ecsr.OnEncCatEvent += _viewModel.Emsr_OnEncCatEvent;
                 }
                 else
                 {
-                    UtilApp.kscatLog(LogTag.ERROR1, $"ADSL 사용 중이지만 EncCatManager 인스턴스가 없음 (포트: {port})");
+                    UtilApp.selmelorLog(LogTag.ERROR1, $"ADSL 사용 중이지만 EncCatManager 인스턴스가 없음 (포트: {port})");
                     PaymentDlg.GetInstance().Transactioning(2201);
                     return;
                 }
@@ -61,8 +61,8 @@ namespace WelleRex
                 // 샘플코드 방식: 매번 새로운 인스턴스 생성
                 try
                 {
-                    var catPort = KscatConfig.Instance.CatPort;
-                    var catBaudrate = int.Parse(KscatConfig.Instance.CatBaudrate);
+                    var catPort = SelmelorConfig.Instance.CatPort;
+                    var catBaudrate = int.Parse(SelmelorConfig.Instance.CatBaudrate);
                     
                     _viewModel._ecsr = new EncCatManager(catPort, catBaudrate);
                     _viewModel._ecsr.OnEncCatEvent -= _viewModel.Emsr_OnEncCatEvent;
@@ -70,7 +70,7 @@ namespace WelleRex
                 }
                 catch (Exception ex)
                 {
-                    UtilApp.kscatLog(LogTag.ERROR1, $"단말기 생성 실패: {ex.Message}");
+                    UtilApp.selmelorLog(LogTag.ERROR1, $"단말기 생성 실패: {ex.Message}");
                     _viewModel._ecsr = null;
                     PaymentDlg.GetInstance().Transactioning(2201);
                     return;
@@ -79,18 +79,18 @@ namespace WelleRex
 
             if (TelegramChecker.Instance.IsCatPrint)
             {
-                if (!string.IsNullOrEmpty(KscatConfig.Instance.CatPort))
+                if (!string.IsNullOrEmpty(SelmelorConfig.Instance.CatPort))
                 {
                     // 프린터 출력 요청 전: ACK가 확인될 때까지 재시도 (ADSL 연결 순간 등 향후 대비)
                     if (_viewModel._ecsr == null || !_viewModel._ecsr.CheckPrinterReadyByAck(1000, 2))
                     {
-                        UtilApp.kscatLog(LogTag.ERROR1, "CATPRINT 출력 전 단말기 ACK 확인 실패");
+                        UtilApp.selmelorLog(LogTag.ERROR1, "CATPRINT 출력 전 단말기 ACK 확인 실패");
                         PaymentDlg.GetInstance().Transactioning(2202);  
                         return;
                     }
                     
 
-                    using (var prn = new PrintHelper(KscatConfig.Instance.CatPort, int.Parse(KscatConfig.Instance.CatBaudrate)))
+                    using (var prn = new PrintHelper(SelmelorConfig.Instance.CatPort, int.Parse(SelmelorConfig.Instance.CatBaudrate)))
                     {
                         var encoding = Encoding.GetEncoding(949);
                         var message = encoding.GetString(TelegramChecker.Instance.ReqeustTelegram);
@@ -114,7 +114,7 @@ namespace WelleRex
 
             if (_viewModel._ecsr == null)
             {
-                UtilApp.kscatLog(LogTag.ERROR1, "단말기가 연결되어 있지 않습니다.");
+                UtilApp.selmelorLog(LogTag.ERROR1, "단말기가 연결되어 있지 않습니다.");
                 PaymentDlg.GetInstance().Transactioning(2201);
                 return;
             }
@@ -128,17 +128,17 @@ namespace WelleRex
             {
                 _viewModel._ecsr.IsApprovalEnabled = false;
                 PaymentDlg.GetInstance().Transactioning(2202);
-                UtilApp.kscatLog(LogTag.TRANSACTION, "단말기 응답없음..결제종료");
+                UtilApp.selmelorLog(LogTag.TRANSACTION, "단말기 응답없음..결제종료");
             }
         }
         // ADSL 연결 중일 때 CatPrintHandler를 거치지 않고 바로 처리하기 위한 Handler
         public void CatDleSend()
         {
-            var port = KscatConfig.Instance.CatPort;
+            var port = SelmelorConfig.Instance.CatPort;
 
             if (string.IsNullOrEmpty(port))
             {
-                UtilApp.kscatLog(LogTag.ERROR1, "단말기 포트가 설정되지 않았습니다.");
+                UtilApp.selmelorLog(LogTag.ERROR1, "단말기 포트가 설정되지 않았습니다.");
                 PaymentDlg.GetInstance().Transactioning(2201);
                 return;
             }
@@ -151,13 +151,13 @@ namespace WelleRex
                 // 인스턴스 제거/재생성 하지 않음, 이벤트만 설정
                 if (_viewModel._ecsr != null)
                 {
-                    UtilApp.kscatLog(LogTag.TRANSACTION, $"ADSL 사용 중 - 기존 EncCatManager 재사용 (CatDleSend, 포트: {port}, 새 인스턴스 생성 안함)");
+                    UtilApp.selmelorLog(LogTag.TRANSACTION, $"ADSL 사용 중 - 기존 EncCatManager 재사용 (CatDleSend, 포트: {port}, 새 인스턴스 생성 안함)");
                     _viewModel._ecsr.OnEncCatEvent -= _viewModel.Emsr_OnEncCatEvent;
                     _viewModel._ecsr.OnEncCatEvent += _viewModel.Emsr_OnEncCatEvent;
                 }
                 else
                 {
-                    UtilApp.kscatLog(LogTag.ERROR1, $"ADSL 사용 중이지만 EncCatManager 인스턴스가 없음 (CatDleSend, 포트: {port})");
+                    UtilApp.selmelorLog(LogTag.ERROR1, $"ADSL 사용 중이지만 EncCatManager 인스턴스가 없음 (CatDleSend, 포트: {port})");
                     PaymentDlg.GetInstance().Transactioning(2201);
                     return;
                 }
@@ -178,8 +178,8 @@ namespace WelleRex
                 // 샘플코드 방식: 매번 새로운 인스턴스 생성
                 try
                 {
-                    var catPort = KscatConfig.Instance.CatPort;
-                    var catBaudrate = int.Parse(KscatConfig.Instance.CatBaudrate);
+                    var catPort = SelmelorConfig.Instance.CatPort;
+                    var catBaudrate = int.Parse(SelmelorConfig.Instance.CatBaudrate);
                     
                     _viewModel._ecsr = new EncCatManager(catPort, catBaudrate);
                     _viewModel._ecsr.OnEncCatEvent -= _viewModel.Emsr_OnEncCatEvent;
@@ -187,7 +187,7 @@ namespace WelleRex
                 }
                 catch (Exception ex)
                 {
-                    UtilApp.kscatLog(LogTag.ERROR1, $"단말기 생성 실패: {ex.Message}");
+                    UtilApp.selmelorLog(LogTag.ERROR1, $"단말기 생성 실패: {ex.Message}");
                     _viewModel._ecsr = null;
                     PaymentDlg.GetInstance().Transactioning(2201);
                     return;
@@ -197,16 +197,16 @@ namespace WelleRex
 
             if (TelegramChecker.Instance.IsCatPrint)
             {
-                if (!string.IsNullOrEmpty(KscatConfig.Instance.CatPort))
+                if (!string.IsNullOrEmpty(SelmelorConfig.Instance.CatPort))
                 {
                     // CatDleSend(ADSL 연결 시)에서도 동일 검증 → 연결 직후 패킷 유실(카드 PIN 등) 방지
                     if (_viewModel._ecsr == null || !_viewModel._ecsr.CheckPrinterReadyByAck(1500, 2))
                     {
-                        UtilApp.kscatLog(LogTag.ERROR1, "CATPRINT 출력 전 단말기 ACK 확인 실패");
+                        UtilApp.selmelorLog(LogTag.ERROR1, "CATPRINT 출력 전 단말기 ACK 확인 실패");
                         PaymentDlg.GetInstance().Transactioning(2202);
                         return;
                     }
-                    using (var prn = new PrintHelper(KscatConfig.Instance.CatPort, int.Parse(KscatConfig.Instance.CatBaudrate)))
+                    using (var prn = new PrintHelper(SelmelorConfig.Instance.CatPort, int.Parse(SelmelorConfig.Instance.CatBaudrate)))
                     {
                         var encoding = Encoding.GetEncoding(949);
                         var message = encoding.GetString(TelegramChecker.Instance.ReqeustTelegram);
@@ -230,7 +230,7 @@ namespace WelleRex
 
             if (_viewModel._ecsr == null)
             {
-                UtilApp.kscatLog(LogTag.ERROR1, "단말기가 연결되어 있지 않습니다.");
+                UtilApp.selmelorLog(LogTag.ERROR1, "단말기가 연결되어 있지 않습니다.");
                 PaymentDlg.GetInstance().Transactioning(2201);
                 return;
             }
@@ -244,7 +244,7 @@ namespace WelleRex
             else
             {
                 PaymentDlg.GetInstance().Transactioning(2202);
-                UtilApp.kscatLog(LogTag.TRANSACTION, "단말기 응답없음..결제종료");
+                UtilApp.selmelorLog(LogTag.TRANSACTION, "단말기 응답없음..결제종료");
             }
         }
     }

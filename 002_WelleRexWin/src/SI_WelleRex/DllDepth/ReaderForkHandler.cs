@@ -24,8 +24,8 @@ namespace WelleRex
                     return;
                 }
 
-                var port1 = KscatConfig.Instance.ReaderPort;
-                var port2 = KscatConfig.Instance.ReaderPort2;
+                var port1 = SelmelorConfig.Instance.ReaderPort;
+                var port2 = SelmelorConfig.Instance.ReaderPort2;
 
                 string keyIn_mode = "";
 
@@ -37,13 +37,13 @@ namespace WelleRex
                     {
                         if (TelegramChecker.Instance.IsCITelegram)
                         {
-                            if (KscatConfig.Instance.SignpadCashicNoPin == AppDefine.NONE_USE || TelegramChecker.Instance.TotalAmount > 50000)
+                            if (SelmelorConfig.Instance.SignpadCashicNoPin == AppDefine.NONE_USE || TelegramChecker.Instance.TotalAmount > 50000)
                             {
                                 if (!TelegramChecker.Instance.IsNoPin)
                                 {
                                     using (var signpadDlg = new SignpadDlg())
                                     {
-                                        if (KscatConfig.Instance.SignpadPort == "")
+                                        if (SelmelorConfig.Instance.SignpadPort == "")
                                         {
                                             signpadDlg.isSignpadUse = false;
                                         }
@@ -85,7 +85,7 @@ namespace WelleRex
                     if (!string.IsNullOrEmpty(port1))
                     {
                         if (_viewModel._emsr != null) { _viewModel._emsr.Dispose(); }
-                        _viewModel._emsr = new EncMSRManager(port1, int.Parse(KscatConfig.Instance.ReaderBaudrate));
+                        _viewModel._emsr = new EncMSRManager(port1, int.Parse(SelmelorConfig.Instance.ReaderBaudrate));
                         _viewModel._emsr.OnEncMSREvent -= _viewModel.Emsr_OnEncMSREvent;
                         _viewModel._emsr.OnEncMSREvent += _viewModel.Emsr_OnEncMSREvent;
                     }
@@ -93,14 +93,14 @@ namespace WelleRex
                     if (!string.IsNullOrEmpty(port2))
                     {
                         if (_viewModel._emsr2 != null) { _viewModel._emsr2.Dispose(); }
-                        _viewModel._emsr2 = new EncMSRManager(port2, int.Parse(KscatConfig.Instance.ReaderBaudrate2));
+                        _viewModel._emsr2 = new EncMSRManager(port2, int.Parse(SelmelorConfig.Instance.ReaderBaudrate2));
                         _viewModel._emsr2.OnEncMSREvent -= _viewModel.Emsr_OnEncMSREvent;
                         _viewModel._emsr2.OnEncMSREvent += _viewModel.Emsr_OnEncMSREvent;
                     }
                 }
                 catch (InvalidOperationException ex)
                 {
-                    UtilApp.kscatLog(LogTag.TRANSACTION, "Exception 1: " + ex.Message);
+                    UtilApp.selmelorLog(LogTag.TRANSACTION, "Exception 1: " + ex.Message);
                     PaymentDlg.GetInstance().Transactioning(2001); //리더기 포트가 장치가 인식하지 못합니다. 전문처리를 중단합니다.
                     return;
                 }
@@ -109,7 +109,7 @@ namespace WelleRex
                 {
                     if (_viewModel._emsr == null && _viewModel._emsr2 == null)
                     {
-                        UtilApp.kscatLog(LogTag.ERROR1, "리더기가 연결되어 있지 않습니다. (EMSR1, EMSR2 모두 null)");
+                        UtilApp.selmelorLog(LogTag.ERROR1, "리더기가 연결되어 있지 않습니다. (EMSR1, EMSR2 모두 null)");
                         PaymentDlg.GetInstance().Transactioning(2001);
                         return;
                     }
@@ -123,7 +123,7 @@ namespace WelleRex
                             if (TelegramChecker.Instance.IsRecetiptCard)//현금영수증카드 리딩 중
                             {
                                 PaymentDlg.GetInstance().HideDialog();
-                                UtilApp.kscatLog(LogTag.TRANSACTION, "현금영수증 카드 리딩 대기 중 (포트: " + port1 + ")");
+                                UtilApp.selmelorLog(LogTag.TRANSACTION, "현금영수증 카드 리딩 대기 중 (포트: " + port1 + ")");
                                 using (var cashReceiptDlg = new CashReceiptDlg(CashReceiptDlg.DlgType.CashReceipt))
                                 {
                                     _viewModel.isReceiptDlgRun = true;
@@ -151,17 +151,17 @@ namespace WelleRex
                             {
                                 if (_viewModel._emsr == null)
                                 {
-                                    UtilApp.kscatLog(LogTag.ERROR1, "키인 거래: 리더기가 연결되어 있지 않습니다.");
+                                    UtilApp.selmelorLog(LogTag.ERROR1, "키인 거래: 리더기가 연결되어 있지 않습니다.");
                                     PaymentDlg.GetInstance().Transactioning(2001);
                                     return;
                                 }
-                                UtilApp.kscatLog(LogTag.TRANSACTION, "키인 거래 대기 중 (포트: " + port1 + ")");
+                                UtilApp.selmelorLog(LogTag.TRANSACTION, "키인 거래 대기 중 (포트: " + port1 + ")");
                                 using (var keyInDlg = new KeyInDlg())
                                 {
                                     keyInDlg.dlgType = KeyInDlg.DlgType.KeyIn;
                                     PaymentDlg.GetInstance().HideDialog();
 
-                                    if (DeviceCategory.IsKeyInPad(KscatConfig.Instance.ReaderVersion))
+                                    if (DeviceCategory.IsKeyInPad(SelmelorConfig.Instance.ReaderVersion))
                                     {
                                         _viewModel._emsr.RequestKeyInPad(DateTime.Now.ToString("yyMMddHHmmss"), TelegramChecker.Instance.TotalAmount);
                                     }
@@ -179,7 +179,7 @@ namespace WelleRex
                                         }
 
 
-                                        if (DeviceCategory.IsKeyInPad(KscatConfig.Instance.ReaderVersion))
+                                        if (DeviceCategory.IsKeyInPad(SelmelorConfig.Instance.ReaderVersion))
                                         {
                                             _viewModel._emsr.Initialize(DateTime.Now.ToString("yy"), out unUsedDevice);
                                         }
@@ -199,20 +199,20 @@ namespace WelleRex
                             {
                                 if (_viewModel._emsr == null)
                                 {
-                                    UtilApp.kscatLog(LogTag.ERROR1, "은련 키 공유: 리더기가 연결되어 있지 않습니다.");
+                                    UtilApp.selmelorLog(LogTag.ERROR1, "은련 키 공유: 리더기가 연결되어 있지 않습니다.");
                                     PaymentDlg.GetInstance().Transactioning(2001);
                                     return;
                                 }
                                 var errCd = "";
-                                UtilApp.kscatLog(LogTag.TRANSACTION, "은련카드 키공유 요청... (포트: " + port1 + ")");
+                                UtilApp.selmelorLog(LogTag.TRANSACTION, "은련카드 키공유 요청... (포트: " + port1 + ")");
                                 if (TransCommon.SetSharekey(_viewModel, _viewModel._emsr, out unUsedDevice, out errCd))
                                 {
-                                    UtilApp.kscatLog(LogTag.TRANSACTION, "사인패드 키공유 요청 성공");
+                                    UtilApp.selmelorLog(LogTag.TRANSACTION, "사인패드 키공유 요청 성공");
                                     PaymentDlg.GetInstance().Transactioning(1325);
                                 }
                                 else
                                 {
-                                    UtilApp.kscatLog(LogTag.TRANSACTION, "사인패드 키공유 요청 실패");
+                                    UtilApp.selmelorLog(LogTag.TRANSACTION, "사인패드 키공유 요청 실패");
                                     return;
                                 }
                             }
@@ -234,7 +234,7 @@ namespace WelleRex
 
                                 if (isCashIcCheck)
                                 {
-                                    if (KscatConfig.Instance.CreditCashIcFirst == AppDefine.USE)
+                                    if (SelmelorConfig.Instance.CreditCashIcFirst == AppDefine.USE)
                                     {
                                         _viewModel.isDebitSelect = true;
                                     }
@@ -253,7 +253,7 @@ namespace WelleRex
                             }
                             else if (TelegramChecker.Instance.isQR)
                             {
-                                if (DeviceCategory.IsQrReader(KscatConfig.Instance.ReaderVersion))
+                                if (DeviceCategory.IsQrReader(SelmelorConfig.Instance.ReaderVersion))
                                 {
                                     PaymentDlg.GetInstance().Transactioning(1325);
                                 }
@@ -262,15 +262,15 @@ namespace WelleRex
                             {
                                 if (!TelegramChecker.Instance.IsCITelegram)
                                 {
-                                    if (isCashIcCheck && !DeviceCategory.IsTitengReader(KscatConfig.Instance.ReaderVersion))
+                                    if (isCashIcCheck && !DeviceCategory.IsTitengReader(SelmelorConfig.Instance.ReaderVersion))
                                     {
-                                        if (DeviceCategory.IsNFCReader(KscatConfig.Instance.ReaderVersion)//낙합리더 + 현금IC 우선 요청  후 리더기2 신용결제 X
-                                            || KscatConfig.Instance.CreditCashIcFirst == AppDefine.USE)// 카드IC를 연동하는 리더기의 경우에만  신용 요청
+                                        if (DeviceCategory.IsNFCReader(SelmelorConfig.Instance.ReaderVersion)//낙합리더 + 현금IC 우선 요청  후 리더기2 신용결제 X
+                                            || SelmelorConfig.Instance.CreditCashIcFirst == AppDefine.USE)// 카드IC를 연동하는 리더기의 경우에만  신용 요청
                                         {
                                             _viewModel._emsr.RequestCard(DateTime.Now.ToString("yyMMddHHmmss"), TelegramChecker.Instance.TotalAmount);
                                         }
                                     }
-                                    else if (DeviceCategory.IsTitengReader(KscatConfig.Instance.ReaderVersion))
+                                    else if (DeviceCategory.IsTitengReader(SelmelorConfig.Instance.ReaderVersion))
                                     {
                                         _viewModel._emsr.RequestMSCard(DateTime.Now.ToString("yyMMddHHmmss"), TelegramChecker.Instance.TotalAmount);
                                     }
@@ -288,7 +288,7 @@ namespace WelleRex
                             if (_viewModel._emsr != null)
                             {
                                 PaymentDlg.GetInstance().Transactioning(2002);
-                                UtilApp.kscatLog(LogTag.TRANSACTION, "리더기 초기화 실패 (EMSR1 / 포트: " + port1 + ")");
+                                UtilApp.selmelorLog(LogTag.TRANSACTION, "리더기 초기화 실패 (EMSR1 / 포트: " + port1 + ")");
                                 return;
                             }
                         }
@@ -303,7 +303,7 @@ namespace WelleRex
                             {
                                 isMbdew = false;
 
-                                UtilApp.kscatLog(LogTag.TRANSACTION, "리더기1 ins로 인한 리더기2 C2요청 X");
+                                UtilApp.selmelorLog(LogTag.TRANSACTION, "리더기1 ins로 인한 리더기2 C2요청 X");
                                 return;
                             }
 
@@ -325,7 +325,7 @@ namespace WelleRex
 
                                 if (isCashIcCheck)//리더기 1이 수신X, 리더기 2도 수신 실패했을때
                                 {
-                                    if (KscatConfig.Instance.CreditCashIcFirst == AppDefine.USE)
+                                    if (SelmelorConfig.Instance.CreditCashIcFirst == AppDefine.USE)
                                     {
                                         _viewModel.isDebitSelect = true;
                                     }
@@ -345,7 +345,7 @@ namespace WelleRex
                             }
                             else if (TelegramChecker.Instance.isQR)
                             {
-                                if (DeviceCategory.IsQrReader(KscatConfig.Instance.ReaderVersion2))
+                                if (DeviceCategory.IsQrReader(SelmelorConfig.Instance.ReaderVersion2))
                                 {
                                     PaymentDlg.GetInstance().Transactioning(1325);
                                     _viewModel._emsr2.RequestCard(true, DateTime.Now.ToString("yyMMddHHmmss"), TelegramChecker.Instance.TotalAmount);
@@ -358,18 +358,18 @@ namespace WelleRex
                                     return;
                                 }
                                 
-                                if (isCashIcCheck && !DeviceCategory.IsTitengReader(KscatConfig.Instance.ReaderVersion))
+                                if (isCashIcCheck && !DeviceCategory.IsTitengReader(SelmelorConfig.Instance.ReaderVersion))
                                 {
-                                    if (DeviceCategory.IsNFCReader(KscatConfig.Instance.ReaderVersion2))
+                                    if (DeviceCategory.IsNFCReader(SelmelorConfig.Instance.ReaderVersion2))
                                     {
                                         _viewModel._emsr2.RequestCard(DateTime.Now.ToString("yyMMddHHmmss"), TelegramChecker.Instance.TotalAmount);
                                     }
-                                    else if (KscatConfig.Instance.CreditCashIcFirst == AppDefine.USE)// 카드IC를 연동하는 리더기의 경우에만  신용 요청
+                                    else if (SelmelorConfig.Instance.CreditCashIcFirst == AppDefine.USE)// 카드IC를 연동하는 리더기의 경우에만  신용 요청
                                     {
                                         _viewModel._emsr2.RequestCard(DateTime.Now.ToString("yyMMddHHmmss"), TelegramChecker.Instance.TotalAmount);
                                     }
                                 }
-                                else if (DeviceCategory.IsTitengReader(KscatConfig.Instance.ReaderVersion2))
+                                else if (DeviceCategory.IsTitengReader(SelmelorConfig.Instance.ReaderVersion2))
                                 {
                                     _viewModel._emsr2.RequestMSCard(DateTime.Now.ToString("yyMMddHHmmss"), TelegramChecker.Instance.TotalAmount);
                                 }
@@ -384,19 +384,19 @@ namespace WelleRex
                         else
                         {
                             PaymentDlg.GetInstance().Transactioning(2002);
-                            UtilApp.kscatLog(LogTag.TRANSACTION, "리더기 초기화 실패 (EMSR2 / 포트: " + port2 + ")");
+                            UtilApp.selmelorLog(LogTag.TRANSACTION, "리더기 초기화 실패 (EMSR2 / 포트: " + port2 + ")");
                             return;
                         }
                     }
                 }
                 catch (System.Exception ex)
                 {
-                    UtilApp.kscatLog(LogTag.TRANSACTION, "Exception 2: " + port1 + ": " + ex.Message);
+                    UtilApp.selmelorLog(LogTag.TRANSACTION, "Exception 2: " + port1 + ": " + ex.Message);
                 }
             }
             catch (Exception ex)
             {
-                UtilApp.kscatLog(LogTag.TRANSACTION, "Exception 3: " + ex.Message);
+                UtilApp.selmelorLog(LogTag.TRANSACTION, "Exception 3: " + ex.Message);
             }
         }
     }

@@ -14,7 +14,7 @@ namespace WelleRex
             switch (TelegramChecker.Instance.SubDeviceType)
             {
                 case SubDeviceType.READER:
-                    if (string.IsNullOrEmpty(KscatConfig.Instance.ReaderPort))
+                    if (string.IsNullOrEmpty(SelmelorConfig.Instance.ReaderPort))
                     {
                         PaymentDlg.GetInstance().Transactioning(2001);
                         return;
@@ -23,21 +23,21 @@ namespace WelleRex
                     ((Telegram_S2_Res) _viewModel.ResTelegram).CommandID = "S2";
                     ((Telegram_S2_Res) _viewModel.ResTelegram).ErrorCode = "0000";
                     ((Telegram_S2_Res) _viewModel.ResTelegram).DeviceType = "R";
-                    if (KscatConfig.Instance.ReaderPort?.Length > 4)
+                    if (SelmelorConfig.Instance.ReaderPort?.Length > 4)
                     {
                         ((Telegram_S2_Res) _viewModel.ResTelegram).Comport =
-                            KscatConfig.Instance.ReaderPort?.Substring(3, 2);
+                            SelmelorConfig.Instance.ReaderPort?.Substring(3, 2);
                     }
                     else
                     {
                         ((Telegram_S2_Res) _viewModel.ResTelegram).Comport =
-                            KscatConfig.Instance.ReaderPort?.Substring(3, 1);
+                            SelmelorConfig.Instance.ReaderPort?.Substring(3, 1);
                     }
                     ((Telegram_S2_Res) _viewModel.ResTelegram).BaudRate =
-                        KscatConfig.Instance.ReaderBaudrate?.PadLeft(6, ' ');
+                        SelmelorConfig.Instance.ReaderBaudrate?.PadLeft(6, ' ');
                     break;
                 case SubDeviceType.MULTIPAD:
-                    if (string.IsNullOrEmpty(KscatConfig.Instance.ReaderPort2))
+                    if (string.IsNullOrEmpty(SelmelorConfig.Instance.ReaderPort2))
                     {
                         PaymentDlg.GetInstance().Transactioning(2001);
                         return;
@@ -46,21 +46,21 @@ namespace WelleRex
                     ((Telegram_S2_Res)_viewModel.ResTelegram).CommandID = "S2";
                     ((Telegram_S2_Res)_viewModel.ResTelegram).ErrorCode = "0000";
                     ((Telegram_S2_Res)_viewModel.ResTelegram).DeviceType = "M";
-                    if (KscatConfig.Instance.ReaderPort2?.Length > 4)
+                    if (SelmelorConfig.Instance.ReaderPort2?.Length > 4)
                     {
                         ((Telegram_S2_Res)_viewModel.ResTelegram).Comport =
-                            KscatConfig.Instance.ReaderPort2?.Substring(3, 2);
+                            SelmelorConfig.Instance.ReaderPort2?.Substring(3, 2);
                     }
                     else
                     {
                         ((Telegram_S2_Res)_viewModel.ResTelegram).Comport =
-                            KscatConfig.Instance.ReaderPort2?.Substring(3, 1);
+                            SelmelorConfig.Instance.ReaderPort2?.Substring(3, 1);
                     }
                     ((Telegram_S2_Res)_viewModel.ResTelegram).BaudRate =
-                        KscatConfig.Instance.ReaderBaudrate2?.PadLeft(6, ' ');
+                        SelmelorConfig.Instance.ReaderBaudrate2?.PadLeft(6, ' ');
                     break;
                 case SubDeviceType.SIGNPAD:
-                    if (string.IsNullOrEmpty(KscatConfig.Instance.SignpadPort))
+                    if (string.IsNullOrEmpty(SelmelorConfig.Instance.SignpadPort))
                     {
                         PaymentDlg.GetInstance().Transactioning(2101);
                         return;
@@ -69,21 +69,21 @@ namespace WelleRex
                     ((Telegram_S2_Res)_viewModel.ResTelegram).CommandID = "S2";
                     ((Telegram_S2_Res)_viewModel.ResTelegram).ErrorCode = "0000";
                     ((Telegram_S2_Res)_viewModel.ResTelegram).DeviceType = "P";
-                    if (KscatConfig.Instance.SignpadPort?.Length > 4)
+                    if (SelmelorConfig.Instance.SignpadPort?.Length > 4)
                     {
                         ((Telegram_S2_Res)_viewModel.ResTelegram).Comport =
-                            KscatConfig.Instance.SignpadPort?.Substring(3, 2);
+                            SelmelorConfig.Instance.SignpadPort?.Substring(3, 2);
                     }
                     else
                     {
                         ((Telegram_S2_Res)_viewModel.ResTelegram).Comport =
-                            KscatConfig.Instance.SignpadPort?.Substring(3, 1);
+                            SelmelorConfig.Instance.SignpadPort?.Substring(3, 1);
                     }
                     ((Telegram_S2_Res)_viewModel.ResTelegram).BaudRate =
-                        KscatConfig.Instance.SignpadBaudrate?.PadLeft(6, ' ');
+                        SelmelorConfig.Instance.SignpadBaudrate?.PadLeft(6, ' ');
                     break;
                 default:
-                    if (string.IsNullOrEmpty(KscatConfig.Instance.CatPort))
+                    if (string.IsNullOrEmpty(SelmelorConfig.Instance.CatPort))
                     {
                         PaymentDlg.GetInstance().Transactioning(2201);
                         return;
@@ -92,18 +92,18 @@ namespace WelleRex
                     ((Telegram_S2_Res)_viewModel.ResTelegram).CommandID = "S2";
                     ((Telegram_S2_Res)_viewModel.ResTelegram).ErrorCode = "0000";
                     ((Telegram_S2_Res)_viewModel.ResTelegram).DeviceType = "C";
-                    if (KscatConfig.Instance.CatPort?.Length > 4)
+                    if (SelmelorConfig.Instance.CatPort?.Length > 4)
                     {
                         ((Telegram_S2_Res)_viewModel.ResTelegram).Comport =
-                            KscatConfig.Instance.CatPort?.Substring(3, 2);
+                            SelmelorConfig.Instance.CatPort?.Substring(3, 2);
                     }
                     else
                     {
                         ((Telegram_S2_Res)_viewModel.ResTelegram).Comport =
-                            KscatConfig.Instance.CatPort?.Substring(3, 1);
+                            SelmelorConfig.Instance.CatPort?.Substring(3, 1);
                     }
                     ((Telegram_S2_Res)_viewModel.ResTelegram).BaudRate =
-                        KscatConfig.Instance.CatBaudrate?.PadLeft(6, ' ');
+                        SelmelorConfig.Instance.CatBaudrate?.PadLeft(6, ' ');
                     break;
             }
 

@@ -304,10 +304,10 @@ namespace WelleRex
         public bool SendAsync(byte[] sdata, out KsSockError err)
         {
             err = new KsSockError();
-            UtilApp.kscatLog(LogTag.TRANSACTION, "SendAsync1");
+            UtilApp.selmelorLog(LogTag.TRANSACTION, "SendAsync1");
             if (!this.Connected)
             {
-                UtilApp.kscatLog(LogTag.TRANSACTION, "SendAsync2");
+                UtilApp.selmelorLog(LogTag.TRANSACTION, "SendAsync2");
                 err = new KsSockError(KsSockErrorType.KsSock, KsSockErrorDefine.Code_NotConnected, KsSockErrorDefine.Msg_NotConnected);
                 return false;
             }
@@ -321,11 +321,11 @@ namespace WelleRex
 
                 _sbuffer = new byte[sdata.Length];
                 Array.Copy(sdata, 0, _sbuffer, 0, sdata.Length);
-                UtilApp.kscatLog(LogTag.TRANSACTION, "SendAsync3");
+                UtilApp.selmelorLog(LogTag.TRANSACTION, "SendAsync3");
                 AsyncCallback callback = new AsyncCallback(this.SendCallback);
-                UtilApp.kscatLog(LogTag.TRANSACTION, "SendAsync4");
+                UtilApp.selmelorLog(LogTag.TRANSACTION, "SendAsync4");
                 _socket.BeginSend(sdata, 0, sdata.Length, SocketFlags.None, callback, this);
-                UtilApp.kscatLog(LogTag.TRANSACTION, "SendAsync5");
+                UtilApp.selmelorLog(LogTag.TRANSACTION, "SendAsync5");
                 return true;
             }
             catch (SocketException e)
@@ -358,7 +358,7 @@ namespace WelleRex
             }
             catch (Exception ex)
             {
-                UtilApp.kscatLog(LogTag.ERROR1, "POS 전송 실패: " + ex.Message);
+                UtilApp.selmelorLog(LogTag.ERROR1, "POS 전송 실패: " + ex.Message);
                 return false;
             }
         }
@@ -443,8 +443,8 @@ namespace WelleRex
 
             try
             {
-                UtilApp.kscatLog(LogTag.TRANSACTION, "SendCallback 진입");
-                UtilApp.kscatLog(LogTag.TRANSACTION, "SendCallback 완료, 전송된 바이트 수: ");
+                UtilApp.selmelorLog(LogTag.TRANSACTION, "SendCallback 진입");
+                UtilApp.selmelorLog(LogTag.TRANSACTION, "SendCallback 완료, 전송된 바이트 수: ");
 
                 if (cinfo.OnSocketEvt != null)
                 {
@@ -453,7 +453,7 @@ namespace WelleRex
             }
             catch (Exception e)
             {
-                UtilApp.kscatLog(LogTag.TRANSACTION, "SendCallback 예외 발생: " + e.Message);
+                UtilApp.selmelorLog(LogTag.TRANSACTION, "SendCallback 예외 발생: " + e.Message);
 
                 if (cinfo != null)
                 {

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Drawing.Text;
 using System.Runtime.InteropServices;
-using NorveRix.Util;
 using WelleRex;
 
 namespace WelleRex

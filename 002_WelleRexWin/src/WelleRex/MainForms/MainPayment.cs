@@ -1,10 +1,6 @@
-using WelleRex.Enums;
 using WelleRex.Model.Com.ApprovalHelper;
-using WelleRex.Model.Com.SelmelorServer;
 using WelleRex.Model.Com.PrintHeper;
 using WelleRex.Properties;
-using WelleRex.Services;
-using WelleRex.ViewModels;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

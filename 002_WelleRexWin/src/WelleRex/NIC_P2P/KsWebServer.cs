@@ -56,7 +56,7 @@ namespace WelleRex
         }
         public void Start()
         {
-            UtilApp.kscatLog(LogTag.AGENT_MSG, "WEB Server started on http://127.0.0.1:27098/");
+            UtilApp.selmelorLog(LogTag.AGENT_MSG, "WEB Server started on http://127.0.0.1:27098/");
             Initialize("http://127.0.0.1:27098/");
             try
             {
@@ -135,10 +135,10 @@ namespace WelleRex
 
                         // --- [Listen 관련 추가 로직] ---
                         // 데이터를 성공적으로 수신했을 때 수행해야 하는 작업들
-                        UtilApp.kscatLog(LogTag.AGENT_MSG, "WEB 포트로 부터 데이터 수신");
+                        UtilApp.selmelorLog(LogTag.AGENT_MSG, "WEB 포트로 부터 데이터 수신");
 
                         // 통신 방식을 Http로 설정
-                        if (TelegramChecker.Instance.CommType != TelegramCommType.NONE)
+                        if (TelegramChecker.Instance.CommType != TelegramCommType.None)
                         {
                             TelegramTempChecker.Instance.CommType = TelegramCommType.Http;
                         }
@@ -188,7 +188,7 @@ namespace WelleRex
                     }
                     catch (Exception ex)
                     {
-                        UtilApp.kscatLog(LogTag.TRANSACTION, "Http Send Error: " + ex.Message);
+                        UtilApp.selmelorLog(LogTag.TRANSACTION, "Http Send Error: " + ex.Message);
                     }
                 }
                 else

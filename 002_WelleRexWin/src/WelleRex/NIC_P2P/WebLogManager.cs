@@ -66,7 +66,7 @@ namespace WelleRex
             _httpClient.Timeout = TimeSpan.FromSeconds(1); // 대기 시간을 1초로 단축 (무한 대기 방지)
 
             _serverUrl = _constUrl;
-            _mID = KscatConfig.Instance.DaemonAgentID;
+            _mID = SelmelorConfig.Instance.DaemonAgentID;
 
             _logWorker = Task.Run(() => ProcessLogsAsync(_cts.Token));
 
@@ -155,7 +155,7 @@ namespace WelleRex
 
         public async Task StopAsync()
         {
-            try { UtilApp.kscatLog(LogTag.TRANSACTION, "Server LogManager Clear"); } catch { }
+            try { UtilApp.selmelorLog(LogTag.TRANSACTION, "Server LogManager Clear"); } catch { }
 
             try
             {

@@ -6,9 +6,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Diagnostics;
 using System.Reflection;
-using WelleRex.DATA;
-using WelleRex.DRIVERS;
-using WelleRex.GARIMOA;
 
 namespace WelleRex
 {
@@ -44,22 +41,22 @@ namespace WelleRex
 
             if (vatLike)
             {
-                double vat = Util.ToDouble(amount / (1.0 + DATA.AppDefine.SaleInfo.Fee));
+                double vat = Util.ToDouble(amount / (1.0 + AppDefine.SaleInfo.Fee));
                 amount -= vat;
             }
             else
             {
-                amount = System.Convert.ToDouble(amount * DATA.AppDefine.SaleInfo.Fee);
+                amount = System.Convert.ToDouble(amount * AppDefine.SaleInfo.Fee);
             }
 
-            switch (DATA.AppDefine.SaleInfo.FeeType)
+            switch (AppDefine.SaleInfo.FeeType)
             {
                 case 1:    //절사
-                    _feeVal = Util.Cut(amount, DATA.AppDefine.SaleInfo.FeePlaceCount);
+                    _feeVal = Util.Cut(amount, AppDefine.SaleInfo.FeePlaceCount);
                     break;
                 case 0:    //절상
                 default:
-                    _feeVal = System.Math.Round(amount, DATA.AppDefine.SaleInfo.FeePlaceCount);
+                    _feeVal = System.Math.Round(amount, AppDefine.SaleInfo.FeePlaceCount);
                     break;
             }
 
@@ -145,7 +142,7 @@ namespace WelleRex
         public static string GetVatType(string vatType)
         {
             string _type = "";
-            switch (DATA.AppDefine.SaleInfo.VatConfig)
+            switch (AppDefine.SaleInfo.VatConfig)
             {
                 case VatConfigEnum.Exclude:
                     _type = "1";
@@ -172,11 +169,11 @@ namespace WelleRex
             }
             else
             {
-                switch (DATA.AppDefine.SaleInfo.VatConfig)
+                switch (AppDefine.SaleInfo.VatConfig)
                 {
                     case VatConfigEnum.Exclude:
                     case VatConfigEnum.Free:
-                        _type = DATA.AppDefine.SaleInfo.VatConfig;
+                        _type = AppDefine.SaleInfo.VatConfig;
                         break;
                     default:
                         _type = VatConfigEnum.Include;

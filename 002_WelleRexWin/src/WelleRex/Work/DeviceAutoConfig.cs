@@ -4,11 +4,7 @@ using System.Linq;
 using System.Management;
 using System.Threading;
 using System.Threading.Tasks;
-using AppDefine;
-using KSDelegate;
 using WelleRex;
-using NorveRix.Util;
-using SELMELOR.Common;
 
 namespace WelleRex
 {
@@ -30,7 +26,7 @@ namespace WelleRex
             string[] FWVer = new string[2];
             string signpadYN = "N";
             string modelName = "";
-            CreditVANInfo.ApprovalModeIndex = 0;
+            AppDefine.CreditVANInfo.ApprovalModeIndex = 0;
             UtilApp.selmelorLog(LogTag.AGENT_MSG, "Device Auto Search Start");
             await Task.Run(() =>
             {
@@ -453,8 +449,8 @@ namespace WelleRex
 
         private bool SaveSignpadConfig(bool UseSignPad, string comport)
         {
-            CreditVANInfo.UseSignPad = UseSignPad;
-            CreditVANInfo.Signpad_Port = Util.ToInteger(comport);
+            AppDefine.CreditVANInfo.UseSignPad = UseSignPad;
+            AppDefine.CreditVANInfo.Signpad_Port = Util.ToInteger(comport);
 
             return true;
         }

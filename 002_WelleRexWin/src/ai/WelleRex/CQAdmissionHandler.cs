@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using WelleRex.Model.Com.ApprovalHelper;
-using WelleRex.Common.Util;
 using System.Text.Json;
 
 namespace WelleRex

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using WelleRex.Common.Util;
 using WelleRex.Model.Com.ApprovalHelper;
 
 namespace WelleRex

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using WelleRex.Common.Util;
 
 namespace WelleRex
 {

@@ -9,18 +9,8 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Text.Json;
-using _ISP_KSCAT.Messages;
-using KEYPOS.CloudAuth;
-using KEYPOS.CloudAuth.Models;
-using KEYPOS.CloudAuth.Services;
-using WellerexRGSTProj.msg.PcatMsg;
-using WellerexRGSTProj.Utils;
-using WelleRex.Configuration;
-using WelleRex.SendMessages;
-using WelleRex.Services;
 using C1.Win.C1Input;
 using System.Net;
-using WelleRex.Events;
 
 
 using Newtonsoft.Json;
@@ -103,7 +93,7 @@ namespace WelleRex
         {
             get
             {
-                switch (KscatConfig.Instance.CatBaudrate)
+                switch (SelmelorConfig.Instance.CatBaudrate)
                 {
                     case "9600":
                         return BaudRate._9600;
@@ -141,8 +131,8 @@ namespace WelleRex
             // ADSL VAN 서버 정보 초기화
             if (UtilApp.IsAdslEnabled())
             {
-                _vanIp = KscatConfig.Instance.VanIP;
-                _vanPort = Util.ToInteger(KscatConfig.Instance.VanPort);
+                _vanIp = SelmelorConfig.Instance.VanIP;
+                _vanPort = Util.ToInteger(SelmelorConfig.Instance.VanPort);
             }
 
             // 이벤트 핸들러 생성
@@ -163,7 +153,7 @@ namespace WelleRex
             OnEncCatEvent -= _onEncCatDataEventHandler;
             OnEncCatEvent += _onEncCatDataEventHandler;
 
-            UtilApp.kscatLog(LogTag.TRANSACTION, $"EncCatManager: 초기화 완료 (포트: {_portName}, 속도: {baudRate}bps, ADSL: {UtilApp.IsAdslEnabled()})");
+            UtilApp.selmelorLog(LogTag.TRANSACTION, $"EncCatManager: 초기화 완료 (포트: {_portName}, 속도: {baudRate}bps, ADSL: {UtilApp.IsAdslEnabled()})");
         }
 
         // 단말기 리소스 해제
@@ -183,12 +173,12 @@ namespace WelleRex
             // ADSL 사용 중일 때는 포트와 이벤트 핸들러를 유지 (POS 종료 시에도 유지)
             if (UtilApp.IsAdslEnabled() && !forceRelease)
             {
-                UtilApp.kscatLog(LogTag.TRANSACTION, $"EncCatManager Dispose: ADSL 사용 중 - 포트 및 이벤트 핸들러 유지 (포트: {_portName})");
+                UtilApp.selmelorLog(LogTag.TRANSACTION, $"EncCatManager Dispose: ADSL 사용 중 - 포트 및 이벤트 핸들러 유지 (포트: {_portName})");
                 if (!string.IsNullOrEmpty(_portName))
                 {
                     if(SerialHelper.Instance.IsOpen(_portName))
                     {
-                        UtilApp.kscatLog(LogTag.TRANSACTION, $"EncCatManager 시리얼 IsOpen : 포트 (포트: {_portName})");
+                        UtilApp.selmelorLog(LogTag.TRANSACTION, $"EncCatManager 시리얼 IsOpen : 포트 (포트: {_portName})");
                     }
                     else
                     {
@@ -204,7 +194,7 @@ namespace WelleRex
             if ((!string.IsNullOrEmpty(_portName) || forceRelease) && SerialHelper.Instance.IsOpen(_portName))
             {
                 SerialHelper.Instance.Release(_portName);
-                UtilApp.kscatLog(LogTag.TRANSACTION, $"EncCatManager Dispose: 포트 해제 (포트: {_portName}, 강제해제: {forceRelease})");
+                UtilApp.selmelorLog(LogTag.TRANSACTION, $"EncCatManager Dispose: 포트 해제 (포트: {_portName}, 강제해제: {forceRelease})");
             }
 
             // 수신처리 해제
@@ -236,7 +226,7 @@ namespace WelleRex
                 {
                     if (i > 0)
                     {
-                        UtilApp.kscatLog(LogTag.TRANSACTION, $"EncCatManager: 포트 열기 성공 (재시도 {i}회 후)");
+                        UtilApp.selmelorLog(LogTag.TRANSACTION, $"EncCatManager: 포트 열기 성공 (재시도 {i}회 후)");
                     }
                     return true;
                 }
@@ -245,12 +235,12 @@ namespace WelleRex
 
                 if (i < retryCount - 1)
                 {
-                    UtilApp.kscatLog(LogTag.TRANSACTION, $"EncCatManager: 포트 열기 실패 (재시도 {i + 1}/{retryCount}): {_errMsg}");
+                    UtilApp.selmelorLog(LogTag.TRANSACTION, $"EncCatManager: 포트 열기 실패 (재시도 {i + 1}/{retryCount}): {_errMsg}");
                     Thread.Sleep(retryWaitMs);
                 }
             }
 
-            UtilApp.kscatLog(LogTag.ERROR1, $"EncCatManager: 포트 열기 최종 실패 ({retryCount}회 시도): {_errMsg}");
+            UtilApp.selmelorLog(LogTag.ERROR1, $"EncCatManager: 포트 열기 최종 실패 ({retryCount}회 시도): {_errMsg}");
             return false;
         }
 
@@ -280,7 +270,7 @@ namespace WelleRex
         private byte[] CreatePacket(byte cmd, byte[] data)
         {
             // V1단말기 ENQ 명령어
-            if ((KscatConfig.Instance.CatVersion == "V1"  ||  (KscatConfig.Instance.CatVersion == "V4/V1"  && TelegramChecker.Instance.IsCatPrint)) && cmd == 0x05)
+            if ((SelmelorConfig.Instance.CatVersion == "V1"  ||  (SelmelorConfig.Instance.CatVersion == "V4/V1"  && TelegramChecker.Instance.IsCatPrint)) && cmd == 0x05)
                 return new byte[] { cmd };
 
             if (data == null) data = new byte[0];
@@ -507,22 +497,22 @@ namespace WelleRex
                 var ENQ = 0x05;
                 byte[] t_data = new byte[0];
 
-                UtilApp.kscatLog(LogTag.TRANSACTION, $"CATPRINT 출력 전 ENQ 전송 시도 ({i + 1}/{retryCount})");
+                UtilApp.selmelorLog(LogTag.TRANSACTION, $"CATPRINT 출력 전 ENQ 전송 시도 ({i + 1}/{retryCount})");
 
                 if (!Send((byte)ENQ, t_data, out _errMsg))
                 {
-                    UtilApp.kscatLog(LogTag.ERROR1, $"CATPRINT 출력 전 ENQ 전송 실패: {_errMsg}");
+                    UtilApp.selmelorLog(LogTag.ERROR1, $"CATPRINT 출력 전 ENQ 전송 실패: {_errMsg}");
                     _isPrintAckWait = false;
                     continue;
                 }
 
                 if (_ackWait.WaitOne(timeoutMs))
                 {
-                    UtilApp.kscatLog(LogTag.TRANSACTION, $"CATPRINT 출력 전 ACK 확인 완료");
+                    UtilApp.selmelorLog(LogTag.TRANSACTION, $"CATPRINT 출력 전 ACK 확인 완료");
                     return true;
                 }
 
-                UtilApp.kscatLog(LogTag.ERROR1, $"CATPRINT 출력 전 ACK 미수신 ({timeoutMs}ms)");
+                UtilApp.selmelorLog(LogTag.ERROR1, $"CATPRINT 출력 전 ACK 미수신 ({timeoutMs}ms)");
             }
 
             _isPrintAckWait = false;
@@ -599,8 +589,8 @@ namespace WelleRex
 
             if (!IsApprovalEnabled) return;
 
-            UtilApp.kscatLog(LogTag.TRANSACTION, $"OnSerialDataReceived 수신 ({args.HexData.Length} bytes)");
-            UtilApp.kscatLog(LogTag.SERIAL_RECEIVE, Util.ByteArrayToHexStringLog(args.HexData));
+            UtilApp.selmelorLog(LogTag.TRANSACTION, $"OnSerialDataReceived 수신 ({args.HexData.Length} bytes)");
+            UtilApp.selmelorLog(LogTag.SERIAL_RECEIVE, Util.ByteArrayToHexStringLog(args.HexData));
 
             // serial port read. 
             _terminalBuffer.AddRange(args.HexData);
@@ -614,7 +604,7 @@ namespace WelleRex
                     _terminalBuffer[1] == 0x10 &&  // DLE
                     _terminalBuffer[2] == 0x10)    // DLE
                 {
-                    UtilApp.kscatLog(LogTag.TRANSACTION, "EncCatManager: 0x10 0x10 0x10 3바이트 제거");
+                    UtilApp.selmelorLog(LogTag.TRANSACTION, "EncCatManager: 0x10 0x10 0x10 3바이트 제거");
                     SafeRemoveRangeFromBuffer(0, 3);
                     continue;
                 }
@@ -641,7 +631,7 @@ namespace WelleRex
                         {
                             // STX만 한 바이트 수신된 경우 - 분할 수신으로 인한 부분 패킷
                             // 나머지 바이트가 도착할 때까지 대기
-                            UtilApp.kscatLog(LogTag.TRANSACTION,
+                            UtilApp.selmelorLog(LogTag.TRANSACTION,
                                 "EncCatManager: STX 한 바이트 수신 - 추가 데이터 대기 (분할 수신)");
                             break;
                         }
@@ -688,8 +678,8 @@ namespace WelleRex
                                             // 단말기 연동 포맷으로 간주
                                             byte[] packet = _terminalBuffer.GetRange(0, totalPacketLength).ToArray();
                                             var log = Util.ByteArrayToSubByteEucKr(packet, 0, packet.Length);
-                                            UtilApp.kscatLog(LogTag.AGENT_MSG, log);
-                                            UtilApp.kscatLog(LogTag.TRANSACTION,
+                                            UtilApp.selmelorLog(LogTag.AGENT_MSG, log);
+                                            UtilApp.selmelorLog(LogTag.TRANSACTION,
                                                 $"EncCatManager: 단말기 연동 포맷 감지 - 금액전송 응답 처리 " +
                                                 $"(Command: {commandStr}, 전문길이: {dataLength}, 전체길이: {totalPacketLength}, 버퍼크기: {_terminalBuffer.Count})");
                                             // 단말기 연동 포맷으로 간주
@@ -705,7 +695,7 @@ namespace WelleRex
                                 }
                                 else
                                 {
-                                    UtilApp.kscatLog(LogTag.TRANSACTION,
+                                    UtilApp.selmelorLog(LogTag.TRANSACTION,
                                         $"EncCatManager: 단말기 포맷 데이터 부족 - 추가 수신 대기 (현재: {_terminalBuffer.Count} bytes, 기대: {totalPacketLength} bytes)");
                                     break;
                                 }
@@ -718,7 +708,7 @@ namespace WelleRex
                                     if (_terminalBuffer[totalPacketLength - 2] == (byte)ETX.ETX)
                                     {
                                         byte[] packet = _terminalBuffer.GetRange(0, totalPacketLength).ToArray();
-                                        UtilApp.kscatLog(LogTag.TRANSACTION,
+                                        UtilApp.selmelorLog(LogTag.TRANSACTION,
                                         $"EncCatManager: v4 연동통신스펙 처리 " +
                                         $"(전체길이: {totalPacketLength}, 버퍼크기: {_terminalBuffer.Count})");
                                         SafeRemoveRangeFromBuffer(0, totalPacketLength);
@@ -732,7 +722,7 @@ namespace WelleRex
                                 }
                                 else
                                 {
-                                    UtilApp.kscatLog(LogTag.TRANSACTION,
+                                    UtilApp.selmelorLog(LogTag.TRANSACTION,
                                         $"EncCatManager: v4 연동통신스펙 데이터 부족 - 추가 수신 대기 (현재: {_terminalBuffer.Count} bytes, 기대: {totalPacketLength} bytes)");
                                     break;
                                 }
@@ -743,7 +733,7 @@ namespace WelleRex
                     else
                     {
                         // Length 필드가 아직 완전히 수신되지 않음 (최소 5바이트: STX + Length 4바이트 필요)
-                        UtilApp.kscatLog(LogTag.TRANSACTION,
+                        UtilApp.selmelorLog(LogTag.TRANSACTION,
                             $"EncCatManager: 단말기 포맷 STX 감지 - Length 필드 대기 (현재: {_terminalBuffer.Count} bytes, 기대 최소: 5 bytes)");
                         // 다음 데이터를 기다림
                         break;
@@ -786,7 +776,7 @@ namespace WelleRex
                                     {
                                         _vanIp = ip;
                                         _vanPort = port;
-                                        UtilApp.kscatLog(LogTag.TRANSACTION, $"EncCatManager VAN 서버 설정: {_vanIp}:{_vanPort}");
+                                        UtilApp.selmelorLog(LogTag.TRANSACTION, $"EncCatManager VAN 서버 설정: {_vanIp}:{_vanPort}");
                                         byte[] ackResponse = Encoding.ASCII.GetBytes("ENQ");
                                         SendADSLResponse(ackResponse);
                                         _terminalBuffer.Clear();
@@ -794,24 +784,24 @@ namespace WelleRex
                                     }
                                     else
                                     {
-                                        UtilApp.kscatLog(LogTag.TRANSACTION, $"EncCatManager: S[IP]:[PORT]E 포맷 감지 - 데이터 부족(현재: {t_length} bytes)");
+                                        UtilApp.selmelorLog(LogTag.TRANSACTION, $"EncCatManager: S[IP]:[PORT]E 포맷 감지 - 데이터 부족(현재: {t_length} bytes)");
                                         break;
                                     }
                                 }
                                 catch (ArgumentOutOfRangeException)
                                 {
-                                    UtilApp.kscatLog(LogTag.TRANSACTION, $"EncCatManager: S[IP]:[PORT]E 포맷 감지되었으나 데이터 부족 - 추가 수신 대기 (현재: {t_length} bytes)");
+                                    UtilApp.selmelorLog(LogTag.TRANSACTION, $"EncCatManager: S[IP]:[PORT]E 포맷 감지되었으나 데이터 부족 - 추가 수신 대기 (현재: {t_length} bytes)");
                                     break;
                                 }
                             }
                             else if (colonIdx >= 0 || endIdx >= 0)
                             {
-                                UtilApp.kscatLog(LogTag.TRANSACTION, $"EncCatManager: S[IP]:[PORT]E 포맷 일부 감지 - 데이터 부족 (S:True, ::{colonIdx >= 0}, E:{endIdx >= 0}, 현재: {t_length} bytes)");
+                                UtilApp.selmelorLog(LogTag.TRANSACTION, $"EncCatManager: S[IP]:[PORT]E 포맷 일부 감지 - 데이터 부족 (S:True, ::{colonIdx >= 0}, E:{endIdx >= 0}, 현재: {t_length} bytes)");
                                 break;
                             }
                             else
                             {
-                                UtilApp.kscatLog(LogTag.TRANSACTION, $"EncCatManager: S[IP]:[PORT]E 포맷 일부 감지 - 데이터 부족 (S:True, ::False, E:False, 현재: {t_length} bytes)");
+                                UtilApp.selmelorLog(LogTag.TRANSACTION, $"EncCatManager: S[IP]:[PORT]E 포맷 일부 감지 - 데이터 부족 (S:True, ::False, E:False, 현재: {t_length} bytes)");
                                 break;
                             }
                         }
@@ -830,14 +820,14 @@ namespace WelleRex
                                     if (RequestServerApproval(t_buffer, t_length, out byte[] responseData))
                                     {
                                         _terminalBuffer.Clear();
-                                        UtilApp.kscatLog(LogTag.TRANSACTION,
+                                        UtilApp.selmelorLog(LogTag.TRANSACTION,
                                             $"EncCatManager: STX~ETX 처리 완료, 버퍼 클리어 - 서버 승인 응답 전송 (형식: ADSL, 길이: {t_length})");
                                         SendADSLResponse(responseData);
                                         break;
                                     }
                                     else
                                     {
-                                        UtilApp.kscatLog(LogTag.ERROR1, "EncCatManager: 서버 승인 요청 실패 - 버퍼 클리어");
+                                        UtilApp.selmelorLog(LogTag.ERROR1, "EncCatManager: 서버 승인 요청 실패 - 버퍼 클리어");
                                         _terminalBuffer.Clear();
                                         break;
                                     }
@@ -845,14 +835,14 @@ namespace WelleRex
                                 else if (t_result == ADSL_ERROR_DATA_LACK)
                                 {
                                     // 전문 완성되지 않음
-                                    UtilApp.kscatLog(LogTag.TRANSACTION,
+                                    UtilApp.selmelorLog(LogTag.TRANSACTION,
                                         $"EncCatManager: 데이터 부족 - 계속 수신 대기 (현재 버퍼 크기: {t_length})");
                                     break;
                                 }
                                 else
                                 {
                                     // 구조 위반
-                                    UtilApp.kscatLog(LogTag.ERROR1,
+                                    UtilApp.selmelorLog(LogTag.ERROR1,
                                         $"EncCatManager: ADSL 프로토콜 검증 실패 (코드: {t_result}) - 버퍼 클리어");
                                     _terminalBuffer.Clear();
                                     break;
@@ -864,7 +854,7 @@ namespace WelleRex
                         if (t_length == 3 && Encoding.ASCII.GetString(t_buffer, 0, 3) == "ACK")
                         {
                             // VAN 서버에서 ACK 응답 수신 - EOT 응답 전송 (DLE 프레이밍 없음)
-                            UtilApp.kscatLog(LogTag.TRANSACTION, "EncCatManager: ACK 수신 - EOT 응답 전송 및 버퍼 클리어");
+                            UtilApp.selmelorLog(LogTag.TRANSACTION, "EncCatManager: ACK 수신 - EOT 응답 전송 및 버퍼 클리어");
                             byte[] eotResponse = Encoding.ASCII.GetBytes("EOT");
                             SendADSLResponse(eotResponse);
                             _terminalBuffer.Clear();
@@ -879,19 +869,19 @@ namespace WelleRex
                         }
                         else if (result == ADSL_ERROR_UNKNOWN_DATA)
                         {
-                            UtilApp.kscatLog(LogTag.ERROR1, "EncCatManager: 알 수 없는 데이터 수신 - 버퍼 클리어");
+                            UtilApp.selmelorLog(LogTag.ERROR1, "EncCatManager: 알 수 없는 데이터 수신 - 버퍼 클리어");
                             _terminalBuffer.Clear();
                             break;
                         }
                         else
                         {
-                            UtilApp.kscatLog(LogTag.ERROR1, $"EncCatManager: ADSL 검증 오류 (코드: {result}) - 버퍼 클리어");
+                            UtilApp.selmelorLog(LogTag.ERROR1, $"EncCatManager: ADSL 검증 오류 (코드: {result}) - 버퍼 클리어");
                             _terminalBuffer.Clear();
                         }
                     }
                     catch (Exception ex)
                     {
-                        UtilApp.kscatLog(LogTag.ERROR1, $"EncCatManager ProcessADSLData 오류: {ex.Message}");
+                        UtilApp.selmelorLog(LogTag.ERROR1, $"EncCatManager ProcessADSLData 오류: {ex.Message}");
                         _terminalBuffer.Clear();
                     }
 
@@ -899,7 +889,7 @@ namespace WelleRex
                 }
                 else
                 {
-                    UtilApp.kscatLog(LogTag.TRANSACTION,
+                    UtilApp.selmelorLog(LogTag.TRANSACTION,
                     $"EncCatManager: 단말기 포맷이 아닌 데이터 수신 - 버퍼 클리어 ({_terminalBuffer.Count} bytes)");
                     _terminalBuffer.Clear();
                     return;
@@ -915,7 +905,7 @@ namespace WelleRex
         {
             bool t_isConfirm = false;
 
-            UtilApp.kscatLog(LogTag.AGENT_MSG, $"EncCatManager ProcessCommandPacket Cmd: 0x{cmd:x2} / {TelegramWelleRexCode.GetTerminalMessage(_cmd)}");
+            UtilApp.selmelorLog(LogTag.AGENT_MSG, $"EncCatManager ProcessCommandPacket Cmd: 0x{cmd:x2} / {TelegramWelleRexCode.GetTerminalMessage(_cmd)}");
 
             switch (cmd)
             {
@@ -926,7 +916,7 @@ namespace WelleRex
                     if (_isPrintAckWait || TelegramChecker.Instance.IsCatPrint)
                     {
                         _isPrintAckWait = false;
-                        UtilApp.kscatLog(LogTag.TRANSACTION, "CATPRINT 출력 전 ACK 수신 - 일반 ACK 이벤트 생략");
+                        UtilApp.selmelorLog(LogTag.TRANSACTION, "CATPRINT 출력 전 ACK 수신 - 일반 ACK 이벤트 생략");
                         break;
                     }
 
@@ -975,7 +965,7 @@ namespace WelleRex
                 case (byte)0x32:    // 작업 성공
                     if (OnEncCatEvent != null)
                     {
-                        if (KscatConfig.Instance.CatVersion == "V1" || _isApprovalStart)
+                        if (SelmelorConfig.Instance.CatVersion == "V1" || _isApprovalStart)
                         {
                             OnEncCatEvent(this,
                                 new EncCatEventArgs(
@@ -1089,7 +1079,7 @@ namespace WelleRex
 
             if (t_isConfirm)
             {
-                UtilApp.kscatLog(LogTag.AGENT_MSG, $"Send Confirm");
+                UtilApp.selmelorLog(LogTag.AGENT_MSG, $"Send Confirm");
                 string errMsg;
                 Send(0x30, new byte[0], out errMsg);
                 Thread.Sleep(100);
@@ -1118,7 +1108,7 @@ namespace WelleRex
 
                 if (responseBytes == null)
                 {
-                    UtilApp.kscatLog(LogTag.ERROR1, "EncCatManager: 응답 전문 바이트 생성 실패 - 빈 배열 저장");
+                    UtilApp.selmelorLog(LogTag.ERROR1, "EncCatManager: 응답 전문 바이트 생성 실패 - 빈 배열 저장");
                     responseBytes = Array.Empty<byte>();
                 }
 
@@ -1126,7 +1116,7 @@ namespace WelleRex
             }
             catch (Exception ex)
             {
-                UtilApp.kscatLog(LogTag.ERROR1, $"EncCatManager: 응답 전문 저장 실패 - {ex.Message}");
+                UtilApp.selmelorLog(LogTag.ERROR1, $"EncCatManager: 응답 전문 저장 실패 - {ex.Message}");
             }
         }
 
@@ -1140,7 +1130,7 @@ namespace WelleRex
             {
                 _responseTg = null;
                 _responseTg = new Telegram_CT_Res();
-                UtilApp.kscatLog(LogTag.TRANSACTION, $"EncCatManager: _responseTg 재초기화 완료 (CatVersion: {KscatConfig.Instance.CatVersion}, 포트: {_portName})");
+                UtilApp.selmelorLog(LogTag.TRANSACTION, $"EncCatManager: _responseTg 재초기화 완료 (CatVersion: {SelmelorConfig.Instance.CatVersion}, 포트: {_portName})");
             }
         }
 
@@ -1257,11 +1247,11 @@ namespace WelleRex
 
         internal void ProcessReceivedPackets(List<byte[]> receivePacket)
         {
-            if (KscatConfig.Instance.CatVersion == "V1")
+            if (SelmelorConfig.Instance.CatVersion == "V1")
             {
                 foreach (byte[] r_data in receivePacket)
                 {
-                    UtilApp.kscatLog(LogTag.AGENT_MSG, "표준 버전 단말기 결과수신 :" + KsEnc.GetString(r_data));
+                    UtilApp.selmelorLog(LogTag.AGENT_MSG, "표준 버전 단말기 결과수신 :" + KsEnc.GetString(r_data));
                     // 표준버전 (v1) 8바이트 응답시 Command 처리
                     if (r_data.Length == 8)
                     {
@@ -1272,16 +1262,16 @@ namespace WelleRex
                         byte t_responseCmd = (byte)0x00;
                         string t_parsedCmd;
                         var t_rtn = ParsePacket(r_data, out t_parsedCmd, out _data);  // V1 거래 승인 전문의 명령어 문자열 파싱
-                        UtilApp.kscatLog(LogTag.TRANSACTION, $"EncCatManager: ParsePacket 결과 (rtn: {t_rtn}, responseCmd: {t_parsedCmd})");
+                        UtilApp.selmelorLog(LogTag.TRANSACTION, $"EncCatManager: ParsePacket 결과 (rtn: {t_rtn}, responseCmd: {t_parsedCmd})");
 
                         if (t_rtn < 0)
                         {
-                            UtilApp.kscatLog(LogTag.ERROR1, $"EncCatManager: ParsePacket 실패 (rtn: {t_rtn}) - 패킷 처리 중단");
+                            UtilApp.selmelorLog(LogTag.ERROR1, $"EncCatManager: ParsePacket 실패 (rtn: {t_rtn}) - 패킷 처리 중단");
                             continue;
                         }
 
                         bool t_isSuccess = _responseTg.SetDataBypass(r_data);
-                        UtilApp.kscatLog(LogTag.TRANSACTION, $"EncCatManager: SetDataBypass 결과: {t_isSuccess}, 거래유형: {_responseTg.TransType}");
+                        UtilApp.selmelorLog(LogTag.TRANSACTION, $"EncCatManager: SetDataBypass 결과: {t_isSuccess}, 거래유형: {_responseTg.TransType}");
 
                         if (_responseTg.TransType.Equals("A1") || _responseTg.TransType.Equals("B1")
                                                                || _responseTg.TransType.Equals("C1") || _responseTg.TransType.Equals("D1")
@@ -1293,17 +1283,17 @@ namespace WelleRex
                         {
                             t_responseCmd = (byte)0x32;
 
-                            UtilApp.kscatLog(LogTag.TRANSACTION, $"EncCatManager: 정상 응답 - cmd = 0x32");
+                            UtilApp.selmelorLog(LogTag.TRANSACTION, $"EncCatManager: 정상 응답 - cmd = 0x32");
                         }
                         else if (_responseTg.TransType.Equals("NE"))
                         {
                             t_responseCmd = (byte)0x33;
 
-                            UtilApp.kscatLog(LogTag.TRANSACTION, $"EncCatManager: 거절 응답 - cmd = 0x33");
+                            UtilApp.selmelorLog(LogTag.TRANSACTION, $"EncCatManager: 거절 응답 - cmd = 0x33");
                         }
                         else if (_responseTg.TransType.Equals("Z1") || Util.BytesToSubString(TelegramChecker.Instance.ReqeustTelegram, 5, 2) == "Z2" || (Util.ByteArrayToSubByteEucKr(r_data, IDX_COMMAND, 2) != nameof(CatCardType.F1)))
                         {
-                            UtilApp.kscatLog(LogTag.TRANSACTION, $"EncCatManager: Z1/Z2/F1 체크 통과 - ResTelegram 저장 및 Success 이벤트 발생 (거래유형: {_responseTg.TransType})");
+                            UtilApp.selmelorLog(LogTag.TRANSACTION, $"EncCatManager: Z1/Z2/F1 체크 통과 - ResTelegram 저장 및 Success 이벤트 발생 (거래유형: {_responseTg.TransType})");
                             SaveResponseTelegram(r_data);
 
                             OnEncCatEvent(
@@ -1315,7 +1305,7 @@ namespace WelleRex
                             return;
                         }
 
-                        UtilApp.kscatLog(LogTag.TRANSACTION, $"EncCatManager: ResTelegram 저장 및 ProcessCommandPacket 호출 (cmd: 0x{(int)t_responseCmd:X2})");
+                        UtilApp.selmelorLog(LogTag.TRANSACTION, $"EncCatManager: ResTelegram 저장 및 ProcessCommandPacket 호출 (cmd: 0x{(int)t_responseCmd:X2})");
                         SaveResponseTelegram(r_data);
                         ProcessCommandPacket(t_responseCmd);
                     }
@@ -1323,7 +1313,7 @@ namespace WelleRex
             }
 
             // 단말기 v4 향 (v1형태의 Byte로 처리 + 응답을 IC카드인식에 대한 (0x49) 처리와 (0x39, 0x3A) -> 사인패드 체크 응답)  + 수신문자열 + ETX 8바이트 처리
-            else if (KscatConfig.Instance.CatVersion == "V4" || KscatConfig.Instance.CatVersion == "MP")
+            else if (SelmelorConfig.Instance.CatVersion == "V4" || SelmelorConfig.Instance.CatVersion == "MP")
             {
                 foreach (byte[] r_data in receivePacket)
                 {
@@ -1338,7 +1328,7 @@ namespace WelleRex
                     else
                     {
                         //ACK 보내기  nAck
-                        UtilApp.kscatLog(LogTag.AGENT_MSG, "PC연동 단말기 결과수신 :" + KsEnc.GetString(r_data));
+                        UtilApp.selmelorLog(LogTag.AGENT_MSG, "PC연동 단말기 결과수신 :" + KsEnc.GetString(r_data));
 
                         byte t_send_cmd = (byte)0x30;
 
@@ -1463,18 +1453,18 @@ namespace WelleRex
                 // 설정에서 VAN 서버 정보 가져오기
                 if (string.IsNullOrEmpty(_vanIp) || _vanPort == 0)
                 {
-                    _vanIp = KscatConfig.Instance.VanIP;
-                    _vanPort = Util.ToInteger(KscatConfig.Instance.VanPort);
+                    _vanIp = SelmelorConfig.Instance.VanIP;
+                    _vanPort = Util.ToInteger(SelmelorConfig.Instance.VanPort);
                 }
 
                 if (string.IsNullOrEmpty(_vanIp) || _vanPort == 0)
                 {
-                    UtilApp.kscatLog(LogTag.ERROR1,
+                    UtilApp.selmelorLog(LogTag.ERROR1,
                         $"EncCatManager: VAN 서버 정보가 설정되지 않았습니다.");
                     return false;
                 }
 
-                UtilApp.kscatLog(LogTag.TRANSACTION,
+                UtilApp.selmelorLog(LogTag.TRANSACTION,
                     $"EncCatManager: 서버 승인 요청 시작 ({_vanIp}:{_vanPort})");
 
                 // Request 호출을 위한 버퍼 준비
@@ -1482,7 +1472,7 @@ namespace WelleRex
                 byte[] ipAddr = KsEnc.GetBytes(_vanIp);
 
                 // 요청 전문 로그
-                UtilApp.kscatLog(LogTag.APPROVAL_SEND,
+                UtilApp.selmelorLog(LogTag.APPROVAL_SEND,
                     $"EncCatManager 요청 전송: {Util.ByteArrayToHexStringLog(requestData.Take(requestLength).ToArray())}");
 
                 // Request 호출 (타입: 6 = 승인요청, 옵션: 8)
@@ -1503,23 +1493,23 @@ namespace WelleRex
                     responseData = new byte[responseLen];
                     Array.Copy(recvBuffer, 0, responseData, 0, responseLen);
 
-                    UtilApp.kscatLog(LogTag.APPROVAL_RECEIVE,
+                    UtilApp.selmelorLog(LogTag.APPROVAL_RECEIVE,
                         $"EncCatManager 응답 수신: {Util.ByteArrayToHexStringLog(responseData)}");
-                    UtilApp.kscatLog(LogTag.TRANSACTION,
+                    UtilApp.selmelorLog(LogTag.TRANSACTION,
                         $"EncCatManager: 서버 승인 요청 성공 (응답 길이: {responseLen})");
 
                     return true;
                 }
                 else
                 {
-                    UtilApp.kscatLog(LogTag.ERROR1,
+                    UtilApp.selmelorLog(LogTag.ERROR1,
                         $"EncCatManager: 서버 승인 요청 실패 (코드: {responseLen})");
                     return false;
                 }
             }
             catch (Exception ex)
             {
-                UtilApp.kscatLog(LogTag.ERROR1, $"EncCatManager RequestServerApproval 오류: {ex.Message}");
+                UtilApp.selmelorLog(LogTag.ERROR1, $"EncCatManager RequestServerApproval 오류: {ex.Message}");
                 return false;
             }
         }
@@ -1537,17 +1527,17 @@ namespace WelleRex
             {
                 if (!SerialHelper.Instance.Send(_portName, data, data.Length))
                 {
-                    UtilApp.kscatLog(LogTag.ERROR1,
+                    UtilApp.selmelorLog(LogTag.ERROR1,
                         $"EncCatManager SendADSLResponse: 전송 실패 - {SerialHelper.Instance.ErrorMessage}");
                 }
                 else
                 {
-                    UtilApp.kscatLog(LogTag.SERIAL_SEND, $"EncCatManager ADSL 응답 전송: {Util.ByteArrayToHexStringLog(data)}");
+                    UtilApp.selmelorLog(LogTag.SERIAL_SEND, $"EncCatManager ADSL 응답 전송: {Util.ByteArrayToHexStringLog(data)}");
                 }
             }
             catch (Exception ex)
             {
-                UtilApp.kscatLog(LogTag.ERROR1, $"EncCatManager SendADSLResponse 오류: {ex.Message}");
+                UtilApp.selmelorLog(LogTag.ERROR1, $"EncCatManager SendADSLResponse 오류: {ex.Message}");
             }
         }
 

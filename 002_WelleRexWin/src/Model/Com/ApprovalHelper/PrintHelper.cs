@@ -1,6 +1,5 @@
 using System;
 using WelleRex.Model.Com;
-using WelleRex.Print;
 using System.IO.Ports;
 using System.Text;
 using System.Collections.Generic;
@@ -168,13 +167,13 @@ namespace WelleRex.Model.Com.PrintHeper
         {
             UtilApp.selmelorLog(LogTag.SERIAL_MSG, _portName+" 포트 오픈 호출");
 
-            if (WelleRex.Model.Com.SerialHelper.Instance.SetPort(_portName, WelleRex.Model.Com.SerialDataType.Hex, _baudRate))
+            if (WelleRex.SerialHelper.Instance.SetPort(_portName, WelleRex.SerialDataType.Hex, _baudRate))
             {
                 return true;
             }
             else
             {
-                _errMsg = WelleRex.Model.Com.SerialHelper.Instance.ErrorMessage;
+                _errMsg = WelleRex.SerialHelper.Instance.ErrorMessage;
                 return false;
             }
 
@@ -186,13 +185,13 @@ namespace WelleRex.Model.Com.PrintHeper
         /// </summary>
         private bool SendRaw(byte[] data)
         {
-            if (WelleRex.Model.Com.SerialHelper.Instance.Send(_portName, data, data.Length) == false)
+            if (WelleRex.SerialHelper.Instance.Send(_portName, data, data.Length) == false)
             {
                 return false;
             }
           
             //절단
-            WelleRex.Model.Com.SerialHelper.Instance.Send(_portName, cmdCut, cmdCut.Length);
+            WelleRex.SerialHelper.Instance.Send(_portName, cmdCut, cmdCut.Length);
 
             return true;
         }

@@ -1,5 +1,3 @@
-using C1.Win.C1Schedule.Internal;
-using Com.Norverix.Sign;
 using WelleRex.Properties;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -369,16 +369,16 @@ namespace WelleRex
             telegram.Tax = Util.SafeParseDouble(_arrTelegram, 92, 9);
             telegram.SupplyAmount = Util.SafeParseDouble(_arrTelegram, 101, 9);
 
-            if(KscatConfig.Instance.VanAutoVat == AppDefine.USE)
+            if(SelmelorConfig.Instance.VanAutoVat == AppDefine.USE)
             {
-                if (KscatConfig.Instance.VanVatType == "2")
+                if (SelmelorConfig.Instance.VanVatType == "2")
                 {
                     telegram.Tax = 0;
                     telegram.SupplyAmount = telegram.TotalAmount;
                 }
                 else
                 {
-                    telegram.Tax = UtilApp.CalcTax(telegram.TotalAmount, KscatConfig.Instance.VanVatType);
+                    telegram.Tax = UtilApp.CalcTax(telegram.TotalAmount, SelmelorConfig.Instance.VanVatType);
                     telegram.SupplyAmount = telegram.TotalAmount - telegram.Tax;
                 }
             }

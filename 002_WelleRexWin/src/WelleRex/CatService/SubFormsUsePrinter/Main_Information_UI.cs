@@ -49,8 +49,8 @@ namespace WelleRex
         public void SetFormDisplay()
         {
             // NorverixTextBox 컨트롤 찾아 Text 속성 설정
-            this.FindControlRecursive<NorverixTextBox>(this.mainForm, "txtTerminalNo").Text = KscatConfig.Instance.Vantermid;
-            this.FindControlRecursive<NorverixTextBox>(this.mainForm, "txtBizNO").Text = KscatConfig.Instance.CreditBiznum;
+            this.FindControlRecursive<NorverixTextBox>(this.mainForm, "txtTerminalNo").Text = SelmelorConfig.Instance.Vantermid;
+            this.FindControlRecursive<NorverixTextBox>(this.mainForm, "txtBizNO").Text = SelmelorConfig.Instance.CreditBiznum;
 
             this.FindControlRecursive<WelleRexComboBox>(this.mainForm, "cmbCreditCard").TextYOffset = 4;
 

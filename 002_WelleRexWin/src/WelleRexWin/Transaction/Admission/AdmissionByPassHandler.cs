@@ -5,10 +5,6 @@ namespace WelleRex
     using System.Text;
     using System.Windows.Forms;
     using System.Threading;
-    using WelleRex.Model.Core;
-    using WelleRex.Component.Objects;
-    using WelleRex.Component.Transaction;
-    using WelleRex.Component.Helper;
 
     class AdmissionByPassHandler
     {

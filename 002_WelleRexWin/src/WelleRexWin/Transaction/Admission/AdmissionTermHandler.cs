@@ -1,9 +1,5 @@
 namespace WelleRex
 {
-    using WelleRex.Model.Core;
-    using WelleRex.Component.Objects;
-    using WelleRex.Component.Transaction;
-    using WelleRex.Component.Helper;
 
     class AdmissionTermHandler
     {

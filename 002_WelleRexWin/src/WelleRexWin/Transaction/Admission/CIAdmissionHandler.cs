@@ -2,10 +2,6 @@ namespace WelleRex
 {
     using System;
 
-    using WelleRex.Model.Core;
-    using WelleRex.Component.Objects;
-    using WelleRex.Component.Transaction;
-    using WelleRex.Component.Helper;
 
     class CIAdmissionHandler
     {

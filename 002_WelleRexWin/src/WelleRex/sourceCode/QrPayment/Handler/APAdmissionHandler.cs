@@ -1,8 +1,3 @@
-using PG.Core.Util.YCNet;
-using PG.VAN.Define;
-using PG.VAN.Enum;
-using PG.VAN.IVan;
-using PG.VCNet.YC.YCApproval;
 
 namespace WelleRex
 {
@@ -116,7 +111,7 @@ namespace WelleRex
                 }
             }
 
-            if (ar.Type == YCApprovalResult.Success)
+            if (ar.Type == ApprovalResultType.Success)
             {
                 string Status = "";
                 if (TelegramChecker.Instance.IsQBTelegram || TelegramChecker.Instance.IsTcTelegram)

@@ -1,9 +1,3 @@
-using PG.Core.Util.YCNet;
-using PG.VAN.Define;
-using PG.VAN.Enum;
-using PG.VAN.IVan;
-using PG.VAN.Util;
-using PG.VCNet.YC.YCApproval;
 using System;
 
 namespace WelleRex
@@ -39,7 +33,7 @@ namespace WelleRex
 
             ApprovalResult ar = reqHelper.Approval(tg);
 
-            if (ar.Type == YCApprovalResult.Success)
+            if (ar.Type == ApprovalResultType.Success)
             {
                 _viewModel._resTelegram = (Telegram_CI_Res)ar.Response;
 

@@ -1,5 +1,3 @@
-using PG.VAN.Define;
-using PG.VAN.Util;
 using System.Text;
 
 namespace WelleRex
@@ -55,7 +53,7 @@ namespace WelleRex
                 CPAdmissionHandler cpAdmission = new CPAdmissionHandler(_viewModel);
                 cpAdmission.Execute();
             }
-            else if (_viewModel.simplepayTransType != SimplepayTransType.NULL){
+            else if (_viewModel.simplepayTransType != SimplepayTransType.NONE){
                 AdmissionByPassHandler alb = new AdmissionByPassHandler(_viewModel);
                 alb.Execute();
             }

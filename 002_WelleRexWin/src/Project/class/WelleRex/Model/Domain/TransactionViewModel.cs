@@ -1300,7 +1300,7 @@ namespace WelleRex
 
             // 거래 종료 메시지코드
             if (TelegramWelleRexCode.IsReaderErrorCode(msgCode) /* 리더기 오류 코드 */
-                || TelegramWelleRexCode.IsSELMELORCode(msgCode)  /* 모든 Selmelor Default 정의 코드 */
+                || TelegramWelleRexCode.IsKSCATCode(msgCode)  /* 모든 Selmelor Default 정의 코드 */
                 || msgCode == 1391 /* QR 응답물 생성에 의한 거래 종료 코드 */
                 || TelegramWelleRexCode.GetStrMessage(msgCode) == "정의되지 않은 메시지")
             {
