@@ -46,7 +46,7 @@ namespace WelleRex
         MouseEventArgs mouseEventArgs = new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0);
 
         // ini
-        IniFile ini = new IniFile(AppDefine.ApplicationPath + "\\WelleRex.ini");
+        IniFile ini = new IniFile(AppDefine.IniFilePath);
 
         private Color originBackColor;
         private Color originTitleColor;

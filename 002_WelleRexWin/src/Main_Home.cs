@@ -448,7 +448,7 @@ namespace WelleRex
             // 서비스 시작
             if (_ksService.Start())
             {
-                Util.SetRunRegistry(AppDefine.RegistryType, AppDefine.RegistryPath, "WelleRex", AppDefine.ApplicationPath + "\\WelleRex.exe", true);
+                Util.SetRunRegistry(AppDefine.RegistryType, AppDefine.RegistryPath, "WelleRex", Path.Combine(AppDefine.ApplicationPath, "WelleRex.exe"), true);
             }
 
             using (MemoryStream iconStream = new MemoryStream(Resources.WELLEREX_ON_Icon))
@@ -556,7 +556,7 @@ namespace WelleRex
 
         private async void GetFlowTextNotice()
         {
-            string noticeToAddress = @"ftp://203.0.113.10";
+            string noticeToAddress = SelmelorConfig.Instance.DaemonFtpServer;
             string noticeToAddressNoticeFilePath = @"/WelleRex/notice/notice.txt";
 
             using (var ftpClient = new KsFtpClient(noticeToAddress + noticeToAddressNoticeFilePath))
@@ -654,13 +654,13 @@ namespace WelleRex
         }
         private void SelmelorTransferProcess()
         {
-            if (!File.Exists(AppDefine.PathSelmelorIni) || !File.Exists(AppDefine.PathWellerexIni))
+            if (!File.Exists(AppDefine.PathSelmelorIni) || !File.Exists(AppDefine.IniFilePath))
             {
                 UtilApp.selmelorLog(LogTag.AGENT_MSG, "Ini파일의 경로가 잘못되었습니다.");
                 return;
             }
             var config1 = UtilApp.ParseIni(File.ReadAllLines(AppDefine.PathSelmelorIni));
-            var config2 = UtilApp.ParseIni(File.ReadAllLines(AppDefine.PathWellerexIni));
+            var config2 = UtilApp.ParseIni(File.ReadAllLines(AppDefine.IniFilePath));
 
 
 
@@ -744,7 +744,7 @@ namespace WelleRex
             }
 
             // 5. 저장
-            UtilApp.WriteIni(AppDefine.PathWellerexIni, config2);
+            UtilApp.WriteIni(AppDefine.IniFilePath, config2);
 
             UtilApp.selmelorLog(LogTag.AGENT_MSG, "INI 병합 및 multi_van 추가 완료");
         }

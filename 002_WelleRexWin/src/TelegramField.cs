@@ -57,6 +57,12 @@ namespace WelleRex
             _enable = true;
         }
 
+        /// <summary>
+        /// 길이 필드의 참조 필드명을 배열로 받는 경우 (첫 번째 필드명 사용)
+        /// </summary>
+        public TelegramField(int index, string name, TelegramFieldType type, TelegramFieldLength length, object defValue, string[] refNames)
+            : this(index, name, type, length, defValue, refNames != null && refNames.Length > 0 ? refNames[0] : "") { }
+
         public int Index
         {
             get { return _index; }

@@ -150,7 +150,7 @@ namespace WelleRex
             OnEncMSREvent -= new EncMSREventHandler(OnEncMSRDataEvent);
             OnEncMSREvent += new EncMSREventHandler(OnEncMSRDataEvent);
 
-            IniFile cfg = new IniFile(Application.StartupPath + "\\kspos3.ini");
+            IniFile cfg = new IniFile(Path.Combine(Application.StartupPath, "kspos3.ini"));
             if (_data_skip)
             {
                 _data_skip_timer = Util.ToInteger(cfg.GetString("general", "data_skip_timer", "5"));
@@ -1266,6 +1266,10 @@ namespace WelleRex
 
             _isWait_ms = false;
             return Request_Card(false, qr, dateTime, amount, "", TIMEOUT_WAIT);
+        }
+        public bool RequestCard(bool qr, string dateTime)
+        {
+            return RequestCard(qr, dateTime, 0);  // 바코드/QR 읽기: 금액 없음
         }
         public bool RequestCard(string dateTime, double amount, string pin, string random)
         {

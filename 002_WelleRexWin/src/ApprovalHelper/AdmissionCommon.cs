@@ -73,7 +73,7 @@ namespace WelleRex.Model.Com.ApprovalHelper
             }
             
             // 기본값
-            return CRY_BASE_URL;
+            return SelmelorConfig.Instance.QrCryptoUrl;  // ini [qr] cryptourl, 기본값 CRY_BASE_URL
         }
 
         public static bool CheckNoCVM(double amount, out double amount_max)

@@ -81,7 +81,7 @@ namespace WelleRex
             {
                 ServerIP = SelmelorConfig.Instance.VanIP,
                 ServerPort = Util.ToInteger(AppDefine.TerminalPort),
-                TelegramOption = TelegramOption.UseNone
+                TelegramOption = (int)TelegramOption.UseNone
             };
         }
 

@@ -77,11 +77,11 @@ namespace WelleRex
 			FindControlRecursive<NorverixTextBox>(mainForm, "txtIPAddress").Text = SelmelorConfig.Instance.VanIP;
 			FindControlRecursive<NorverixTextBox>(mainForm, "txtPortAddress").Text = SelmelorConfig.Instance.VanPort;
 
-			if (SelmelorConfig.Instance.VanIP == "203.0.113.10" && SelmelorConfig.Instance.VanPort == "9563")
+			if (SelmelorConfig.Instance.VanIP == AppDefine.OperateIP && SelmelorConfig.Instance.VanPort == "9563")
 			{
 				FindControlRecursive<CustomToggle3>(mainForm, "btnToggleServer").PerformButton1Click();
 			}
-			else if (SelmelorConfig.Instance.VanIP == "203.0.113.11" && SelmelorConfig.Instance.VanPort == "9563")
+			else if (SelmelorConfig.Instance.VanIP == AppDefine.DevelopmentIP && SelmelorConfig.Instance.VanPort == "9563")
 			{
 				FindControlRecursive<CustomToggle3>(mainForm, "btnToggleServer").PerformButton2Click();
 			}

@@ -8,7 +8,7 @@ namespace WelleRex
     public partial class MultiVanDialog : Form
     {
         #region INI Read/Write Method
-        IniFile ini = new IniFile(AppDefine.ApplicationPath + @"\KSnCAT.ini");
+        IniFile ini = new IniFile(AppDefine.IniFilePath);
         #endregion
 
 
@@ -80,7 +80,7 @@ namespace WelleRex
                     this.txtIpPort.Text = "10064";
                     break;
                 default:
-                    this.txtIPAddress.Text = "203.0.113.10";
+                    this.txtIPAddress.Text = AppDefine.OperateIP;
                     this.txtIpPort.Text = "9563";
                     break;
             }

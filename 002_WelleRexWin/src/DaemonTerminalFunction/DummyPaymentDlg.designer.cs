@@ -13,7 +13,7 @@ namespace WelleRex
             private bool TagMove = false;
             private int MValX = 0;
             private int MValY = 0;
-            private IniFile ini = new IniFile(AppDefine.ApplicationPath + "\\WelleRex.ini");
+            private IniFile ini = new IniFile(AppDefine.IniFilePath);
             private Image imgReset;
             private void DummyPaymentDlg_Load(object sender, EventArgs e)
             {

@@ -12,7 +12,7 @@ namespace WelleRex
         public Image imgPayIcon;
         public Image imgDeviceIcon;
         public Image imgApp;
-        IniFile ini = new IniFile(AppDefine.ApplicationPath + @"\KSnCAT.ini");
+        IniFile ini = new IniFile(AppDefine.IniFilePath);
 
         public MainConfigUI(Form form)
         {

@@ -18,7 +18,7 @@ namespace WelleRex
 
             try
             {
-                int Distribution = TelegramChecker.Instance.GetDistribution;
+                TelegramDistribution Distribution = TelegramChecker.Instance.GetDistribution;
                 string tempPort = "";
                 string tempPort2 = "";
                 tempPort = SelmelorConfig.Instance.ReaderPort;

@@ -9,7 +9,7 @@ namespace WelleRex
     {
         private static TelegramChecker _instance;
         private static readonly object _lock = new object();
-        private IniFile ini = new IniFile(AppDefine.ApplicationPath + "\\WelleRex.ini");
+        private IniFile ini = new IniFile(AppDefine.IniFilePath);
 
         private TelegramDistribution _telegramDistribution = TelegramDistribution.NONE;
         private Telegram _posTelegram;

@@ -27,6 +27,11 @@ namespace WelleRex
             _value = value;
             _variable = variable;
         }
+
+        /// <summary>
+        /// 고정 길이
+        /// </summary>
+        public TelegramFieldLength(int value) : this(value, false) { }
         #endregion
     }
 }

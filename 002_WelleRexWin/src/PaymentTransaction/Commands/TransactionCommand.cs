@@ -466,7 +466,7 @@ namespace WelleRex
         
         public bool ExecuteAsync (string signData, EncMSREventArgs args) {
             bool result = false;
-            DateTime currTime = UtilApp.GetSystemDateTime();
+            string currTime = UtilApp.GetSystemDateTime();
             
             ApprovalHelper helper = new ApprovalHelper(VANType.NORVERIX)
             {

@@ -23,7 +23,7 @@ namespace WelleRex
 		private bool isCountTimer;
 		private bool isAdslUseFlag;
 		private AlarmDlg alarmDlg;
-		private IniFile ini = new IniFile(AppDefine.ApplicationPath + "\\WelleRex.ini");
+		private IniFile ini = new IniFile(AppDefine.IniFilePath);
 		private List<string> readerTimeOutList = new List<string>();
 		private List<string> signPadTimeOutList = new List<string>();
 		private EncMSRManager _emsr;

@@ -101,8 +101,8 @@ namespace WelleRex
             }
 
         }
-        public static string fileLocalPath = AppDefine.ApplicationPath + "\\" + BinFileName;
-        private const string FtpServer = "ftp://203.0.113.10";
+        public static string fileLocalPath = System.IO.Path.Combine(AppDefine.ApplicationPath, BinFileName);
+        private static string FtpServer => SelmelorConfig.Instance.DaemonFtpServer;
         private const string BinFileName = "tempReaderFw.bin";
         private static int newVersion = 0;
     }

@@ -13,6 +13,7 @@ namespace WelleRex
         TOP,
         LEFT,
         RIGHT,
-        BOTTOM
+        BOTTOM,
+        NONE
     }
 }

@@ -97,6 +97,15 @@ namespace WelleRex
                         {
                             notoSansFontFamily = privateFonts.Families[0];
                         }
+
+                        // Mono(libgdiplus)는 프라이빗 폰트로 글자 높이를 재지 못한다 → 같은 이름의 설치 폰트를 쓴다
+                        try { using (Font probe = new Font(notoSansFontFamily, 10f)) { int h = probe.Height; } }
+                        catch
+                        {
+                            try { notoSansFontFamily = new FontFamily(notoSansFontFamily.Name); }
+                            catch { notoSansFontFamily = FontFamily.GenericSansSerif; }
+                            UtilApp.selmelorLog(LogTag.AGENT_MSG, "프라이빗 폰트 사용 불가 → 설치 폰트 " + notoSansFontFamily.Name + " 사용");
+                        }
                     }
                     else
                     {

@@ -63,7 +63,7 @@ namespace WelleRex
         private string selectedMonths = "";
         bool selectedUnion;
         private KsService _ksService;
-        private IniFile ini = new IniFile(AppDefine.ApplicationPath + "\\WelleRex.ini");
+        private IniFile ini = new IniFile(AppDefine.IniFilePath);
 
         public MainPayment()
         {
@@ -240,7 +240,7 @@ namespace WelleRex
             installment = txtInstallment.Text.PadLeft(2, '0');
             string totamt = txtApprovePrice.Text.Replace(",", "").PadLeft(12, '0');   //총 결제금액
 
-            double vatRate = SelmelorConfig.Instance.VanVatRate;
+            double vatRate = Util.ToDouble(SelmelorConfig.Instance.VanVatRate);
 
             string trNum = Util.BytesToSubString(resTelegram, 94, 12);
             string vanTermid = Util.BytesToSubString(resTelegram, 336, 20);

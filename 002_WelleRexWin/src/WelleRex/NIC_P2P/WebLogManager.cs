@@ -13,7 +13,7 @@ namespace WelleRex
         private static readonly object _lock = new object();
         private readonly HttpClient _httpClient;
         private readonly string _serverUrl;
-        private readonly string _constUrl = "http://203.0.113.10:5000"; //운영
+        private readonly string _constUrl = SelmelorConfig.Instance.LogServerUrl; //운영 (ini [log] url)
         private string _deviceId;
         private readonly string _mID;
         private string _tag;

@@ -13,9 +13,9 @@ namespace WelleRex
     public class UpdateManager
     {
         private string updaterPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, UpdaterFileName); // RalveVik.exe
-        private string ftpServer = "ftp://203.0.113.10";
+        private string ftpServer = SelmelorConfig.Instance.DaemonFtpServer;
         private string directoryPath = "/WelleRex/update/updateInfo.json";
-        private string updaterFTP = "ftp://203.0.113.10//WelleRex/update/files/RalveVik.exe";
+        private string updaterFTP = SelmelorConfig.Instance.DaemonFtpServer + "//WelleRex/update/files/RalveVik.exe";
 
         [DllImport("user32.dll")]
         private static extern bool SetForegroundWindow(IntPtr hWnd);

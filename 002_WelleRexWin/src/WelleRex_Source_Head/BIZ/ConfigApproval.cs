@@ -12,7 +12,7 @@ namespace WelleRex
     {
         AlarmDlg alarmDlg;        
 
-        private IniFile ini = new IniFile(AppDefine.ApplicationPath + @"\KSnCAT.ini");
+        private IniFile ini = new IniFile(AppDefine.IniFilePath);
 
         ConfigApprovalUI UIHelper;
 

@@ -342,9 +342,9 @@ namespace WelleRex
 
             if (t_data == null || t_data.Length < SIZE_MIN_TOTAL) return -1;
 
-            if (t_data[IDX_STX] != (byte)STX.STX) return -2;
+            if (t_data[IDX_STX] != (byte)Telegram.STX) return -2;
 
-            if (t_data[t_data.Length - 2] != (byte)ETX.ETX) return -3;
+            if (t_data[t_data.Length - 2] != (byte)Telegram.ETX) return -3;
 
             if (t_data[t_data.Length - 1] != GetLRC(t_data)) return -4;
 
@@ -644,7 +644,7 @@ namespace WelleRex
                 }
                 // 단말기 연동 포맷 처리
                 // 시작을 체크
-                if (_terminalBuffer.Count >= 1 && _terminalBuffer[0] == (byte)STX.STX)
+                if (_terminalBuffer.Count >= 1 && _terminalBuffer[0] == (byte)Telegram.STX)
                 {
                     // Length 필드가 완전히 수신되었는지 확인 (STX + Length 4바이트 = 5바이트)
                     if (_terminalBuffer.Count >= SIZE_LENGTH + 1)
@@ -666,7 +666,7 @@ namespace WelleRex
                                 if (_terminalBuffer.Count >= totalPacketLength)
                                 {
                                     // ETX 위치 확인 (ETX는 총길이 끝에서 2바이트 전에 위치), 아니면 아래 처리로 넘어감
-                                    if (_terminalBuffer[totalPacketLength - 2] == (byte)ETX.ETX && dataLength >= 2)
+                                    if (_terminalBuffer[totalPacketLength - 2] == (byte)Telegram.ETX && dataLength >= 2)
                                     {
                                         // 단말기 연동 포맷 감지: [2바이트 문자열]으로 Command 확인
                                         // STX + Length(4) + Command(2) 확인
@@ -705,7 +705,7 @@ namespace WelleRex
                                 if (_terminalBuffer.Count >= totalPacketLength)
                                 {
                                     // ETX가 아니면 아래 처리로 넘어감
-                                    if (_terminalBuffer[totalPacketLength - 2] == (byte)ETX.ETX)
+                                    if (_terminalBuffer[totalPacketLength - 2] == (byte)Telegram.ETX)
                                     {
                                         byte[] packet = _terminalBuffer.GetRange(0, totalPacketLength).ToArray();
                                         UtilApp.selmelorLog(LogTag.TRANSACTION,

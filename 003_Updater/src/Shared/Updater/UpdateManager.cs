@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using WelleRex;
 
 
 namespace RalveVik
@@ -13,7 +14,7 @@ namespace RalveVik
     {
         public static async Task StartUpdateAsync(Action<int, string> updateProgress)
         {
-            string downloadServerIP = "ftp://203.0.113.10";
+            string downloadServerIP = new IniFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WelleRex.ini")).ReadValue("daemon", "ftpserver", "ftp://203.0.113.10");
             string downloadPath = @"/WelleRex/update/updateInfo.json";
             string backupFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "backup");
 
@@ -170,7 +171,7 @@ namespace RalveVik
             string rootDirectory = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
 
 
-            string wellerexIniPath = $"{rootDirectory}\\{wellerexIniFileName}";
+            string wellerexIniPath = Path.Combine(rootDirectory, wellerexIniFileName);
 
             var wellerexIni = new IniFile(wellerexIniPath);
             wellerexIni.WriteValue("daemon", "version", newVersion, forceNotEncrypted: true);

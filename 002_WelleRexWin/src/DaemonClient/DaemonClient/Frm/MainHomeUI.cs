@@ -733,7 +733,7 @@ namespace WelleRex
             this.FindControlRecursive<C1Label>(mainForm, "lblSignStatus").Location = new Point(this.FindControlRecursive<C1Label>(mainForm, "lblSignStatus").Location.X, ((this.FindControlRecursive<RoundLabel>(mainForm, "signPadOutLine").Height - this.FindControlRecursive<C1Label>(mainForm, "lblSignStatus").Height) / 2) + 32);
 
             deviceText = "";
-            if (SelmelorConfig.Instance.VanIP == "203.0.113.10")
+            if (SelmelorConfig.Instance.VanIP == AppDefine.OperateIP)
             {
                 deviceText += "✔ ";
                 deviceText = deviceText + "운영IP 사용중 입니다\n\n" + "✔ " + SelmelorConfig.Instance.VanIP;

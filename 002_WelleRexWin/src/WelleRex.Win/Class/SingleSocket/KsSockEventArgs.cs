@@ -10,6 +10,7 @@ namespace WelleRex
         Send,
         Dispose,
         Listener,
+        Disconnect,
     }
 
     public enum KsSockErrorType

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace WelleRex
 {
-  public class Telegram_AP : Telegram
+  public partial class Telegram_AP : Telegram
   {
     string _transType = "";          // Telegram용 내부거래구분자
     string _terminalNo = "";
@@ -104,7 +104,7 @@ namespace WelleRex
       {
        // 공통부분
        new TelegramField( (int)Define.Length, "", TelegramFieldType.Length_All, new TelegramFieldLength( 4, false ), 0 ),                              // 전문길이
-        new TelegramField( (int)Define.STX, "", TelegramFieldType.Protocol, new TelegramFieldLength( 1, false ), AppDefine.STX ),                                 // STX
+        new TelegramField( (int)Define.STX, "", TelegramFieldType.Protocol, new TelegramFieldLength( 1, false ), Telegram.STX ),                                 // STX
         new TelegramField( (int)Define.TransType, "TransType",       TelegramFieldType.Charactor,  new TelegramFieldLength( 2, false ),   "" ),                 // 전문구분 1
         new TelegramField( (int)Define.TransType2, "TransType2",      TelegramFieldType.Charactor,  new TelegramFieldLength( 2, false ),   "" ),                // 전문구분 2
         new TelegramField( (int)Define.TransType3, "TransType3",      TelegramFieldType.Charactor,  new TelegramFieldLength( 4, false ),   "" ),                // 전문구분 3
@@ -134,8 +134,8 @@ namespace WelleRex
 
         new TelegramField( (int)Define.NorverixReserved, "NorverixReserved",   TelegramFieldType.Charactor,  new TelegramFieldLength( 20, false ),  "" ),                 // 예비사항2
         new TelegramField( (int)Define.Filler, "Filler",          TelegramFieldType.Charactor,  new TelegramFieldLength( 100, false ),  "" ),                 // FILLER
-        new TelegramField( (int)Define.ETX, "",            TelegramFieldType.Protocol, new TelegramFieldLength( 1, false ), AppDefine.ETX ),     // ETX
-        new TelegramField( (int)Define.CR, "",             TelegramFieldType.Protocol, new TelegramFieldLength( 1, false ), AppDefine.CR ),             // CR
+        new TelegramField( (int)Define.ETX, "",            TelegramFieldType.Protocol, new TelegramFieldLength( 1, false ), Telegram.ETX ),     // ETX
+        new TelegramField( (int)Define.CR, "",             TelegramFieldType.Protocol, new TelegramFieldLength( 1, false ), Telegram.CR ),             // CR
       };
 
       return fldList;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace WelleRex
 {
-  public class Telegram_QB_Res : Telegram
+  public partial class Telegram_QB_Res : Telegram
   {
     string _transType = "";  // Quickbill内部구분자
     string _terminalNo = "";
@@ -66,7 +66,7 @@ namespace WelleRex
       {
        // 공통부분
        new TelegramField( (int)Define.Length, "", TelegramFieldType.Length_All, new TelegramFieldLength( 4, false ), 0 ),                       // 전문길이
-        new TelegramField( (int)Define.STX, "", TelegramFieldType.Protocol, new TelegramFieldLength( 1, false ), AppDefine.STX ),            // STX
+        new TelegramField( (int)Define.STX, "", TelegramFieldType.Protocol, new TelegramFieldLength( 1, false ), Telegram.STX ),            // STX
         new TelegramField( (int)Define.TransType, "TransType",    TelegramFieldType.Charactor,   new TelegramFieldLength( 2, false ),   "" ),         // 전문구분 1    : (SP)
         new TelegramField( (int)Define.TransType2, "TransType2",   TelegramFieldType.Charactor,  new TelegramFieldLength( 2, false ),   "" ),         // 전문구분 2              : (SP)
         new TelegramField( (int)Define.TransType3, "TransType3",   TelegramFieldType.Charactor,  new TelegramFieldLength( 4, false ),   "" ),         // 전문구분 3              : (SP)
@@ -113,8 +113,8 @@ namespace WelleRex
         new TelegramField( (int)Define.TransFormDataLen, "TransFormDataLen",TelegramFieldType.Length, new TelegramFieldLength( 4, false ),  0, "TransFormData"  ),          // 전송 데이터 길이
         new TelegramField( (int)Define.TransFormData, "TransFormData",  TelegramFieldType.Byte,  new TelegramFieldLength( 646, true ),  null  ),          // 전송 데이터
 
-        new TelegramField( (int)Define.ETX, "",        TelegramFieldType.Protocol, new TelegramFieldLength( 1, false ), AppDefine.ETX ),           // ETX
-        new TelegramField( (int)Define.CR, "",         TelegramFieldType.Protocol, new TelegramFieldLength( 1, false ), AppDefine.CR ),            // CR
+        new TelegramField( (int)Define.ETX, "",        TelegramFieldType.Protocol, new TelegramFieldLength( 1, false ), Telegram.ETX ),           // ETX
+        new TelegramField( (int)Define.CR, "",         TelegramFieldType.Protocol, new TelegramFieldLength( 1, false ), Telegram.CR ),            // CR
       };
     }
 

@@ -22,13 +22,13 @@ namespace WelleRex
 		{
 			return new List<TelegramField>()
 			{
-				new TelegramField((int)OW_ResField.STX, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Protocol.STX),
+				new TelegramField((int)OW_ResField.STX, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Telegram.STX),
 				new TelegramField((int)OW_ResField.Length, "Length", TelegramFieldType.Number, new TelegramFieldLength(4), 11),
 				new TelegramField((int)OW_ResField.CommandID, "CommandID", TelegramFieldType.Charactor, new TelegramFieldLength(2), "S4"),
 				new TelegramField((int)OW_ResField.ErrorCode, "ErrorCode", TelegramFieldType.Charactor, new TelegramFieldLength(4), "0000"),
 				new TelegramField((int)OW_ResField.StateCode, "StateCode", TelegramFieldType.Charactor, new TelegramFieldLength(3), ""),
-				new TelegramField((int)OW_ResField.ETX, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Protocol.ETX),
-				new TelegramField((int)OW_ResField.CR, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Protocol.CR)
+				new TelegramField((int)OW_ResField.ETX, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Telegram.ETX),
+				new TelegramField((int)OW_ResField.CR, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Telegram.CR)
 			};
 		}
 

@@ -22,13 +22,13 @@ namespace WelleRex
         {
             return new List<TelegramField>()
             {
-                new TelegramField(0, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Chars.STX),
+                new TelegramField(0, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Telegram.STX),
                 new TelegramField(1, "Length", TelegramFieldType.Number, new TelegramFieldLength(4), 11),
                 new TelegramField(2, "CommandID", TelegramFieldType.Charactor, new TelegramFieldLength(2), "BN"),
                 new TelegramField(3, "ResCode", TelegramFieldType.Charactor, new TelegramFieldLength(4), ReaderDefine.R_SUCCESS),
                 new TelegramField(4, "CardBin", TelegramFieldType.Charactor, new TelegramFieldLength(6), ""),
-                new TelegramField(5, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Chars.ETX),
-                new TelegramField(6, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Chars.CR),
+                new TelegramField(5, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Telegram.ETX),
+                new TelegramField(6, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Telegram.CR),
 
             };
         }

@@ -21,12 +21,12 @@ namespace WelleRex
         {
             return new List<TelegramField>()
             {
-                new TelegramField(0, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Chars.STX),
+                new TelegramField(0, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Telegram.STX),
                 new TelegramField(1, "Length", TelegramFieldType.Number, new TelegramFieldLength(4), 8),
                 new TelegramField(2, "CommandID", TelegramFieldType.Charactor, new TelegramFieldLength(2), "ST"),
                 new TelegramField(3, "ResCode", TelegramFieldType.Charactor, new TelegramFieldLength(4), "0000"),
-                new TelegramField(4, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Chars.ETX),
-                new TelegramField(5, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Chars.CR),
+                new TelegramField(4, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Telegram.ETX),
+                new TelegramField(5, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Telegram.CR),
             };
         }
         public int Length { get => length; set => length = value; }

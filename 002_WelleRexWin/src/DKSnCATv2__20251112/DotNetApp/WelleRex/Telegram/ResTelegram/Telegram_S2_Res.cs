@@ -25,15 +25,15 @@ namespace WelleRex
         { 
             return new List<TelegramField>()
             {
-                new TelegramField(0, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Chars.STX),
+                new TelegramField(0, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Telegram.STX),
                 new TelegramField(1, "Length", TelegramFieldType.Number, new TelegramFieldLength(4), 17),
                 new TelegramField(2, "CommandID", TelegramFieldType.Charactor, new TelegramFieldLength(2), "S2"),
                 new TelegramField(3, "ErrorCode", TelegramFieldType.Charactor, new TelegramFieldLength(4), ReaderDefine.R_SUCCESS),
                 new TelegramField(4, "DeviceType", TelegramFieldType.Charactor, new TelegramFieldLength(1), ""),
                 new TelegramField(5, "ComPort", TelegramFieldType.Charactor, new TelegramFieldLength(2), ""),
                 new TelegramField(6, "BaudRate", TelegramFieldType.Charactor, new TelegramFieldLength(6), ""),
-                new TelegramField(7, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Chars.ETX),
-                new TelegramField(8, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Chars.CR),
+                new TelegramField(7, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Telegram.ETX),
+                new TelegramField(8, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Telegram.CR),
 
 
             };

@@ -22,13 +22,13 @@ namespace WelleRex
         {
             return new List<TelegramField>()
             {
-                new TelegramField(0, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Chars.STX),
+                new TelegramField(0, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Telegram.STX),
                 new TelegramField(1, "Length", TelegramFieldType.Number, new TelegramFieldLength(4), 24),
                 new TelegramField(2, "CommandID", TelegramFieldType.Charactor, new TelegramFieldLength(2), "S7"),
                 new TelegramField(3, "ErrorCode", TelegramFieldType.Charactor, new TelegramFieldLength(4), ReaderDefine.R_SUCCESS),
                 new TelegramField(4, "ReaderName", TelegramFieldType.Charactor, new TelegramFieldLength(16), ""),
-                new TelegramField(5, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Chars.ETX),
-                new TelegramField(6, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Chars.CR),
+                new TelegramField(5, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Telegram.ETX),
+                new TelegramField(6, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Telegram.CR),
 
             };
         }

@@ -22,7 +22,7 @@ namespace WelleRex
         {
             List<TelegramField> result = new List<TelegramField>();
 
-            result.Add(new TelegramField(0, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Chars.STX));
+            result.Add(new TelegramField(0, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Telegram.STX));
             result.Add(new TelegramField(1, "Length", TelegramFieldType.Number, new TelegramFieldLength(4), 18));
             result.Add(new TelegramField(2, "CommandID", TelegramFieldType.Charactor, new TelegramFieldLength(2), "S8"));
             result.Add(new TelegramField(3, "ErrorCode", TelegramFieldType.Charactor, new TelegramFieldLength(4), ReaderDefine.R_SUCCESS));
@@ -31,8 +31,8 @@ namespace WelleRex
                 int readLen = KsEnc.GetByteCount(AppDefine.ApplicationPath);
                 result.Add(new TelegramField(4, "FilePathLen", TelegramFieldType.Length, new TelegramFieldLength(4), readLen, "FilePath"));
                 result.Add(new TelegramField(5, "FilePath", TelegramFieldType.Charactor, new TelegramFieldLength(AppDefine.ApplicationPath.Length, true), AppDefine.ApplicationPath));
-                result.Add(new TelegramField(6, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Chars.ETX));
-                result.Add(new TelegramField(7, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Chars.CR));
+                result.Add(new TelegramField(6, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Telegram.ETX));
+                result.Add(new TelegramField(7, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Telegram.CR));
 
 
                 return result;
@@ -40,8 +40,8 @@ namespace WelleRex
 
             result.Add(new TelegramField(4, "FilePathLen", TelegramFieldType.Length, new TelegramFieldLength(4), 0, "FilePath"));
             result.Add(new TelegramField(5, "FilePath", TelegramFieldType.Charactor, new TelegramFieldLength(0), ""));
-            result.Add(new TelegramField(6, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Chars.ETX));
-            result.Add(new TelegramField(7, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Chars.CR));
+            result.Add(new TelegramField(6, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Telegram.ETX));
+            result.Add(new TelegramField(7, "", TelegramFieldType.Protocol, new TelegramFieldLength(1), Telegram.CR));
 
             return result;
 

@@ -24,7 +24,7 @@ namespace WelleRex
         private Dictionary<string, List<string>> _devList = new Dictionary<string, List<string>>();
 
         private System.Timers.Timer _timer;
-        internal Telegram _resTelegram;
+        internal dynamic _resTelegram;     // 응답 전문(Telegram 하위 클래스): Status, ResCode 등 하위 클래스 속성을 직접 사용
         private byte[] _resByteTelegram;
         private bool isPrevTrading;
         private bool _isCatCancel;
@@ -119,7 +119,7 @@ namespace WelleRex
             UserCancelled?.Invoke(this, EventArgs.Empty);
         }
 
-        public Telegram ResTelegram
+        public dynamic ResTelegram
         {
             get => _resTelegram;
             set => _resTelegram = value;

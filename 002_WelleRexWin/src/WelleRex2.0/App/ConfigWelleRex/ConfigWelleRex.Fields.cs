@@ -1,0 +1,115 @@
+namespace WelleRex
+{
+    /// <summary>
+    /// ConfigWelleRex 디자이너 필드 (InitializeComponent 가 만드는 컨트롤, 같은 형식)
+    /// </summary>
+    public partial class ConfigWelleRex
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        private C1.Win.C1Input.C1Label lblRunningSetting;
+        private System.Windows.Forms.Label cashICSeperate;
+        private C1.Win.C1Input.C1Label lblInfoPortSetting;
+        private C1.Win.C1Input.C1Label lblPortSetting;
+        private C1.Win.C1Input.C1Label lblIFPort;
+        private C1.Win.C1Input.C1Label lblPayWindowSetting;
+        private C1.Win.C1Input.C1Label lblWindowSetting;
+        private C1.Win.C1Input.C1Label lblSize;
+        private C1.Win.C1Input.C1Label lblX;
+        private C1.Win.C1Input.C1Label lblBackColor;
+        private C1.Win.C1Input.C1Label lblTitleForeColor;
+        private C1.Win.C1Input.C1Label lblInfoForeColor;
+        private C1.Win.C1Input.C1Label lblPaySettingScope;
+        private C1.Win.C1Input.C1Label c1Label3;
+        private C1.Win.C1Input.C1Label c1Label5;
+        private C1.Win.C1Input.C1Label lblCardUI;
+        private C1.Win.C1Input.C1Label lblPosition;
+        private C1.Win.C1Input.C1Label c1Label6;
+        private System.Windows.Forms.Label seperateHorizon;
+        private C1.Win.C1Input.C1Label c1Label12;
+        private C1.Win.C1Input.C1Label c1Label13;
+        private C1.Win.C1Input.C1Label horiznonSeperate;
+        private C1.Win.C1Input.C1Label vertiacalSeperate;
+        private C1.Win.C1Input.C1Label lblPaymentSize;
+        private C1.Win.C1Input.C1Label lblPaymentColor;
+        private C1.Win.C1Input.C1Label c1Label18;
+        private C1.Win.C1Input.C1Label lblCashICSelect;
+        private C1.Win.C1Input.C1Label lblCashICSetting;
+        private System.Windows.Forms.Label label2;
+        private C1.Win.C1Input.C1PictureBox c1PictureBox2;
+        private C1.Win.C1Input.C1PictureBox pboPayWindowSetting;
+        private C1.Win.C1Input.C1PictureBox pboPortSetting;
+        private NORVERIXButton btnOriginSetting;
+        private NORVERIXButton btnPayPosition;
+        private WelleRexComboBox cmbPaymentDlgSize;
+        private NORVERIXButton btnPreview;
+        private NORVERIXButton btnPINPosition;
+        private NORVERIXButton btnSignPosition;
+        private CustomToggle btnToggleCardUI;
+        private RoundLabel pnlInfoForeColor;
+        private RoundLabel pnlTitleForeColor;
+        private RoundLabel pnlBackColor;
+        private NORVERIXButton btnLock;
+        private NorverixTextBox txtPortNO;
+        private CustomToggle btnToggleNoPIN;
+        private C1.Win.C1Input.C1Label c1Label10;
+        private C1.Win.C1Input.C1Label lblNoPIN;
+        private CustomToggle btnToggleWatchDog;
+        private C1.Win.C1Input.C1Label c1Label9;
+        private C1.Win.C1Input.C1Label lblWatchDog;
+        private C1.Win.C1Input.C1Label lblWatchDogSetting;
+        private C1.Win.C1Input.C1PictureBox c1PictureBox3;
+        private WelleRexComboBox cboWatchDog;
+        private C1.Win.C1Input.C1Label lblWatchDogScope;
+        private C1.Win.C1Input.C1Label lblTimeOut;
+        private System.Windows.Forms.Label lblWatchDogSeperate;
+        private C1.Win.C1Input.C1Label lblSecond;
+        private WelleRexRadioButton rdoNoneUse;
+        private WelleRexRadioButton rdoAutoCheck;
+        private WelleRexRadioButton rdoSelectCheck;
+        private WelleRexRadioButton rdoSelectAll;
+        private C1.Win.C1Input.C1Label lblNoneUse;
+        private C1.Win.C1Input.C1Label lblSelectAll;
+        private C1.Win.C1Input.C1Label lblSelectCheck;
+        private C1.Win.C1Input.C1Label lblAutoCheck;
+        private C1.Win.C1Input.C1Label BizNumScope;
+        private C1.Win.C1Input.C1Label lblBizNum;
+        private NorverixTextBox txtBizNum;
+        private C1.Win.C1Input.C1Label lblCheck;
+        private C1.Win.C1Input.C1Label lblCheck2;
+        private C1.Win.C1Input.C1Label lblAllCard;
+        private NORVERIXButton btnDialogSave;
+        private NORVERIXButton btnCashICSave;
+        private NORVERIXButton btnInterFaceSave;
+        private NORVERIXButton btnWatchDogSave;
+        private C1.Win.C1Input.C1Label c1Label1;
+        private C1.Win.C1Input.C1Label c1Label2;
+        private NorverixTextBox txtWebPort;
+        private WelleRexRadioButton rdoWebPort;
+        private System.Windows.Forms.Panel panel1;
+        private NORVERIXButton btnLogServerSave;
+        private System.Windows.Forms.Label label1;
+        private CustomToggle btnToggleLogServer;
+        private C1.Win.C1Input.C1Label c1Label11;
+        private C1.Win.C1Input.C1Label lblLogServer;
+        private C1.Win.C1Input.C1Label lblLogServerSetting;
+        private C1.Win.C1Input.C1PictureBox c1PictureBox1;
+        private C1.Win.C1Input.C1Label c1Label4;
+        private C1.Win.C1Input.C1Label lblDlgHide;
+        private CustomToggle btnToggleDlgHide;
+        private NORVERIXButton btnUpdateSave;
+        private System.Windows.Forms.Label label3;
+        private CustomToggle btnToggleAutoUpdate;
+        private C1.Win.C1Input.C1Label c1Label15;
+        private C1.Win.C1Input.C1Label lblAutoUpdate;
+        private C1.Win.C1Input.C1Label lblAutoUpdateOption;
+        private C1.Win.C1Input.C1PictureBox c1PictureBox4;
+        private CustomToggle btnToggleServiceStart;
+        private C1.Win.C1Input.C1Label c1Label7;
+        private C1.Win.C1Input.C1Label lblServieStartUse;
+        private C1.Win.C1Input.C1Label lblServiceStart;
+        private C1.Win.C1Input.C1PictureBox c1PictureBox5;
+        private System.Windows.Forms.Label label4;
+        private NORVERIXButton btnServiceStartSave;
+    }
+}
