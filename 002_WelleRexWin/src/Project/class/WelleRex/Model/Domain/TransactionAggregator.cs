@@ -41,8 +41,11 @@ namespace WelleRex
         {
             try
             {
+                /* 추가거래옵션(TransFormData)이 없는 응답은 끝부분 길이필드에서 SetData 가 false 를 주므로
+                   결과값 대신 앞쪽 필드(단말기번호, 승인번호)가 채워졌는지로 판단 */
                 Telegram_NI_Res res = new Telegram_NI_Res();
-                if (_resData == null || !res.SetData(_resData))
+                if (_resData != null) { res.SetData(_resData); }
+                if (string.IsNullOrWhiteSpace(res.TerminalNo) || res.ApprNo == null)
                 {
                     UtilApp.selmelorLog(LogTag.ERROR1, "거래 집계: 응답전문 분석 실패");
                     return;

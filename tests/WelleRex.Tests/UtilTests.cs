@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 
@@ -42,8 +44,7 @@ namespace WelleRex.Tests
             {
                 typeof(TransactionHistory).GetMethod("LoadTransactionHistory", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
                 Panel pnl = (Panel)typeof(TransactionHistory).GetField("pnlTransactionHistory", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-                Assert.Equal(1, pnl.Controls.Count);
-                object tag = pnl.Controls[0].Tag;
+                object tag = Assert.Single(pnl.Controls.Cast<Control>()).Tag;
                 Func<string, string> get = n => (string)tag.GetType().GetProperty(n).GetValue(tag);
                 Assert.Equal("30012345", get("ApproveNO").Trim());
                 Assert.Equal("1004", get("TotAmount").TrimStart('0'));
@@ -53,9 +54,9 @@ namespace WelleRex.Tests
         }
 
         [Fact]
-        public void SelmelorLogReachesLogFileOnlyWhenLogSettingIsOn()
+        public async Task SelmelorLogReachesLogFileOnlyWhenLogSettingIsOn()
         {
-            WebLogManager.Instance.StopAsync().Wait(); // 웹 로그 전송 없이 로컬 파일만 확인
+            await WebLogManager.Instance.StopAsync(); // 웹 로그 전송 없이 로컬 파일만 확인
             string logName = AppDefine.LogFileName;
             string path = Path.Combine(AppDefine.LogFilePath,
                 Path.GetFileNameWithoutExtension(logName) + "_" + DateTime.Now.ToString("yyyyMMdd") + Path.GetExtension(logName));
