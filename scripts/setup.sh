@@ -1,7 +1,8 @@
 #!/bin/bash
 # Installs what building, testing and running WelleRex here need (Debian packages). Safe to run twice.
 set -e
-PKGS="mono-complete xvfb python3 gcc libc6-dev fonts-nanum"
+# 로컬 서버 스탠드인(stubs/servers): python3-pyftpdlib, python3-aiosmtpd, openssl, ca-certificates-mono
+PKGS="mono-complete xvfb python3 gcc libc6-dev fonts-nanum python3-pyftpdlib python3-aiosmtpd openssl ca-certificates-mono rsync"
 missing=""
 for p in $PKGS; do dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"; done
 if [ -n "$missing" ]; then
@@ -19,12 +20,3 @@ gcc -shared -fPIC -O2 -Wall -fvisibility=hidden -o "$ROOT/build/native/libwinapi
 # LD_PRELOAD library that lets Mono's SerialPort open the device stand-ins' ptys (stubs/serialshim)
 gcc -shared -fPIC -O2 -Wall -o "$ROOT/build/native/libptyserial.so" "$ROOT/stubs/serialshim/ptyserial.c" -ldl
 
-# 로컬 서버 스탠드인 (stubs/servers/start-servers.sh): FTP, SMTP, 크립토 결제 REST(HTTPS), 로그 서버
-NET_PKGS="python3-pyftpdlib python3-aiosmtpd openssl ca-certificates-mono"
-net_missing=""
-for p in $NET_PKGS; do dpkg -s "$p" >/dev/null 2>&1 || net_missing="$net_missing $p"; done
-if [ -n "$net_missing" ]; then
-  export DEBIAN_FRONTEND=noninteractive
-  apt-get update -qq
-  apt-get install -y -qq $net_missing >/dev/null
-fi
