@@ -468,14 +468,18 @@ namespace WelleRex
             // 데몬 서비스 중지
             _ksService.Stop();
             _ksService.Dispose();
-            _ksWebserver.Dispose();
+            // 웹 모드가 꺼져 있으면 _ksWebserver 는 만들어지지 않았다
+            _ksWebserver?.Dispose();
             // KsService 이벤트 해제
             _ksService.OnExceptionOccurred -= new EventHandler<string>(this.KsService_OnExceptionOccurred);
             _ksService.OnPOSDataReceived -= new EventHandler<string>(this.KsService_OnPOSDataReceived);
             _ksService.OnConnected -= new EventHandler(this.KsService_OnConnected);
             _ksService.OnDisconnected -= new EventHandler(this.KsService_OnDisconnected);
             //KsWebServer 이벤트 해제
-            _ksWebserver.OnPOSDataReceived -= new EventHandler<string>(this.KsService_OnPOSDataReceived);
+            if (_ksWebserver != null)
+            {
+                _ksWebserver.OnPOSDataReceived -= new EventHandler<string>(this.KsService_OnPOSDataReceived);
+            }
 
             // 단말기 데몬 서비스 On/Off
             using (MemoryStream iconStream = new MemoryStream(Resources.WELLEREX_OFF))

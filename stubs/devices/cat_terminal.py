@@ -9,6 +9,7 @@ Frames: 02 | "LLLL" ASCII (CMD..ETX) | CMD | data | 03 | LRC (XOR of LLLL..ETX).
   CT request 02 LLLL type2 inst2 cash1 cancel1 total9 tax9 free9 tip9 orgDate6 orgApprNo(9|12)
              telegramNo4 [V4: ...] 03 [LRC]
      -> V4/MP: processing frame 31, then (after --delay) the long reply; V1: the long reply.
+     (--end nak / quit: the control frame 15 / 10 instead of the long reply)
      Long reply: 02 LLLL TransType(request type, or NE with --refuse) inst cash cancel total tax free tip
        ApprDate13 ApprNo12 MemberNo20 Issuer2 CardName16 Acquirer2 AcquirerName16 Message1 16
        Message2 16 Notice1 40 Notice2 40 HelpDesk20 TelegramNo4 [V4: Reserved100 | MP: BizNum10]
@@ -146,6 +147,9 @@ class CatTerminal(PtyDevice):
             return
         version = self.args.version or ('V1' if ln == 62 else 'MP' if ln == 86 else 'V4')
         log(self.name, '%s request %s total %s (%s)' % (version, ttype.decode(), body[6:15].decode(), ln))
+        if self.args.end != 'reply':                  # 거래 불가(NAK 15) / 고객이 종료키(QUIT 10)
+            self.later(self.args.delay, self.write, control(0x15 if self.args.end == 'nak' else 0x10))
+            return
         if version != 'V1':
             self.write(control(0x31))
         self.later(self.args.delay, self.answer, body, version)
@@ -225,7 +229,10 @@ class CatTerminal(PtyDevice):
             reply = self.collect(25)
             log(self.name, 'ADSL VAN reply %d B: %s' % (len(reply), reply[:80]))
             self.write(b'ACK')
-            self.expect(b'EOT', 5)
+            eot = self.expect(b'EOT', 5)
+            if self.args.adsl_out:                    # 받은 VAN 응답(hex)과 EOT 수신 여부
+                with open(self.args.adsl_out, 'a') as fp:
+                    fp.write('%s %s\n' % (reply.hex(), 'EOT' if eot else 'no-EOT'))
         finally:
             self.adsl_in = None
 
@@ -253,6 +260,8 @@ def main():
     ap.add_argument('--version', choices=('V1', 'V4', 'MP'), default=None,
                     help='reply layout; default: from the request length (67 B V1, 91 B MP, else V4)')
     ap.add_argument('--refuse', action='store_true', help='refuse every request (TransType NE)')
+    ap.add_argument('--end', choices=('reply', 'nak', 'quit'), default='reply',
+                    help='answer a CT request with the long reply, a NAK (15) or a QUIT (10) control frame')
     ap.add_argument('--approval-no', default=None)
     ap.add_argument('--member-no', default='00951234')
     ap.add_argument('--card-no', default='9410851234567890', help='card the customer presents')
@@ -261,6 +270,7 @@ def main():
     ap.add_argument('--adsl', default=None, help='IP:PORT announced in ADSL mode')
     ap.add_argument('--adsl-start', type=float, default=None, help='start one ADSL session after N seconds')
     ap.add_argument('--adsl-amount', type=int, default=1004)
+    ap.add_argument('--adsl-out', default=None, help='file that gets one line per ADSL session: VAN reply hex, EOT')
     ap.add_argument('--terminal-no', default='DPT0TEST03')
     args = ap.parse_args()
     dev = CatTerminal(args)

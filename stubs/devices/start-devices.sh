@@ -9,6 +9,7 @@
 #   READER_LINK [/dev/ttyUSB70]  READER_ARGS  extra card_reader.py options, e.g. "--model KSP-S8 --card MS:9410851234567890:2812"
 #   CAT_LINK    [/dev/ttyUSB71]  CAT_ARGS     extra cat_terminal.py options, e.g. "--refuse" or "--adsl 127.0.0.1:9563"
 #   SIGNPAD_LINK [/dev/ttyUSB72]
+#   PRINTER_LINK [/dev/ttyUSB73]  receipt printer (receipt_printer.py), receipts kept in $RUN_DIR/printed.txt
 #   RUN_DIR     [stubs/devices/run]  pid files, logs (reader.log, cat.log, signpad.log), ports.env, receipts.txt
 # Under Mono, programs that open these ports need LD_PRELOAD=$SERIAL_SHIM (written to ports.env).
 set -e
@@ -18,6 +19,7 @@ RUN_DIR="${RUN_DIR:-$HERE/run}"
 READER_LINK="${READER_LINK:-/dev/ttyUSB70}"
 CAT_LINK="${CAT_LINK:-/dev/ttyUSB71}"
 SIGNPAD_LINK="${SIGNPAD_LINK:-/dev/ttyUSB72}"
+PRINTER_LINK="${PRINTER_LINK:-/dev/ttyUSB73}"
 SHIM="$ROOT/build/native/libptyserial.so"
 mkdir -p "$RUN_DIR"
 
@@ -51,19 +53,21 @@ case "${1:-start}" in
     # shellcheck disable=SC2086
     start_one cat "$CAT_LINK" cat_terminal.py --print-out "$RUN_DIR/receipts.txt" $CAT_ARGS
     start_one signpad "$SIGNPAD_LINK" sign_pad.py
+    start_one printer "$PRINTER_LINK" receipt_printer.py --out "$RUN_DIR/printed.txt"
     cat >"$RUN_DIR/ports.env" <<EOF
 READER_PORT=$READER_LINK
 CAT_PORT=$CAT_LINK
 SIGNPAD_PORT=$SIGNPAD_LINK
+PRINTER_PORT=$PRINTER_LINK
 SERIAL_SHIM=$SHIM
 EOF
     cat "$RUN_DIR/ports.env"
     ;;
   stop)
-    stop_one reader; stop_one cat; stop_one signpad
+    stop_one reader; stop_one cat; stop_one signpad; stop_one printer
     ;;
   status)
-    for n in reader cat signpad; do
+    for n in reader cat signpad printer; do
       if [ -f "$RUN_DIR/$n.pid" ] && kill -0 "$(cat "$RUN_DIR/$n.pid")" 2>/dev/null; then echo "$n running"; else echo "$n stopped"; fi
     done
     ;;

@@ -18,7 +18,9 @@ WelleRex 의 ApprovalHelper 가 ksnetcomm 스탠드인(libksnetcomm.so, Request)
 응답은 단말기번호/전문번호를 되돌려 주고 전문구분 0200->0210, 0420->0430 (요청 + 10).
 
 틀: "LLLL"(뒤 바이트 수) + STX ... ETX CR.  키 전문(STX "LLLL" ... ETX CRC2, MSAU/MSIK) 은
-STX_HANDLERS 에 처리기를 넣으면 된다 (지금은 없음: 연결을 닫는다).
+STX_HANDLERS 에 처리기를 넣으면 된다 (ADSL: CAT 단말기 승인, handle_adsl; MSAU/MSIK: 리더기 키 다운로드,
+key_server.py, 같은 포트 = AppDefine.TerminalPort). NI 의 EncryptInfo (리더기 암호화 정보) 가 출고 키나
+발급한 키로 풀리지 않으면 "카드 복호화오류" 로 거절한다 (key_server.card_key_ok).
 
 시작:  python3 stubs/van/van_server.py --port 9563 [--refuse-file stubs/van/refused_cards.txt] [--refuse-card 9410...]
        (--ini <WelleRex.ini> 를 주면 [van] VanPort 를 읽는다)
@@ -33,6 +35,8 @@ import socket
 import socketserver
 import sys
 import threading
+
+import key_server
 
 ENC = 'cp949'
 STX, ETX, CR, FS = b'\x02', b'\x03', b'\r', b'\x1c'
@@ -232,7 +236,7 @@ def decide(ledger, t3, amount, cards, org_no, org_date, terminal, now):
         why = ledger.cancel(org_no, org_date)
         if why is not None:
             return 'X', why[0], why[1], '취소불가', ''
-        no = ledger.new_approval(amount, terminal, now)
+        no = org_no.strip()   # 취소 응답의 승인번호 = 원거래 승인번호 (MainPayment 내역이 이 번호로 취소된 원거래를 가린다)
         return 'O', '0000', '취소승인', 'OK:' + no, no
     no = ledger.new_approval(amount, terminal, now)
     return 'O', '0000', '정상승인', 'OK:' + no, no
@@ -243,13 +247,23 @@ def track_pan(track):
     return m.group(1) if m else ''
 
 
+# EncryptInfo 의 위치 (NI 와 QB 가 같다)
+ENCINFO_AT = sum(n for name, n in NI_REQ[:[f for f, _ in NI_REQ].index('EncryptInfo')])
+
+
 def handle_ni(ledger, data, qb=False):
     req = parse(QB_REQ if qb else NI_REQ, data)
     now = datetime.datetime.now()
     t3 = req['TransType3']
     pan = req['CardNo'] or track_pan(req['TrackII'])
-    st, rc, m1, m2, no = decide(ledger, t3, num(req['TotalAmount']), [req['CardNo'], track_pan(req['TrackII'])],
-                                req['OrgApprNo'], req['OrgApprDate'], req['TerminalNo'], now)
+    if req['Encrypt'] == '1' and not key_server.card_key_ok(data[ENCINFO_AT:ENCINFO_AT + 40]):
+        st, rc, m1, m2, no = 'X', '8005', '카드 복호화오류', '리더기 키 확인', ''
+    elif req['TrackII'].startswith('KSVTR') and req['UniqueNo'] != req['OrgApprDate'][:6] + req['OrgApprNo']:
+        # VAN TR 취소 (TransactionHistory): 거래고유번호 = 원거래 승인일자 yyMMdd + 승인번호 (승인 때 준 번호)
+        st, rc, m1, m2, no = 'X', '8006', '거래고유번호오류', 'VAN TR 확인', ''
+    else:
+        st, rc, m1, m2, no = decide(ledger, t3, num(req['TotalAmount']), [req['CardNo'], track_pan(req['TrackII'])],
+                                    req['OrgApprNo'], req['OrgApprDate'], req['TerminalNo'], now)
     res = {'TransType': req['TransType'], 'TransType2': req['TransType2'], 'TransType3': reply_type(t3),
            'TransType4': req['TransType4'], 'TerminalNo': req['TerminalNo'], 'Merchant': req['Merchant'],
            'TelegramNo': req['TelegramNo'].zfill(12), 'Status': st, 'ResCode': rc, 'ResCode2': rc,
@@ -313,13 +327,15 @@ def handle_ap(ledger, data):
 def handle_cp(ledger, data):
     req = parse(CP_REQ, data)
     now = datetime.datetime.now()
-    # CP 에는 전문구분(0200/0420) 이 없다: 원거래 승인번호가 있으면 취소
-    cancel = req['OrgApprNo'].strip() != ''
+    # CP 에는 전문구분(0200/0420) 이 없다: BG(취소) 이거나 원거래 승인번호가 있으면 취소
+    cancel = req['TransType'] == 'BG' or req['OrgApprNo'].strip() != ''
     amount = num(req['PartCancelAmount']) if cancel and num(req['PartCancelAmount']) > 0 else num(req['TotalAmount'])
     st, rc, m1, m2, no = decide(ledger, '0420' if cancel else '0200', amount, [track_pan(req['TrackII'])],
                                 req['OrgApprNo'], req['OrgApprDate'], req['TerminalNo'], now)
     wallet = '알리페이' if req['PointCategory'].startswith('AL') else '위챗페이'
-    res = {'TransType': req['TransType'], 'TerminalNo': req['TerminalNo'], 'Merchant': req['Merchant'],
+    # 응답 거래구분 = 요청 + 1 (BE 승인 -> BF, BG 취소 -> BH: Telegram_CP_Res.ConvertQBTelegramFormat 이 BF 를 0210 으로 읽음)
+    res = {'TransType': req['TransType'][0] + chr(ord(req['TransType'][1]) + 1), 'TerminalNo': req['TerminalNo'],
+           'Merchant': req['Merchant'],
            'TelegramNo': req['TelegramNo'].zfill(12), 'Status': st, 'ApprDateTime': now.strftime('%y%m%d%H%M%S'),
            'CardType': '1' if st == 'O' else ' ', 'Message1': m1, 'Message2': m2, 'ApprNo': no,
            'MemberNo': ('KS' + req['TerminalNo']) if no else '', 'CardName': wallet if no else '',
@@ -342,11 +358,40 @@ def handle_ow(ledger, data):
     return build(OW_RES, res)
 
 
+def crc16_xmodem(data):
+    crc = 0
+    for b in data:
+        crc ^= b << 8
+        for _ in range(8):
+            crc = ((crc << 1) ^ 0x1021) & 0xFFFF if crc & 0x8000 else (crc << 1) & 0xFFFF
+    return crc
+
+
+# ADSL (CAT 단말기가 PC 를 거쳐 보내는 전문, stubs/devices/cat_terminal.py):
+#   요청 STX LLLL "N" "ADSL" 거래2 단말기10 금액12 카드20 yyMMddHHmmss ETX CRC2 (CRC-16/XMODEM, LLLL..ETX)
+#   응답 STX LLLL "N" "ADSL" 거래2 단말기10 상태1 응답코드4 승인일시12 승인번호12 금액12 메시지16 ETX CRC2
+ADSL_REQ = [('#STX', 1), ('Len', 4), ('Kind', 5), ('TransType', 2), ('TerminalNo', 10), ('Amount', 12),
+            ('CardNo', 20), ('DateTime', 12)]
+
+
+def handle_adsl(ledger, data):
+    n = len(data)
+    if data[n - 3:n - 2] != ETX or crc16_xmodem(data[1:n - 2]) != int.from_bytes(data[n - 2:], 'big'):
+        raise ValueError('ADSL frame: bad ETX or CRC')
+    req = parse(ADSL_REQ, data)
+    now = datetime.datetime.now()
+    st, rc, m1, m2, no = decide(ledger, '0200', num(req['Amount']), [req['CardNo']], '', '', req['TerminalNo'], now)
+    body = (b'NADSL' + fit(req['TransType'], 2) + fit(req['TerminalNo'], 10) + st.encode() + rc.encode()
+            + now.strftime('%y%m%d%H%M%S').encode() + fit(no, 12) + fit(req['Amount'], 12) + fit(m1, 16) + ETX)
+    head = ('%04d' % len(body)).encode()
+    return STX + head + body + crc16_xmodem(head + body).to_bytes(2, 'big')
+
+
 # 앞 4자리 길이 틀 전문: 거래구분 [5..7] 로 고른다. 나머지는 NI.
 HANDLERS = {'CI': handle_ci, 'AP': handle_ap, 'BE': handle_cp, 'BG': handle_cp, 'BI': handle_cp,
             'OW': handle_ow, 'QB': handle_qb, 'TC': handle_qb}
 # STX 틀 전문 (STX "LLLL" 구분 ...): [5..9] 의 거래 종류로 고른다. 키 다운로드 MSAU/MSIK 는 여기에 추가.
-STX_HANDLERS = {}
+STX_HANDLERS = {'ADSL': handle_adsl, 'MSAU': key_server.handle_msau, 'MSIK': key_server.handle_msik}
 
 
 def handle(ledger, data):
@@ -409,10 +454,14 @@ class Handler(socketserver.BaseRequestHandler):
 
 
 def status_of(res):
+    if res[:1] == STX and res[6:10] in (b'MSAU', b'MSIK'):     # 키 전문: 결과코드
+        return res[10:12].decode('ascii', 'replace')
     kind = res[5:7]
     if kind == b'CI':
         return chr(res[35])
-    if kind in (b'BE', b'BG', b'BI', b'OW'):
+    if kind == b'NA':
+        return chr(res[22])   # ADSL
+    if kind in (b'BF', b'BH', b'BJ', b'OW'):
         return chr(res[33])
     return chr(res[40])
 

@@ -11,7 +11,7 @@ namespace WelleRex.Tests
     // Mono 에서 pty 를 SerialPort 로 열려면 LD_PRELOAD=<repo>/build/native/libptyserial.so 가 필요하다.
     public class SerialDeviceTests
     {
-        sealed class StandIn : IDisposable
+        internal sealed class StandIn : IDisposable
         {
             readonly Process _p;
             public readonly string Port;

@@ -1408,7 +1408,7 @@ namespace WelleRex
             this.btnMainPay.TabIndex = 1;
             this.btnMainPay.TabStop = false;
             this.btnMainPay.UseVisualStyleBackColor = true;
-            this.btnMainPay.Visible = false;
+            this.btnMainPay.Visible = true;   // 단독 결제(결제 메뉴) 사용
             this.btnMainPay.Click += new System.EventHandler(this.btnMainPay_Click);
             // 
             // lblInfo_Seperate

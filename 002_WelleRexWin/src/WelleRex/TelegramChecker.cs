@@ -266,6 +266,7 @@ namespace WelleRex
         private void SetDummyTelegram()
         {
             _telegramBranch = TelegramBranch.NONE;
+            _checkResponse = TelegramCheckResponse.ERROR;   // 알 수 없는 전문: 1001 오류 응답
 
             _posTelegram = new Telegram_NI();
 

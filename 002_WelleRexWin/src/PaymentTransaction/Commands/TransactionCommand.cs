@@ -297,9 +297,10 @@ namespace WelleRex
                     _viewModel._resTelegram.CommandID = "ST";
                     _viewModel._resTelegram.ErrorCode = "0000";
                     PaymentDlg.GetInstance().Transactioning(1401);
+                    TelegramTempChecker.Instance.IsTransactionStop = false; // ST 회신 뒤 중지 표시 해제 (남으면 이후 요청이 모두 ST 로 처리됨)
                     
                     System.Threading.Thread.Sleep(1000);
-                    if (_viewModel.f1 != null) {
+                    if (_viewModel.f1 != null && _viewModel.f1.IsHandleCreated) { // 이미 닫힌 서명/PIN 창(핸들 없음)은 Invoke 불가
                         if (!string.IsNullOrEmpty(SelmelorConfig.Instance.SignpadPort)) {
                             SignpadCommon.PadAsyncInitialization();
                             SignpadCommon.PadAsyncCloseReqest();
@@ -338,6 +339,7 @@ namespace WelleRex
                     _viewModel._resTelegram.CommandID = "ST";
                     _viewModel._resTelegram.ErrorCode = "9999";
                     PaymentDlg.GetInstance().Transactioning(1401);
+                    TelegramTempChecker.Instance.IsTransactionStop = false;
                 }
             } else if (TelegramChecker.Instance.IsTransactionStop) {
                 _viewModel._resTelegram = new Telegram_ST_Res();
@@ -717,7 +719,7 @@ namespace WelleRex
                         ManufactureFirmType manufactor = DeviceCategory.GetDeviceManufacture(args.Reader);
                         if (TelegramChecker.Instance.GetDistribution == TelegramDistribution.Normal && !_viewModel.isKeyInjectRetryUsed) 
                         {
-                            if (_viewModel._resTelegram.Message1 == "카드번호 복호화" || _viewModel._resTelegram.Message1 == "카드 복호화오류") 
+                            if (_viewModel._resTelegram.Message1?.Trim() == "카드번호 복호화" || _viewModel._resTelegram.Message1?.Trim() == "카드 복호화오류") 
                             {
                                 KeyInjectForkHandler f = new KeyInjectForkHandler(_viewModel);
                                 if (manufactor == ManufactureFirmType.KNF) 

@@ -339,8 +339,8 @@ namespace WelleRex
             selectedApproveDate = data[3];
             selectedApproveNum = data[11];
             selectedTotAmount = string.Format("{0:#,##0}", double.Parse(data[7]));
-            selectedAmount = string.Format("{0:#,##0}", double.Parse(data[8]));
-            selectedVatAmount = string.Format("{0:#,##0}", double.Parse(data[9]));
+            selectedAmount = string.Format("{0:#,##0}", double.Parse(data[9]));      // 공급가액 (MakeReceiptData: 총액 | 부가세 | 공급가)
+            selectedVatAmount = string.Format("{0:#,##0}", double.Parse(data[8]));   // 부가세
             selectedInstallment = data[6];
             var cardName = data[13];
             var purchaseName = data[14];
@@ -547,6 +547,7 @@ namespace WelleRex
             }
             else
             {
+                TransactionViewModel.GetInstance().IsSinglePaying = false;   // 거래 없음: 다음 POS 요청이 단독 결제로 처리되지 않게
                 // 승인 버튼시 유효성 검사
                 using (notification = new AlarmDlg(this, AlarmDlg.DlgType.Fail, AlarmDlg.BtnType.Single, errMsg))
                 {

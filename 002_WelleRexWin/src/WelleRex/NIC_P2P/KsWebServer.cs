@@ -56,8 +56,10 @@ namespace WelleRex
         }
         public void Start()
         {
-            UtilApp.selmelorLog(LogTag.AGENT_MSG, "WEB Server started on http://127.0.0.1:27098/");
-            Initialize("http://127.0.0.1:27098/");
+            // INI [daemon] webport (기본 27098)
+            string url = "http://127.0.0.1:" + SelmelorConfig.Instance.DaemonWebPort + "/";
+            UtilApp.selmelorLog(LogTag.AGENT_MSG, "WEB Server started on " + url);
+            Initialize(url);
             try
             {
                 _listener.Start();

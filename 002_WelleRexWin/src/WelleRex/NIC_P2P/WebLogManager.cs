@@ -80,7 +80,7 @@ namespace WelleRex
                 try
                 {
                     // 실제 전송
-                    await SendLogAsync(log);
+                    await SendLogAsync(log).ConfigureAwait(false);   // Mono: UI 컨텍스트로 돌아가 UI 스레드에서 큐 대기(화면 멈춤)하지 않게
                 }
                 catch { }
             }

@@ -14,6 +14,8 @@ namespace WelleRex
         private string[] _configResult;
         public string ErrorMessage => _errMsg;
         public string[] ConfigResult => _configResult;   
+        // 포트 이름 접두어 (Windows "COMn", Linux/Mono "/dev/ttyUSBn") : 번호로 바꾸고 다시 이름으로 저장
+        private static readonly string COM = Environment.OSVersion.Platform == PlatformID.Unix ? "/dev/ttyUSB" : "COM";
 
         public async Task SetDeviceAuto()
         {
@@ -37,7 +39,7 @@ namespace WelleRex
 
                 if (msrPorts[0] > 0)
                 {
-                    _configResult[0] = $"COM{msrPorts[0]} {MSRResult[0]}";
+                    _configResult[0] = $"{COM}{msrPorts[0]} {MSRResult[0]}";
                     UtilApp.selmelorLog(LogTag.AGENT_MSG, "MSR1 Detacted : " + _configResult[0]);
                 }
                 else
@@ -72,7 +74,7 @@ namespace WelleRex
                         }
                         else
                         { 
-                            _configResult[1] = $"COM{msrPorts[1]} {MSRResult[0]}";
+                            _configResult[1] = $"{COM}{msrPorts[1]} {MSRResult[0]}";
                             UtilApp.selmelorLog(LogTag.AGENT_MSG, "MSR2 Detacted : " + _configResult[1]);
                         }
                     }
@@ -88,10 +90,10 @@ namespace WelleRex
                 terminalPort = GetTerminalPort(msrPorts, data, out FWVer, out signpadYN, out modelName);
                 if (terminalPort > 0)
                 {
-                    _configResult[2] = $"COM{terminalPort} {FWVer[0]}";
+                    _configResult[2] = $"{COM}{terminalPort} {FWVer[0]}";
                     if (string.IsNullOrEmpty(FWVer[1]) == false)
                     {
-                        _configResult[2] = $"COM{terminalPort} {FWVer[0] + "/" + FWVer[1]}";
+                        _configResult[2] = $"{COM}{terminalPort} {FWVer[0] + "/" + FWVer[1]}";
                     }
                     UtilApp.selmelorLog(LogTag.AGENT_MSG, "Terminal Detacted : " + _configResult[2]);
                 }
@@ -108,7 +110,7 @@ namespace WelleRex
                     {
                         AddErrMsg("사인패드");
                     }
-                    _configResult[3] = $"COM{terminalPort}";
+                    _configResult[3] = $"{COM}{terminalPort}";
                     UtilApp.selmelorLog(LogTag.AGENT_MSG, $"Signpad Detacted with Terminal : " + _configResult[3]);
                     return;
                 }
@@ -122,11 +124,11 @@ namespace WelleRex
                 {
                     if (DeviceCategory.IsMultiPad(MSR2) == true)
                     {
-                        _configResult[3] = $"COM{msrPorts[1]}";
+                        _configResult[3] = $"{COM}{msrPorts[1]}";
                     }
                     else if (DeviceCategory.IsMultiPad(MSR1) == true)
                     {
-                        _configResult[3] = $"COM{msrPorts[0]}";
+                        _configResult[3] = $"{COM}{msrPorts[0]}";
                     }
                     return;
                 }
@@ -140,7 +142,7 @@ namespace WelleRex
                             AddErrMsg("사인패드");
                         }
 
-                        _configResult[3] = $"COM{signpadPort}";
+                        _configResult[3] = $"{COM}{signpadPort}";
                         UtilApp.selmelorLog(LogTag.AGENT_MSG, $"Signpad Detacted : " + _configResult[3]);
                     }
                     else
@@ -170,10 +172,10 @@ namespace WelleRex
                 terminalPort = GetTerminalPort(msrPorts, data, out FWVer, out signpadYN, out modelName);
                 if (terminalPort > 0)
                 {
-                    _configResult[0] = $"COM{terminalPort} {FWVer[0]}";
+                    _configResult[0] = $"{COM}{terminalPort} {FWVer[0]}";
                     if (string.IsNullOrEmpty(FWVer[1]) == false)
                     {
-                        _configResult[0] = $"COM{terminalPort} {FWVer[0] + "/" + FWVer[1]}";
+                        _configResult[0] = $"{COM}{terminalPort} {FWVer[0] + "/" + FWVer[1]}";
                     }
                     UtilApp.selmelorLog(LogTag.AGENT_MSG, "Terminal Detacted : " + _configResult[0]);
                     return;
@@ -213,7 +215,7 @@ namespace WelleRex
 
                 if (SearchTerminal(port, "38400", out FWVer, out signpadYN, out modelName))
                 {
-                    return Util.ToInteger(port.Replace("COM", ""));
+                    return Util.ToInteger(port.Replace(COM, ""));
                 }
             }
 
@@ -306,7 +308,7 @@ namespace WelleRex
             var msrPorts = DeviceCategory.GetKnfF2Names();
             
             var exceptData = exceptionPort;
-            if (Util.ToInteger(exceptionPort) > 0) exceptData = "COM" + exceptionPort;
+            if (Util.ToInteger(exceptionPort) > 0) exceptData = COM + exceptionPort;
             var isMultiPad = "";
 
             foreach (var port in ports)
@@ -343,20 +345,20 @@ namespace WelleRex
                             else
                             {
                                 result = tempResult;
-                                return Util.ToInteger(port.Replace("COM", ""));
+                                return Util.ToInteger(port.Replace(COM, ""));
                             }
                         }                        
                     }
                     else
                     {
                         result = tempResult;
-                        return Util.ToInteger(port.Replace("COM", ""));
+                        return Util.ToInteger(port.Replace(COM, ""));
                     }
                 }
             }
 
             if (tempResult != null) result = tempResult;
-            if (isMultiPad.Length > 0) return Util.ToInteger(isMultiPad.Replace("COM", ""));
+            if (isMultiPad.Length > 0) return Util.ToInteger(isMultiPad.Replace(COM, ""));
 
             return 0;
         }
@@ -394,7 +396,7 @@ namespace WelleRex
 
                 if (SearchSignpad(port, "38400"))
                 {
-                    return Util.ToInteger(port.Replace("COM", ""));
+                    return Util.ToInteger(port.Replace(COM, ""));
                 }
             }
 

@@ -18,6 +18,7 @@ namespace RalveVik
             ClientSize = new Size(420, 90);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
+            ControlBox = false; // 파일을 바꾸는 중에 닫지 못하게
             StartPosition = FormStartPosition.CenterScreen;
             Padding = new Padding(12);
             Controls.Add(_lblStatus);

@@ -52,7 +52,7 @@ namespace WelleRex.Model.Com.PrintHeper
         public void PrintText(String text)
         {
             string strBmpFilePath = System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "sign.bmp");
-            if(text.Length > 12)
+            if(text.StartsWith("CATPRINT") && text.Length > 12)   // POS 출력 요청의 머리("CATPRINT"+길이4)만 뗌, 단독 결제 전표는 그대로
             {
                 text = text.Substring(12);
             }

@@ -434,6 +434,14 @@ namespace WelleRex
 
             UtilApp.DeleteOldDataFiles();
             UtilApp.ClearOldLogs();
+            // 이전 에이전트 설정(SELMELOR.ini) 이관: 두 INI 가 모두 있을 때 한 번 (가져온 파일은 .bak), 이후 디바이스 재검색
+            if (isIniTransConfirm = System.IO.File.Exists(AppDefine.PathSelmelorIni) && System.IO.File.Exists(AppDefine.IniFilePath))
+            {
+                SelmelorTransferProcess();
+                System.IO.File.Copy(AppDefine.PathSelmelorIni, AppDefine.PathSelmelorIni + ".bak", true);
+                System.IO.File.Delete(AppDefine.PathSelmelorIni);
+                AppDefine.LoadAgentBaseConfig();
+            }
             CheckDeviceRegistStart();
 
             if (!AppDefine.IsNoneUse(SelmelorConfig.Instance.DaemonServiceStart)

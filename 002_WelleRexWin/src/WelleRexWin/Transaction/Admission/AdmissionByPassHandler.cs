@@ -247,7 +247,7 @@ namespace WelleRex
                 }
 
                 string approveStatus = "";
-                if (_viewModel._resTelegram == (approvalResult.Response as Telegram_NI_Res))
+                if ((object)_viewModel._resTelegram == (approvalResult.Response as Telegram_NI_Res))
                 {
                     approveStatus = _viewModel._resTelegram.Status;
                 }

@@ -474,10 +474,19 @@ namespace WelleRex
             {
                 return DialogResult.No;
             }
-            // 암호화 PIN 블록은 반환값으로 받을 수 없다 (16 byte) : 데이터가 없으면 호출부에서 거래 실패 처리
+            // 암호화 PIN 블록은 반환값이 아니라 패드 결과 버퍼로 받음: 'E' + 워킹키 인덱스2 + 길이1 + PIN 블록 HEX16 (호출부가 [4..20] 사용)
+            byte[] res = new byte[20];
+            if (PadAsyncResult(res, res.Length) == res.Length)
+            {
+                bEncPin = res;
+                return DialogResult.OK;
+            }
             UtilApp.selmelorLog(LogTag.ERROR1, "은련 암호화 비밀번호 데이터 수신 경로 없음");
             return DialogResult.No;
         }
+
+        [DllImport("ksnetcomm.dll")]
+        private static extern long PadAsyncResult(byte[] buf, int size);
 
         private static byte[] CardnoBytes(string cardno)
         {

@@ -80,6 +80,25 @@ namespace WelleRex
                         }
                     }
 
+                    /* 취소: 오늘 원거래(같은 승인번호의 승인 줄)가 있으면 그 줄을 취소로 바꿈 (TransactionHistory 가 원거래 줄로 취소 확인) */
+                    string orgApprNo = (req != null ? req.OrgApprNo ?? "" : "").Trim();
+                    if (isCancel && orgApprNo.Length > 0 && File.Exists(path))
+                    {
+                        string[] saved = File.ReadAllLines(path);
+                        for (int i = 0; i < saved.Length; i++)
+                        {
+                            byte[] one = Util.Base64ToBytes(saved[i]);
+                            string[] f = Encoding.UTF8.GetString(one).TrimEnd('\r', '\n').Split(new[] { " | " }, StringSplitOptions.None);
+                            if (f.Length < 12 || f[9] != "승인" || f[7].Trim() != orgApprNo) { continue; }
+                            f[9] = "취소";
+                            f[10] = (res.Status ?? "").Trim();
+                            saved[i] = Convert.ToBase64String(Encoding.UTF8.GetBytes(string.Join(" | ", f) + Environment.NewLine));
+                            File.WriteAllLines(path, saved, Encoding.ASCII);
+                            UtilApp.selmelorLog(LogTag.TRANSACTION, "거래 집계: 원거래 " + f[0] + " 취소 반영, 승인번호 " + orgApprNo);
+                            return;
+                        }
+                    }
+
                     string[] fields =
                     {
                         seq.ToString("D4"),                         // 거래 일련번호

@@ -165,7 +165,7 @@ namespace WelleRex
 
         public void Dispose()
         {
-            if (f1 != null)
+            if (f1 != null && f1.IsHandleCreated) // 이미 닫힌 서명/PIN 창(핸들 없음)은 Invoke 불가
             {
                 if (!string.IsNullOrEmpty(SelmelorConfig.Instance.SignpadPort))
                 {
@@ -881,6 +881,13 @@ namespace WelleRex
                     PaymentDlg.GetInstance().Transactioning(1327);// IC카드 우선거래를 요청하신 PAN 정보는 비IC 카드입니다.\r\n다음 화면에 표시되는 가이드 라인에 따라 거래를 진행하여 주시기 바랍니다.
                     break;
                 case EncMSREventType.Error:
+                    if (TelegramChecker.Instance.GetDistribution == TelegramDistribution.CRYPTO)
+                    {
+                        // 멀티패드 QR 화면 취소/타임아웃: 크립토 승인 조회 중단 (CryptoForkHandler 가 QR 종료 후 1000)
+                        UtilApp.selmelorLog(LogTag.SERIAL_MSG, $"QR 결제 중 리더기 취소 수신 : {args.ErrCode}");
+                        NotifyUserCancel();
+                        break;
+                    }
                     if(_Args != null)
                     {
                         if (args.ErrCode == 70.ToString())

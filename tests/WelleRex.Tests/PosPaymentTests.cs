@@ -1,0 +1,107 @@
+using System;
+using Xunit;
+
+namespace WelleRex.Tests
+{
+    /// <summary>POS 결제 요청 -> 전문 판별 -> 리더기(C2->D2) -> VAN -> POS 회신 (issue 13). 포트 27115/27198/9663, tty 80/81/82</summary>
+    public class PosPaymentTests
+    {
+        const string RefusedCard = "9410999999990009";
+
+        static PosFixture Pos(string card = "IC:9410851234567890:2812", string readerArgs = "", string vanArgs = "")
+        {
+            return new PosFixture(27115, 27198, 9663, "/dev/ttyUSB80", "--delay 0.3 --card " + card + " " + readerArgs, vanArgs);
+        }
+
+        static byte[] Ni(string type3, long amount, string orgApprNo = "", string orgDate = "")
+        {
+            return new Telegram_NI
+            {
+                TransType = "IC", TransType3 = type3, TerminalNo = "DPT0TEST03", Merchant = "0001", TelegramNo = 1,
+                TotalAmount = amount, Tax = amount / 11, SupplyAmount = amount - amount / 11, OrgApprNo = orgApprNo, OrgApprDate = orgDate
+            }.GetData();
+        }
+
+        static Telegram_NI_Res Res(byte[] raw)
+        {
+            Assert.NotNull(raw);
+            var buf = new byte[2048];
+            Buffer.BlockCopy(raw, 0, buf, 0, raw.Length);
+            var res = new Telegram_NI_Res();
+            Assert.True(res.SetData(buf));
+            return res;
+        }
+
+        [Fact]
+        public void NiApprovalReadsTheCardAndReturnsTheVanApprovalThenItsCancelIsApproved()
+        {
+            using (var pos = Pos())
+            {
+                var ok = Res(pos.Send(Ni("0200", 1004)));
+                Assert.Equal("O", ok.Status);
+                Assert.Equal("0210", ok.TransType3);
+                Assert.Matches(@"^\d{8}$", ok.ApprNo.Trim());
+
+                var cancel = Res(pos.Send(Ni("0420", 1004, ok.ApprNo.Trim(), ok.ApprDateTime.Substring(0, 6))));
+                Assert.Equal("O", cancel.Status);
+                Assert.Equal("0430", cancel.TransType3);
+
+                var unknown = Res(pos.Send(Ni("0420", 1004, "99999999", ok.ApprDateTime.Substring(0, 6))));
+                Assert.Equal("X", unknown.Status);
+            }
+        }
+
+        [Fact]
+        public void RefusedCardComesBackXWithTheVanMessage()
+        {
+            using (var pos = Pos("IC:" + RefusedCard + ":2812", "", "--refuse-card " + RefusedCard))
+            {
+                var res = Res(pos.Send(Ni("0200", 1004)));
+                Assert.Equal("X", res.Status);
+                Assert.NotEqual("", res.Message1.Trim());
+                Assert.Equal("", res.ApprNo.Trim());
+            }
+        }
+
+        [Fact]
+        public void JsonOverHttpGetsTheJsonpReply()
+        {
+            using (var pos = Pos())
+            {
+                string r = PosClient.Http(pos.WebPort,
+                    "{\"TRADEFLAG\":\"IC\",\"TELEGRAMFLAG\":\"0200\",\"TERMID\":\"DPT0TEST03\",\"AMT\":\"1004\",\"MONTHS\":\"00\"}", "cb");
+                Assert.StartsWith("cb(", r);
+                Assert.EndsWith(");", r);
+                var json = Newtonsoft.Json.Linq.JObject.Parse(r.Substring(3, r.Length - 5));
+                Assert.Equal("O", (string)json["STATUS"]);
+                Assert.Matches(@"^\d{8}", (string)json["APPROVALNO"]);
+            }
+        }
+
+        [Fact]
+        public void SecondRequestWhileBusyGets1003AndTheFirstGoesOn()
+        {
+            using (var pos = Pos(readerArgs: "--delay 3"))
+            {
+                var first = System.Threading.Tasks.Task.Run(() => pos.Send(Ni("0200", 1004)));
+                System.Threading.Thread.Sleep(1000);
+                var busy = Res(pos.Send(Ni("0200", 2000), 5000));
+                Assert.Equal("F", busy.Status);
+                Assert.Equal("1003", busy.ResCode);
+                Assert.Equal("O", Res(first.Result).Status);
+            }
+        }
+
+        [Fact]
+        public void MalformedTelegramGets1001AndTheNextRequestIsServed()
+        {
+            using (var pos = Pos())
+            {
+                var bad = Res(pos.Send(Telegram.KsEnc.GetBytes("0010\u0002XX0200\u0003\r")));
+                Assert.Equal("F", bad.Status);
+                Assert.Equal("1001", bad.ResCode);
+                Assert.Equal("O", Res(pos.Send(Ni("0200", 1004))).Status);
+            }
+        }
+    }
+}
