@@ -7,7 +7,7 @@ set -e
 ROOT="$(cd "$(dirname "$0")/.." && pwd)"
 APP="$ROOT/002_WelleRexWin/bin/Debug/net48"
 RUN="$ROOT/stubs/van/run"
-stop_pid() { [ -f "$RUN/$1.pid" ] && kill "$(cat "$RUN/$1.pid")" 2>/dev/null; rm -f "$RUN/$1.pid"; }
+stop_pid() { if [ -f "$RUN/$1.pid" ]; then kill "$(cat "$RUN/$1.pid")" 2>/dev/null || true; rm -f "$RUN/$1.pid"; fi; }
 if [ "$1" = "stop" ]; then   # only what this script started (pid files)
   for n in wellerex van trayer; do stop_pid $n; done
   bash "$ROOT/stubs/devices/start-devices.sh" stop || true

@@ -19,22 +19,31 @@ namespace WelleRex.Tests
         private readonly LocalServers _srv;
         public DeviceAndSettingsTests(LocalServers srv) { _srv = srv; }
 
-        // 화면 스레드에서 body 실행; 뜨는 AlarmDlg 는 확인(OK)으로 답하고, 끝나면 (이 스레드의) KSProgressBar 를 버리고 WelleRex.ini 와 설정을 되돌린다
+        // 화면 스레드(테스트 내내 하나, 화면 싱글턴이 그 스레드에 묶이므로)에서 body 실행;
+        // 뜨는 AlarmDlg 는 확인(OK)으로 답하고, 끝나면 WelleRex.ini 와 설정을 되돌린다
+        static Form _host;
         static void OnUi(Func<Task> body)
         {
+            if (_host == null)
+            {
+                var up = new ManualResetEvent(false);
+                var t = new Thread(() =>
+                {
+                    var host = new Form();
+                    var ok = new System.Windows.Forms.Timer { Interval = 300 };
+                    ok.Tick += (s, e) => { foreach (var d in Application.OpenForms.OfType<AlarmDlg>().ToList()) d.DialogResult = DialogResult.OK; };
+                    host.Shown += (s, e) => { ok.Start(); _host = host; up.Set(); };
+                    Application.Run(host);
+                }) { IsBackground = true };
+                t.SetApartmentState(ApartmentState.STA);
+                t.Start();
+                up.WaitOne();
+            }
             string ini = AppDefine.IniFilePath, saved = File.Exists(ini) ? File.ReadAllText(ini) : null;
             Exception err = null;
-            var t = new Thread(() =>
-            {
-                var host = new Form();
-                var ok = new System.Windows.Forms.Timer { Interval = 300 };
-                ok.Tick += (s, e) => { foreach (var d in Application.OpenForms.OfType<AlarmDlg>().ToList()) d.DialogResult = DialogResult.OK; };
-                host.Shown += async (s, e) => { ok.Start(); try { await body(); } catch (Exception ex) { err = ex; } KSProgressBar.GetInstance().Dispose(); host.Close(); };
-                Application.Run(host);
-            });
-            t.SetApartmentState(ApartmentState.STA);
-            t.Start();
-            Assert.True(t.Join(120000), "UI thread hung");
+            var done = new ManualResetEvent(false);
+            _host.BeginInvoke(new Action(async () => { try { await body(); } catch (Exception ex) { err = ex; } done.Set(); }));
+            Assert.True(done.WaitOne(120000), "UI thread hung");
             try { if (err != null) throw new Exception(err.Message, err); }
             finally { if (saved == null) File.Delete(ini); else File.WriteAllText(ini, saved); AppDefine.LoadAgentBaseConfig(); }
         }

@@ -74,7 +74,7 @@ namespace WelleRex.Tests
                     Sh("\"" + root + "/stubs/devices/start-devices.sh\" start", "--version 1101 --card IC:9410999999990009:2812");
                     string refused = Approve(1004);
                     Assert.Contains("\"RES\":\"9999\",\"STATUS\":\"X\"", refused);
-                    Assert.Contains("거래정지카드", refused);
+                    Assert.True(refused.Contains("거래정지카드"), refused);   // VAN 의 거절 사유는 RAW 에
 
                     using (var pos = new System.Net.Sockets.TcpClient("127.0.0.1", 27015))
                         pos.GetStream().Write(System.Text.Encoding.ASCII.GetBytes("\x02" + "0004EX\x03\r"), 0, 9);

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xunit;
 
 namespace WelleRex.Tests
@@ -90,6 +91,39 @@ namespace WelleRex.Tests
                 Assert.Equal("1003", busy.ResCode);
                 Assert.Equal("O", Res(first.Result).Status);
             }
+        }
+
+        [Fact]
+        public void AboveStartAmtWithoutPadTheScreenSignatureGoesIntoTheTelegram()
+        {
+            // [signpad] control=1 startamt=50000, 사인패드 없음(signpadTty null), 60000원: 화면 서명창(SignpadDlg)에 그리고 확인 -> sign.bmp -> NI 서명 필드 -> VAN 승인
+            string control = SelmelorConfig.Instance.SignpadControl;
+            SelmelorConfig.Instance.SignpadControl = AppDefine.USE;
+            try
+            {
+            using (var pos = new PosFixture(27815, 27898, 10263, "/dev/ttyUSB73", "--delay 0.3 --card IC:9410851234567890:2812"))
+            {
+                var reply = System.Threading.Tasks.Task.Run(() => pos.Send(Ni("0200", 60000)));
+                ShadowForm f = null;
+                for (int i = 0; i < 150 && f == null; i++, System.Threading.Thread.Sleep(100))
+                    f = System.Windows.Forms.Application.OpenForms.OfType<ShadowForm>().FirstOrDefault(x => x.Text == "signpad" && x.Visible);
+                Assert.NotNull(f);
+                var tg = (Telegram_NI)TelegramChecker.Instance.PosTg;
+                f.Invoke((Action)(() =>
+                {
+                    var dlg = f.Controls.OfType<SignpadDlg>().Single();
+                    var sign = dlg.Controls.OfType<SignUser>().Single();
+                    sign.pictureBox1_MouseDown(sign.pictureBox1, new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, 20, 20, 0));
+                    sign.pictureBox1_MouseMove(sign.pictureBox1, new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, 230, 100, 0));
+                    dlg.Controls.OfType<System.Windows.Forms.Button>().Single(b => b.Text == "확인").PerformClick();
+                }));
+                Assert.Equal("O", Res(reply.Result).Status);
+                Assert.True(System.IO.File.Exists(AppDefine.PathSignBmp));
+                Assert.Equal("S", tg.SignType);
+                Assert.NotEqual("", tg.SignData.Trim());
+            }
+            }
+            finally { SelmelorConfig.Instance.SignpadControl = control; }
         }
 
         [Fact]

@@ -111,7 +111,6 @@ namespace WelleRex.Tests
             try
             {
                 SelmelorConfig.Instance.QrCryptoUrl = "http://127.0.0.1:8543";
-                SelmelorConfig.Instance.LogServerUrl = "http://127.0.0.1:5066"; SelmelorConfig.Instance.LogServer = "1"; //DEBUGQR
                 using (var pos = Pos("--model KSP-S8"))
                 {
                     SelmelorConfig.Instance.ReaderVersion = "######KSP-S81100";   // 픽스처가 끝에 되돌린다

@@ -359,6 +359,13 @@ namespace WelleRex
         }
         
         public void Execute () {
+            // POS 소켓의 스레드풀에서 불린다: 창을 닫는 Exit 는 메인 창의 UI 스레드에서 (Mono 는 다른 스레드에서 트레이 아이콘을 내리다 멈춘다)
+            Form home = System.Windows.Forms.Application.OpenForms["MainHome"];
+            if (home != null && home.InvokeRequired)
+            {
+                home.BeginInvoke(new Action(System.Windows.Forms.Application.Exit));
+                return;
+            }
             System.Windows.Forms.Application.Exit();
         }
     }

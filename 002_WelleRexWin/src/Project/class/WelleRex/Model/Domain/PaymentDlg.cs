@@ -237,6 +237,8 @@ namespace WelleRex
                 lblCount.Text = "";
             }
 
+            // 서명/비밀번호 창(ShadowForm)이 이미 떠 있으면 그 위를 덮지 않는다 (BeginInvoke 로 늦게 온 1365 가 서명창을 가려 거래가 멈춤)
+            if (TransactionViewModel.GetInstance().f1?.Visible == true) return;
             if (!Visible)
             {
                 Show();
