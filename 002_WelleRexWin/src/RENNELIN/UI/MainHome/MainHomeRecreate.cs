@@ -19,6 +19,11 @@ namespace WelleRex
                 return;
             }
             isFormLoaded = true;
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                // 폼 글자색 ActiveCaptionText 가 Mono 에서는 흰색 (Windows 는 검정): 물려받는 라벨/메뉴 글자가 흰 바탕에 안 보인다
+                ForeColor = System.Drawing.Color.Black;
+            }
             base.OnLoad(e);
         }
 
@@ -34,6 +39,17 @@ namespace WelleRex
             {
                 BeginInvoke(new Action(() => RestoreZOrder(this)));
             }
+        }
+
+        /// <summary>
+        /// Mono 에서 ShowInTaskbar 를 바꾸면 창 핸들을 다시 만드는데, 옛 자식 창이 새 창 아래에 그려지지 않은 채 남고
+        /// 새 창들은 Created 가 아니어서 그때 숨겨져 있던 자식(디바이스 수동 연결 패널)은 나중에 보여도 창이 생기지 않는다.
+        /// Mono 에서는 작업표시줄 표시를 바꾸지 않는다 (트레이 최소화/복원은 WindowState 로 된다).
+        /// </summary>
+        public new bool ShowInTaskbar
+        {
+            get { return base.ShowInTaskbar; }
+            set { if (Type.GetType("Mono.Runtime") == null) base.ShowInTaskbar = value; }
         }
 
         private static void RestoreZOrder(Control parent)
