@@ -217,8 +217,11 @@ namespace WelleRex
 
         protected override void Dispose(bool disposing)
         {
-            // TrayIcon 제거
-            this.icnWelleRex.Visible = false;
+            // TrayIcon 제거 (종결자에서 불릴 때(disposing=false)는 다른 개체와 창을 건드리지 않는다: Mono 는 여기서 X 를 기다리다 종료가 40초 늦어진다)
+            if (disposing)
+            {
+                this.icnWelleRex.Visible = false;
+            }
 
             if (disposing && (components != null))
             {
