@@ -8,7 +8,8 @@ Served commands (one reply frame per command, one write each):
                 "KSN", "000000" (PIN-trade flag), "000000");  C0 with no data (key-inject random request)
                 -> D0 + 16 random bytes;  C6 -> D6 "INS"/"DEL";  C4 -> D4 "00" (or --integrity code);
   C1 -> D1 "00";  C7 -> D7 L+L bytes (share key);  CC reader16+"UP" -> DC "00";
-  A9 01 "BMP" ... -> B9 00 (image upload);  A9 02 ... (QR show) -> no reply (--qr-cancel N: D2 "40" N s later);
+  A9 01 "BMP" ... -> B9 00, then the image by XModem-1K, kept (--image-out FILE);
+  A9 02 ... (QR show) -> no reply (--qr-cancel N: D2 "40" N s later);
   CA "DEL" -> DA "00" (key deleted);  CB 916 B -> DB "00" (key injected) / "14" (bad block): the block
                 WelleRex's KeyInjectForkHandler builds with the libksnetenc stand-in: 848 hex = HIGHT-CBC
                 (hight.py) of the 421 B [00 year4 KSN10x16 IPEK16x16] under a master key, 32 spaces, the master
@@ -122,6 +123,7 @@ class BootMode:
         self.expect = 1
         self.started = False
         self.calls = 0
+        self.done = reader.firmware_loaded         # 받은 내용을 넘길 곳 (S8 이미지 전송은 image_loaded)
         reader.later(0.2, self.call)
 
     def call(self):
@@ -138,7 +140,7 @@ class BootMode:
             if head == 0x04:                        # EOT
                 del self.buf[0]
                 self.reader.write(b'\x06')
-                self.reader.firmware_loaded(bytes(self.image).rstrip(b'\xff'))
+                self.done(bytes(self.image).rstrip(b'\xff'))
                 return
             if head == 0x18:                        # CAN: sender gave up
                 log(self.reader.name, 'upload cancelled by the sender')
@@ -268,8 +270,13 @@ class CardReader(PtyDevice):
         if data[:1] == b'\x01':
             n = data[4] if len(data) > 4 else 0
             fname = bytes(data[5:5 + n]).decode(CP949, 'replace')
-            log(self.name, 'image upload %s' % fname)
+            m = 5 + n
+            self.image_size = int(bytes(data[m + 1:m + 1 + data[m]]).decode('ascii') or 0) if len(data) > m else 0
+            log(self.name, 'image upload %s (%d B)' % (fname, self.image_size))
             self.reply(0xB9, b'\x00')
+            mode = BootMode(self)                  # 이미지는 XModem-1K 로 온다 (S8ImageUploadDlg)
+            mode.done = self.image_loaded
+            self.mode = mode
         elif data[:1] == b'\x02' and len(data) >= 6:
             ln = (data[4] << 8) | data[5]
             log(self.name, 'QR shown: %s' % bytes(data[6:6 + ln]).decode(CP949, 'replace'))
@@ -277,6 +284,15 @@ class CardReader(PtyDevice):
                 self.request_gen += 1
                 gen = self.request_gen
                 self.later(self.args.qr_cancel, lambda: gen == self.request_gen and self.reply(0xD2, b'40'))
+
+    def image_loaded(self, image):
+        # S8 대기 화면 이미지: 알린 크기만큼 간직하고 --image-out 이 있으면 파일로도 남긴다
+        self.image = bytes(self.mode.image)[:self.image_size] if self.image_size else image   # 0xFF 채움 전 크기
+        if self.args.image_out:
+            with open(self.args.image_out, 'wb') as f:
+                f.write(self.image)
+        log(self.name, 'idle image kept: %d B%s' % (len(self.image), ' -> ' + self.args.image_out if self.args.image_out else ''))
+        self.mode = NormalMode(self)
 
     def on_delete_key(self, cmd, data):
         if bytes(data) == b'DEL':
@@ -421,6 +437,7 @@ def main():
     ap.add_argument('--integrity', default='00', help='C4 reply code')
     ap.add_argument('--no-key', action='store_true', help='no key: card data the VAN cannot open ("카드 복호화오류") until CA/CB inject one')
     ap.add_argument('--delay', type=float, default=0.5, help='seconds until the card is presented')
+    ap.add_argument('--image-out', default=None, help='file where the S8 idle image uploaded by A9 01 + XModem-1K is kept')
     ap.add_argument('--qr-cancel', type=float, default=None, help='seconds after an A9 QR show until the pad cancels (D2 "40")')
     args = ap.parse_args()
     if args.error is not None and (len(args.error) != 2 or args.error == '00'):

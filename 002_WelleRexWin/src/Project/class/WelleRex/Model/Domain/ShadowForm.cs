@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace WelleRex
@@ -34,6 +35,16 @@ namespace WelleRex
             ClientSize = control.Size;
             Controls.Add(control);
             UtilApp.selmelorLog(LogTag.DIALOG_INIT, "ShadowForm [" + Text + "] 컨트롤 설정 : " + control.GetType().Name);
+        }
+
+        /// <summary>
+        /// 모달 표시. 작업 스레드(스레드 풀: 리더기 타이머 등)에서 띄우면 Mono 는 그 스레드에 WinForms 동기화 컨텍스트를 남겨,
+        /// 창이 닫힌 뒤 그 스레드에서 도는 await(HTTP/소켓 수신 등)가 메시지 루프 없는 스레드로 돌아가 멈춘다 → 닫힌 뒤 지운다
+        /// </summary>
+        public new DialogResult ShowDialog()
+        {
+            try { return base.ShowDialog(); }
+            finally { if (Thread.CurrentThread.IsThreadPoolThread) SynchronizationContext.SetSynchronizationContext(null); }
         }
 
         protected override void OnLoad(EventArgs e)
