@@ -64,7 +64,7 @@ class ReceiptPrinter(PtyDevice):
 
 def main():
     ap = argparse.ArgumentParser(description='ESC/POS receipt printer stand-in on a pty')
-    ap.add_argument('--link', default='/dev/ttyUSB73')
+    ap.add_argument('--link', default='/dev/ttyUSB74')
     ap.add_argument('--out', default=os.path.join(os.path.dirname(os.path.abspath(__file__)), 'run', 'printed.txt'),
                     help='file that receives the printed receipts (UTF-8)')
     args = ap.parse_args()

@@ -9,7 +9,7 @@
 #   READER_LINK [/dev/ttyUSB70]  READER_ARGS  extra card_reader.py options, e.g. "--model KSP-S8 --card MS:9410851234567890:2812"
 #   CAT_LINK    [/dev/ttyUSB71]  CAT_ARGS     extra cat_terminal.py options, e.g. "--refuse" or "--adsl 127.0.0.1:9563"
 #   SIGNPAD_LINK [/dev/ttyUSB72]
-#   PRINTER_LINK [/dev/ttyUSB73]  receipt printer (receipt_printer.py), receipts kept in $RUN_DIR/printed.txt
+#   PRINTER_LINK [/dev/ttyUSB74]  receipt printer (receipt_printer.py), receipts kept in $RUN_DIR/printed.txt
 #   RUN_DIR     [stubs/devices/run]  pid files, logs (reader.log, cat.log, signpad.log), ports.env, receipts.txt
 # Under Mono, programs that open these ports need LD_PRELOAD=$SERIAL_SHIM (written to ports.env).
 set -e
@@ -19,7 +19,7 @@ RUN_DIR="${RUN_DIR:-$HERE/run}"
 READER_LINK="${READER_LINK:-/dev/ttyUSB70}"
 CAT_LINK="${CAT_LINK:-/dev/ttyUSB71}"
 SIGNPAD_LINK="${SIGNPAD_LINK:-/dev/ttyUSB72}"
-PRINTER_LINK="${PRINTER_LINK:-/dev/ttyUSB73}"
+PRINTER_LINK="${PRINTER_LINK:-/dev/ttyUSB74}"
 SHIM="$ROOT/build/native/libptyserial.so"
 mkdir -p "$RUN_DIR"
 
