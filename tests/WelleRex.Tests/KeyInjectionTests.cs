@@ -1,4 +1,3 @@
-using System;
 using Xunit;
 
 namespace WelleRex.Tests
@@ -9,33 +8,14 @@ namespace WelleRex.Tests
     /// </summary>
     public class KeyInjectionTests
     {
-        static byte[] Ni(long amount)
-        {
-            return new Telegram_NI
-            {
-                TransType = "IC", TransType3 = "0200", TerminalNo = "DPT0TEST03", Merchant = "0001", TelegramNo = 1,
-                TotalAmount = amount, Tax = amount / 11, SupplyAmount = amount - amount / 11
-            }.GetData();
-        }
-
-        static Telegram_NI_Res Res(byte[] raw)
-        {
-            Assert.NotNull(raw);
-            var buf = new byte[2048];
-            Buffer.BlockCopy(raw, 0, buf, 0, raw.Length);
-            var res = new Telegram_NI_Res();
-            Assert.True(res.SetData(buf));
-            return res;
-        }
-
         [Fact]
         public void KeylessKnfReaderIsInjectedAndTheApprovalGoesThrough()
         {
             using (var pos = new PosFixture(27515, 27598, 10063, "/dev/ttyUSB93", "--delay 0.3 --model KNF-F2 --no-key"))
             {
-                Assert.Equal("O", Res(pos.Send(Ni(1004), 90000)).Status);
+                Assert.Equal("O", PosPaymentTests.Res(pos.Send(PosPaymentTests.Ni("0200", 1004), 90000)).Status);
                 // 리더기가 키서버가 발급한 키를 가졌다: 다음 승인은 주입 없이 바로 승인
-                Assert.Equal("O", Res(pos.Send(Ni(2008))).Status);
+                Assert.Equal("O", PosPaymentTests.Res(pos.Send(PosPaymentTests.Ni("0200", 2008))).Status);
             }
         }
 
@@ -44,7 +24,7 @@ namespace WelleRex.Tests
         {
             using (var pos = new PosFixture(27515, 27598, 10063, "/dev/ttyUSB93", "--delay 0.3 --model KSR-01 --no-key"))
             {
-                var res = Res(pos.Send(Ni(1004)));
+                var res = PosPaymentTests.Res(pos.Send(PosPaymentTests.Ni("0200", 1004)));
                 Assert.Equal("X", res.Status);
                 Assert.Equal("카드 복호화오류", res.Message1.Trim());
             }

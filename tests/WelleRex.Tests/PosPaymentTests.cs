@@ -14,7 +14,7 @@ namespace WelleRex.Tests
             return new PosFixture(27115, 27198, 9663, "/dev/ttyUSB80", "--delay 0.3 --card " + card + " " + readerArgs, vanArgs);
         }
 
-        static byte[] Ni(string type3, long amount, string orgApprNo = "", string orgDate = "")
+        internal static byte[] Ni(string type3, long amount, string orgApprNo = "", string orgDate = "")
         {
             return new Telegram_NI
             {
@@ -23,7 +23,7 @@ namespace WelleRex.Tests
             }.GetData();
         }
 
-        static Telegram_NI_Res Res(byte[] raw)
+        internal static Telegram_NI_Res Res(byte[] raw)
         {
             Assert.NotNull(raw);
             var buf = new byte[2048];
