@@ -54,6 +54,31 @@ namespace WelleRex.Tests
         }
 
         [Fact]
+        public void RefusedCancelLeavesTheApprovalStandingAndAnApprovedOneCancelsIt()
+        {
+            string aggName = AppDefine.AggregatorFileName;
+            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log",
+                $"{Path.GetFileNameWithoutExtension(aggName)}_{DateTime.Now:yyyyMMdd}{Path.GetExtension(aggName)}");
+            if (File.Exists(path)) { File.Delete(path); }
+            Func<string, string, string, byte[]> res = (t3, status, apprNo) => new Telegram_NI_Res
+            {
+                TransType = "IC", TransType2 = "01", TransType3 = t3, TerminalNo = "DPT0TEST03", Status = status,
+                ApprDateTime = "250101123456", ApprNo = apprNo, UniqueNo = "", Filler = ""
+            }.GetData();
+            TelegramChecker.Instance.PosTg = new Telegram_NI { TransType3 = "0200", TotalAmount = 7000 };
+            new TransactionAggregator(res("0210", "O", "30012345")).StoreAndAggregate();
+            TelegramChecker.Instance.PosTg = new Telegram_NI { TransType3 = "0420", TotalAmount = 7000, OrgApprNo = "30012345" };
+            Func<string> approvalLine = () => File.ReadAllLines(path).Select(l => Encoding.UTF8.GetString(Util.Base64ToBytes(l)))
+                .First(l => l.Contains("30012345"));
+
+            new TransactionAggregator(res("0430", "X", "")).StoreAndAggregate(); // VAN 거절 (원거래없음)
+            Assert.Contains("| 승인 | O |", approvalLine());
+
+            new TransactionAggregator(res("0430", "O", "30012345")).StoreAndAggregate();
+            Assert.Contains("| 취소 | O |", approvalLine());
+        }
+
+        [Fact]
         public async Task SelmelorLogReachesLogFileOnlyWhenLogSettingIsOn()
         {
             await WebLogManager.Instance.StopAsync(); // 웹 로그 전송 없이 로컬 파일만 확인

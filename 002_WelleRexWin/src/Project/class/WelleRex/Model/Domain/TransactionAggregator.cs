@@ -80,9 +80,10 @@ namespace WelleRex
                         }
                     }
 
-                    /* 취소: 오늘 원거래(같은 승인번호의 승인 줄)가 있으면 그 줄을 취소로 바꿈 (TransactionHistory 가 원거래 줄로 취소 확인) */
+                    /* 승인된 취소(상태 O): 오늘 원거래(같은 승인번호의 승인 줄)가 있으면 그 줄을 취소로 바꿈 (TransactionHistory 가 원거래 줄로 취소 확인)
+                       거절된 취소는 원거래 줄을 그대로 두고 자기 취소 줄로 남김 */
                     string orgApprNo = (req != null ? req.OrgApprNo ?? "" : "").Trim();
-                    if (isCancel && orgApprNo.Length > 0 && File.Exists(path))
+                    if (isCancel && orgApprNo.Length > 0 && (res.Status ?? "").Trim() == "O" && File.Exists(path))
                     {
                         string[] saved = File.ReadAllLines(path);
                         for (int i = 0; i < saved.Length; i++)
