@@ -42,8 +42,10 @@ namespace WelleRex
 
             if (txtNum.Text == SelmelorConfig.Instance.DaemonAgentID.Substring(SelmelorConfig.Instance.DaemonAgentID.Length - 4, 4))
             {
-                TransactionHistory dlg = new TransactionHistory(this);
-                dlg.ShowDialog();
+                using (TransactionHistory dlg = new TransactionHistory(this))
+                {
+                    dlg.ShowDialog();
+                }
             }
             else
             {

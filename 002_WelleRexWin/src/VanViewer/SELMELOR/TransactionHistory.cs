@@ -261,7 +261,7 @@ namespace WelleRex
             if (this.components != null)
                 this.components.Dispose();
 
-            base.Dispose();
+            // 모달 루프 안에서 Dispose 하면 Mono 가 모달 창 목록에서 이 창을 빼지 못해 메인 창이 입력을 받지 못함: 닫기만 하고 해제는 PasswordDlg 가
             this.Close();
         }
 
