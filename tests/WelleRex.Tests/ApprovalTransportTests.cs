@@ -88,5 +88,39 @@ namespace WelleRex.Tests
                 new IniFile(AppDefine.IniFilePath).SelmelorConfigSave();
             }
         }
+
+        [Fact]
+        public void AfterAConnectFailureApprovalsGoToTheEmergencyServerSetInVanEmergencyHost()
+        {
+            int port = FreePort();
+            SelmelorConfig.Instance.VanFlag = "0";
+            SelmelorConfig.Instance.VanCount = "0";
+            string host = SelmelorConfig.Instance.VanEmergencyHost;
+            SelmelorConfig.Instance.VanEmergencyHost = "127.0.0.1";
+            // 승인서버 127.0.0.3 에는 아무도 없다 (연결 거부), VAN 스탠드인은 비상 서버 127.0.0.1 에
+            var helper = new ApprovalHelper(VANType.NORVERIX) { ServerIP = "127.0.0.3", ServerPort = port };
+            try
+            {
+                using (Process van = StartVan(port))
+                {
+                    ApprovalResult first = helper.Approval(Ni("9410123456781234"));
+                    Assert.Equal("O", ((Telegram_NI_Res)first.Response).Status);
+                    Assert.Equal("1", SelmelorConfig.Instance.VanFlag);
+
+                    ApprovalResult next = helper.Approval(Ni("9410123456781234"));
+                    Assert.Equal("O", ((Telegram_NI_Res)next.Response).Status);
+                    Assert.Equal("127.0.0.1", AppDefine.TempIpInfo);
+                    Assert.Equal("2", SelmelorConfig.Instance.VanCount);
+                    van.Kill();
+                }
+            }
+            finally
+            {
+                SelmelorConfig.Instance.VanEmergencyHost = host;
+                SelmelorConfig.Instance.VanFlag = "0";
+                SelmelorConfig.Instance.VanCount = "0";
+                new IniFile(AppDefine.IniFilePath).SelmelorConfigSave();
+            }
+        }
     }
 }

@@ -141,7 +141,7 @@ namespace WelleRex
             
             #region 비상서버 IP 확인
 
-            string domain = "backup-van.example";
+            string domain = SelmelorConfig.Instance.VanEmergencyHost;
 
 
             try

@@ -66,6 +66,7 @@ namespace WelleRex
             { nameof(VanPrintCount),      "van",     "printcount",      "0" },
             { nameof(VanOperateIP),       "van",     "operateip",       "203.0.113.10" },
             { nameof(VanDevelopIP),       "van",     "developip",       "203.0.113.11" },
+            { nameof(VanEmergencyHost),   "van",     "emergencyhost",   "backup-van.example" },
             { nameof(CreditBiznum),       "credit",  "biznum",          "" },
             { nameof(CreditCashIC),       "credit",  "cashic",          AppDefine.NONE_USE },
             { nameof(CreditCashIcFirst),  "credit",  "cashicfirst",     AppDefine.NONE_USE },
@@ -196,6 +197,10 @@ namespace WelleRex
         /// </summary>
         public string VanOperateIP { get => Get(); set => Set(value); }
         public string VanDevelopIP { get => Get(); set => Set(value); }
+        /// <summary>
+        /// 연결 실패 후 승인을 보내는 비상 승인서버 (NorveRixApproval.GetEmergencyIP)
+        /// </summary>
+        public string VanEmergencyHost { get => Get(); set => Set(value); }
         #endregion
 
         #region [credit]
