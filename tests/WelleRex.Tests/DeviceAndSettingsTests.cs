@@ -141,6 +141,33 @@ namespace WelleRex.Tests
         }
 
         [Fact]
+        public void HistoryWindowFromThePinDialogLeavesNoModalWindowBehindWhenClosed()
+        {
+            // Mono 는 모달 창을 XplatUIX11.ModalWindows 에 쌓고, 남은 창이 있으면 다른 창의 클릭을 버린다 (issue 24)
+            int before = -1, after = -1;
+            OnUi(() =>
+            {
+                var modal = (System.Collections.Stack)typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11")
+                    .GetField("ModalWindows", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                SelmelorConfig.Instance.DaemonAgentID = "TEST0001";
+                before = modal.Count;
+                var pin = new PasswordDlg(_host);
+                System.Windows.Forms.Timer check = new System.Windows.Forms.Timer { Interval = 300 }, close = new System.Windows.Forms.Timer { Interval = 300 };
+                close.Tick += (s, e) =>
+                {
+                    var history = Application.OpenForms.OfType<TransactionHistory>().FirstOrDefault();
+                    if (history != null) { close.Stop(); Call(history, "btnClose_Click", history, EventArgs.Empty); }
+                };
+                check.Tick += (s, e) => { check.Stop(); close.Start(); Field<Control>(pin, "txtNum").Text = "0001"; Call(pin, "btnCheck_Click", pin, EventArgs.Empty); };
+                check.Start();
+                pin.ShowDialog();
+                after = modal.Count;
+                return Task.CompletedTask;
+            });
+            Assert.Equal(before, after);
+        }
+
+        [Fact]
         public void MigrationCopiesSelmelorIniKeysAsItsCodeSays()
         {
             string selmelor = AppDefine.PathSelmelorIni, text = null;
