@@ -24,13 +24,20 @@ namespace WelleRex.Tests
             Assert.Equal(0x7B, data[24]);
         }
 
-        [Fact]
-        public void AggregatedLineIsReadBackByTransactionHistory()
+        // 당일 집계 파일 (TransactionHistory 가 읽는 이름), 비워 둔다
+        static string NewTodayAggregatorFile()
         {
             string aggName = AppDefine.AggregatorFileName;
             string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log",
                 $"{Path.GetFileNameWithoutExtension(aggName)}_{DateTime.Now:yyyyMMdd}{Path.GetExtension(aggName)}");
             if (File.Exists(path)) { File.Delete(path); }
+            return path;
+        }
+
+        [Fact]
+        public void AggregatedLineIsReadBackByTransactionHistory()
+        {
+            NewTodayAggregatorFile();
 
             TelegramChecker.Instance.PosTg = new Telegram_NI { TransType3 = "0200", TotalAmount = 1004, Tax = 91, SupplyAmount = 913, Installment = 3 };
             byte[] res = new Telegram_NI_Res
@@ -56,10 +63,7 @@ namespace WelleRex.Tests
         [Fact]
         public void RefusedCancelLeavesTheApprovalStandingAndAnApprovedOneCancelsIt()
         {
-            string aggName = AppDefine.AggregatorFileName;
-            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log",
-                $"{Path.GetFileNameWithoutExtension(aggName)}_{DateTime.Now:yyyyMMdd}{Path.GetExtension(aggName)}");
-            if (File.Exists(path)) { File.Delete(path); }
+            string path = NewTodayAggregatorFile();
             Func<string, string, string, byte[]> res = (t3, status, apprNo) => new Telegram_NI_Res
             {
                 TransType = "IC", TransType2 = "01", TransType3 = t3, TerminalNo = "DPT0TEST03", Status = status,
