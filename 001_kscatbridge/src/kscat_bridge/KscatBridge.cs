@@ -74,7 +74,7 @@ class KscatBridge
         }
         catch (Exception ex)
         {
-            try { WriteJsonp(ctx.Response, "callback", "{\"RES\":\"\",\"STATUS\":\"X\",\"MSG\":\"" + Esc(ex.Message) + "\"}"); } catch { }
+            try { string ecb = ctx.Request.QueryString["callback"]; if (string.IsNullOrEmpty(ecb)) ecb = "callback"; WriteJsonp(ctx.Response, ecb, "{\"RES\":\"\",\"STATUS\":\"X\",\"MSG\":\"" + Esc(ex.Message) + "\"}"); } catch { }
         }
     }
 
