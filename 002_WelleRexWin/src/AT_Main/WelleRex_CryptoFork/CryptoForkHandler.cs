@@ -147,6 +147,7 @@ namespace WelleRex
                                         PaymentDlg.GetInstance().Transactioning(1000);
                                         return;
                                     }
+                                    return;
                                 }
                                 else if (transType == "0420") // 취소 거래
                                 {
@@ -229,16 +230,24 @@ namespace WelleRex
                                 PaymentDlg.GetInstance().Transactioning(1000);
                             }
                         }
+                        else
+                        {
+                            PaymentDlg.GetInstance().Transactioning(2002);
+                            UtilApp.selmelorLog(LogTag.TRANSACTION, $"리더기 초기화 실패 (EMSR2 / 포트: {comport2})");
+                            return;
+                        }
                     }
                 }
                 catch (Exception ex)
                 {
                     UtilApp.selmelorLog(LogTag.TRANSACTION, $"Exception 2: {comport}: {ex.Message}");
+                    PaymentDlg.GetInstance().Transactioning(2001);	// 거래오류
                 }
             }
             catch (Exception ex)
             {
                 UtilApp.selmelorLog(LogTag.TRANSACTION, $"Exception 3: {ex.Message}");
+                PaymentDlg.GetInstance().Transactioning(2001);	// 거래오류
             }
         }
 
