@@ -67,7 +67,7 @@ namespace WelleRex.View.KSUserControl
                         g.DrawString(text, tp.Font, sb, new RectangleF(rect.X + depth, rect.Y + depth, rect.Width, rect.Height), sf);
                     }
                 }
-                else if (tp.TextStyle == TextStylesEnum.Outline)
+                else if (tp.TextStyle == TextStylesEnum.Outline && depth > 0)
                 {
                     using (Brush sb = new SolidBrush(styleBackColor))
                     {
