@@ -11,6 +11,7 @@ namespace WelleRex
         string _selmelorRes;
         string _selmelorRejMsg;
         string _readerMsg;
+        string _respCode;
         string _tradeFlag;
         string _flag;
         string _codeDataLen;
@@ -61,7 +62,7 @@ namespace WelleRex
         public string FLAG { get => _flag; set => _flag = value; }
         public string CODEDATALEN { get => _codeDataLen; set => _codeDataLen = value; }
         public string CODEDATA { get => _codeData; set => _codeData = value; }
-        public string RESPCODE { get => _readerMsg; set => _readerMsg = value; }
+        public string RESPCODE { get => _respCode; set => _respCode = value; }
         [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
         public string RESPMSG { get => _selmelorRejMsg; set => _selmelorRejMsg = value; }
     }
