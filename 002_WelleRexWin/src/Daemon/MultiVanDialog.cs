@@ -88,6 +88,12 @@ namespace WelleRex
 
         private void btnInfoRegist_Click(object sender, EventArgs e)
         {
+            if (this.cboVanCodeList.SelectedItem == null)
+            {
+                MessageBox.Show("밴 코드를 선택하세요.");
+                return;
+            }
+
             AddMultiVanTextBoxFromIni(
                 this.cboVanCodeList.SelectedItem, 
                 this.txtIPAddress.Text, 
