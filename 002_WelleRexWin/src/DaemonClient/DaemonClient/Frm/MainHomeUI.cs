@@ -822,7 +822,7 @@ namespace WelleRex
         {
             if (isStateWindowOpen)
             {
-                if (!string.IsNullOrEmpty(SelmelorConfig.Instance.ReaderPort))
+                if (!string.IsNullOrEmpty(SelmelorConfig.Instance.ReaderPort) || !string.IsNullOrEmpty(SelmelorConfig.Instance.CatPort))
                 {
                     this.FindControlRecursive<Panel>(mainForm, "pnlConnectState").Visible = true;
                 }
