@@ -20,7 +20,7 @@ namespace WelleRex
                 Image imgBasic = new Bitmap(imgReset, new Size((int)(16 * PageSize), (int)(16 * PageSize)));
                 if (SelmelorConfig.Instance.DaemonCardUi == "1")
                 {
-                    Size = new Size(679, (int)(239 * PageSize));
+                    Size = new Size(679, 416 + 35 * 6 / 5 + (ClientSize.Height - btnBasic.Bottom));
                     imgBasic = new Bitmap(imgReset, new Size(24, 24));
                     lblInfoTxt.Font = new Font("맑은 고딕", (float)16.03125 * 1.2f, FontStyle.Bold);
                     lblInfoTxt.Location = new Point((Width - lblInfoTxt.Width) / 2, 234);
