@@ -448,7 +448,7 @@ namespace WelleRex
 
 		private void SetFieldEnable()
 		{
-			string[] transForm = new string[] { "TransFormDataLen", "TransFormData" }; //Transaction 추가 업무 Data길이, Data
+			string[] transForm = new string[] { "TRANSOPTIONLENGTH", "TRANSOPTIONDATA" }; //Transaction 추가 업무 Data길이, Data
 			// IC, IP, LPAY(예약 추가)
 			if (_transType == "IC" || _transType == "IP" || _reserved == "LPAY")
 			{
@@ -456,9 +456,9 @@ namespace WelleRex
 			}
 			else if (_transType4 == "T")
 			{//답례품 - 회전초밥의 경우 답례품 발송을 위하여 사용
-				ChangeEnable(new string[] { "TransFormDataLen" }, false);
-				ChangeEnable(new string[] { "TransFormData" }, true);
-				ChangeLength("TransFormData", new TelegramFieldLength(32));
+				ChangeEnable(new string[] { "TRANSOPTIONLENGTH" }, false);
+				ChangeEnable(new string[] { "TRANSOPTIONDATA" }, true);
+				ChangeLength("TRANSOPTIONDATA", new TelegramFieldLength(32));
 			}
 			else
 			{
