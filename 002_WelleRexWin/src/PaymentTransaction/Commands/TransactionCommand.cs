@@ -165,7 +165,7 @@ namespace WelleRex
             }
             string strStatus = "";
             string[] message;
-            if (_viewModel._emsr.SubS4(out message))
+            if (_viewModel._emsr != null && _viewModel._emsr.SubS4(out message))
             {
                 _viewModel.ResTelegram = new Telegram_S4_Res();
                 _viewModel.ResTelegram.CommandID = "S4";
@@ -753,6 +753,13 @@ namespace WelleRex
                         }
                         PaymentDlg.GetInstance().Transactioning(1392);
                     }
+                }
+                else
+                {
+                    if (TelegramChecker.Instance.IsTcTelegram && TelegramChecker.Instance.DataType==TelegramDataType.ByteArray) {
+                        _viewModel._resTelegram = _viewModel._resTelegram.ConvertQBTelegramFormat();
+                    }
+                    PaymentDlg.GetInstance().Transactioning(result_v2.Type == ApprovalResultType.Success ? 2013 : result_v2.Code);
                 }
             }
             else
