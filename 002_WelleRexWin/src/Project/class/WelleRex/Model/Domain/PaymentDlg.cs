@@ -361,6 +361,22 @@ namespace WelleRex
             {
                 return;
             }
+            if (!IsHandleCreated)
+            {
+                // 핸들이 아직 없으면 다른 UI 창의 스레드로 넘겨 결제창 핸들이 UI 스레드에서 만들어지게 한다
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (!f.IsDisposed && f.IsHandleCreated && !(f is PaymentDlg) && f.InvokeRequired)
+                    {
+                        try
+                        {
+                            f.BeginInvoke(action);
+                        }
+                        catch (InvalidOperationException) { }
+                        return;
+                    }
+                }
+            }
             if (IsHandleCreated && InvokeRequired)
             {
                 try
