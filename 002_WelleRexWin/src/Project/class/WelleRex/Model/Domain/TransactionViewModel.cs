@@ -211,6 +211,7 @@ namespace WelleRex
             _emsr2 = null;
             _ecsr?.Dispose();
             if (!UtilApp.IsAdslSamePort()) {
+                SerialHelper.Instance.OnPortError -= SerialHelper_OnPortError;
                 _instance = null;
             }
             serverRandom = originTradeType = "";
