@@ -257,10 +257,10 @@ namespace WelleRex
                 string readerName2 = SelmelorConfig.Instance.ReaderVersion2;
                 string[] readerResult;
 
-                if (string.IsNullOrEmpty(comport) == false)
+                if (string.IsNullOrEmpty(comport) == false || string.IsNullOrEmpty(comport2) == false)
                 {
                     bool checkIntegrity = TransCommon.IntegrityEmsr(
-                        TransactionViewModel.GetInstance(), comport, int.Parse(baudrate), true, ref emsr, out string readerSn, out bool isSupported, out readerResult);
+                        TransactionViewModel.GetInstance(), string.IsNullOrEmpty(comport) ? comport2 : comport, int.Parse(string.IsNullOrEmpty(comport) ? baudrate2 : baudrate), true, ref emsr, out string readerSn, out bool isSupported, out readerResult);
 
                     if (readerResult[0] == null)
                     {
@@ -346,7 +346,7 @@ namespace WelleRex
 
                                 if (string.IsNullOrEmpty(comport2) == false)
                                 {
-                                    if (emsr2 != null)
+                                    if (string.IsNullOrEmpty(comport) && emsr != null)
                                     {
                                         emsr.Dispose();
                                     }
