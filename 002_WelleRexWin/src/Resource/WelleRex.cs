@@ -241,7 +241,7 @@ namespace WelleRex
             newTg.Status = orgTg.Status;
             newTg.ResCode = orgTg.ResCode;
             newTg.Reserved = orgTg.Reserved;
-            newTg.ApprDateTime = orgTg.Reserved;
+            newTg.ApprDateTime = orgTg.ApprDateTime;
             newTg.CardType = orgTg.CardType;
             newTg.Message1 = orgTg.Message1;
             newTg.Message2 = orgTg.Message2;
