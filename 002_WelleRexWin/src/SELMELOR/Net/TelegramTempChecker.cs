@@ -343,6 +343,7 @@ namespace WelleRex
                 && ((Telegram_NI)_posTelegram).TransType != "MP"
                 && ((Telegram_NI)_posTelegram).TransType != "IP"
                 && ((Telegram_NI)_posTelegram).TransType != "TO"
+                && !(((Telegram_NI)_posTelegram).TransType == "MI" && ((Telegram_NI)_posTelegram).PosEntryMode == "Q")
                 && !isTradeType_Sub(((Telegram_NI)_posTelegram).TransType))
             {
                 _telegramDistribution = TelegramDistribution.NONE;
@@ -482,8 +483,8 @@ namespace WelleRex
             if (UtilApp.GetTradeType(_arrTelegram) != "CI") { _checkResponse = TelegramCheckResponse.NONE; return _checkResponse; }
             _telegramBranch = TelegramBranch.CI;
             if (_arrTelegram[4] != 0x02
-                && _arrTelegram[_arrTelegram.Length - 2] != 0x03
-                && _arrTelegram[_arrTelegram.Length - 1] != 0x0D) { _checkResponse = TelegramCheckResponse.ERROR; return _checkResponse; }
+                || _arrTelegram[_arrTelegram.Length - 2] != 0x03
+                || _arrTelegram[_arrTelegram.Length - 1] != 0x0D) { _checkResponse = TelegramCheckResponse.ERROR; return _checkResponse; }
             _checkResponse = TelegramCheckResponse.OK;
             return _checkResponse;
         }
@@ -517,8 +518,8 @@ namespace WelleRex
             if (UtilApp.GetTradeType(_arrTelegram) != "AP") { _checkResponse = TelegramCheckResponse.NONE; return _checkResponse; }
             _telegramBranch = TelegramBranch.AP;
             if (_arrTelegram[4] != 0x02
-                && _arrTelegram[_arrTelegram.Length - 2] != 0x03
-                && _arrTelegram[_arrTelegram.Length - 1] != 0x0D) { _checkResponse = TelegramCheckResponse.ERROR; return _checkResponse; }
+                || _arrTelegram[_arrTelegram.Length - 2] != 0x03
+                || _arrTelegram[_arrTelegram.Length - 1] != 0x0D) { _checkResponse = TelegramCheckResponse.ERROR; return _checkResponse; }
             _checkResponse = TelegramCheckResponse.OK;
             return _checkResponse;
         }
@@ -549,11 +550,13 @@ namespace WelleRex
         private TelegramCheckResponse IsTelegram_CP()
         {
             if (_arrTelegram.Length < 423) { _checkResponse = TelegramCheckResponse.NONE; return _checkResponse; }
-            if (UtilApp.GetTradeType(_arrTelegram) != "QB") { _checkResponse = TelegramCheckResponse.NONE; return _checkResponse; }
+            if (UtilApp.GetTradeType(_arrTelegram) != "BE"
+                && UtilApp.GetTradeType(_arrTelegram) != "BG"
+                && UtilApp.GetTradeType(_arrTelegram) != "BI") { _checkResponse = TelegramCheckResponse.NONE; return _checkResponse; }
             _telegramBranch = TelegramBranch.CP;
             if (_arrTelegram[4] != 0x02
-                && _arrTelegram[_arrTelegram.Length - 2] != 0x03
-                && _arrTelegram[_arrTelegram.Length - 1] != 0x0D) { _checkResponse = TelegramCheckResponse.ERROR; return _checkResponse; }
+                || _arrTelegram[_arrTelegram.Length - 2] != 0x03
+                || _arrTelegram[_arrTelegram.Length - 1] != 0x0D) { _checkResponse = TelegramCheckResponse.ERROR; return _checkResponse; }
             _checkResponse = TelegramCheckResponse.OK;
             return _checkResponse;
         }
@@ -588,8 +591,8 @@ namespace WelleRex
             if (UtilApp.GetTradeType(_arrTelegram) != "CQ") { _checkResponse = TelegramCheckResponse.NONE; return _checkResponse; }
             _telegramBranch = TelegramBranch.CQ;
             if (_arrTelegram[4] != 0x02
-                && _arrTelegram[_arrTelegram.Length - 2] != 0x03
-                && _arrTelegram[_arrTelegram.Length - 1] != 0x0D) { _checkResponse = TelegramCheckResponse.ERROR; return _checkResponse; }
+                || _arrTelegram[_arrTelegram.Length - 2] != 0x03
+                || _arrTelegram[_arrTelegram.Length - 1] != 0x0D) { _checkResponse = TelegramCheckResponse.ERROR; return _checkResponse; }
             _checkResponse = TelegramCheckResponse.OK;
             return _checkResponse;
         }
@@ -623,8 +626,8 @@ namespace WelleRex
             if (UtilApp.GetTradeType(_arrTelegram) != "QB") { _checkResponse = TelegramCheckResponse.NONE; return _checkResponse; }
             _telegramBranch = TelegramBranch.QB;
             if (_arrTelegram[4] != 0x02
-                && _arrTelegram[_arrTelegram.Length - 2] != 0x03
-                && _arrTelegram[_arrTelegram.Length - 1] != 0x0D) { _checkResponse = TelegramCheckResponse.ERROR; return _checkResponse; }
+                || _arrTelegram[_arrTelegram.Length - 2] != 0x03
+                || _arrTelegram[_arrTelegram.Length - 1] != 0x0D) { _checkResponse = TelegramCheckResponse.ERROR; return _checkResponse; }
             _checkResponse = TelegramCheckResponse.OK;
             return _checkResponse;
         }
@@ -786,7 +789,7 @@ namespace WelleRex
                 if (_arrTelegram.Length == 170 || _arrTelegram.Length == 181)
                 {
                     if ((_arrTelegram[0] == 0x02 && _arrTelegram[169] == 0x03)
-                        || (_arrTelegram[0] == 0x02 && _arrTelegram[180] == 0x03))
+                        || (_arrTelegram[0] == 0x02 && _arrTelegram.Length == 181 && _arrTelegram[180] == 0x03))
                     {
                         if (isTradeType_CT(UtilApp.GetTradeType(_arrTelegram)))
                         {
@@ -877,7 +880,7 @@ namespace WelleRex
                 if (_arrTelegram.Length == 170 || _arrTelegram.Length == 181)
                 {
                     if ((_arrTelegram[0] == 0x02 && _arrTelegram[169] == 0x03) 
-                        || (_arrTelegram[0] == 0x02 && _arrTelegram[180] == 0x03))
+                        || (_arrTelegram[0] == 0x02 && _arrTelegram.Length == 181 && _arrTelegram[180] == 0x03))
                     {
                         if (isTradeType_CT(UtilApp.GetTradeType(_arrTelegram)))
                         {
