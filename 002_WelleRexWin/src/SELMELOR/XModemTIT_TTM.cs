@@ -264,6 +264,7 @@ namespace WelleRex
         private byte[] ReadResponse(int expectedLength)
         {
             byte[] response = new byte[expectedLength];
+            _serialPort.ReadTimeout = 5000; // 5초 타임아웃
             int bytesRead = _serialPort.Read(response, 0, expectedLength);
 
             // 유효한 데이터만 반환
