@@ -141,19 +141,20 @@ namespace WelleRex
         {
             int timeoutMs = 5000; // 5초 타임아웃
             DateTime startTime = DateTime.Now;
+            byte[] Buffer = new byte[6];
+            int nLen = 0;
             while ((DateTime.Now - startTime).TotalMilliseconds < timeoutMs)
             {
                 if (_serialPort.BytesToRead > 0)
                 {
                     // ACK 또는 NAK 처리
-                    byte[] Buffer = new byte[_serialPort.BytesToRead];
-                    _serialPort.Read(Buffer, 0, Buffer.Length);
-                    var nLen = Buffer.Length;
+                    nLen += _serialPort.Read(Buffer, nLen, Math.Min(_serialPort.BytesToRead, Buffer.Length - nLen));
 
                     if (nLen > 0)
                     {
                         if (nLen == 6)
                         {
+                            nLen = 0;
                             if (Buffer[3] == 'D')
                             {
                                 return true;
@@ -162,10 +163,6 @@ namespace WelleRex
                             {
                                 return true;
                             }
-                        }
-                        else
-                        {
-                            return false;
                         }
                     }
                 }
@@ -248,6 +245,7 @@ namespace WelleRex
         {
             byte[] response = new byte[expectedLength];
             int totalRead = 0;
+            _serialPort.ReadTimeout = 5000;
 
             while (totalRead < expectedLength)
             {
