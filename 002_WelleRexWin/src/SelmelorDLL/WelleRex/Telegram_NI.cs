@@ -367,6 +367,7 @@ namespace WelleRex
             tg.Tips = Util.SafeParseDouble(_arrTelegram, 207 - 1, 12);
             tg.Tax = Util.SafeParseDouble(_arrTelegram, 219 - 1, 12);
             tg.SupplyAmount = Util.SafeParseDouble(_arrTelegram, 231 - 1, 12);
+            tg.TaxFree = Util.SafeParseDouble(_arrTelegram, 243 - 1, 12);
             if (SelmelorConfig.Instance.VanAutoVat == AppDefine.USE)
             {
                 if (SelmelorConfig.Instance.VanVatType == "2")
@@ -380,7 +381,6 @@ namespace WelleRex
                     tg.SupplyAmount = tg.TotalAmount - tg.Tax;
                 }
             }
-            tg.TaxFree = Util.SafeParseDouble(_arrTelegram, 243 - 1, 12);
             tg.WorkingKey = Util.GetStringPosData(tg.WorkingKey, _arrTelegram, 255 - 1, 2);
             tg.Password = Util.ByteArrayToSubByte(_arrTelegram, 257 - 1, 16);
             tg.OrgApprNo = Util.GetStringPosData(tg.OrgApprNo, _arrTelegram, 273 - 1, 30);
@@ -443,7 +443,7 @@ namespace WelleRex
             if (this.UniqueNo.Trim() != "" && tg.TransType == "BG")
             {
                 tg.Merchant = "VNTR";
-                tg.TrackII = Encoding.UTF8.GetBytes(Util.Base64EncodingToString(Encoding.ASCII.GetBytes("KSVTR" + this.UniqueNo.Substring(0, 12))));
+                tg.TrackII = Encoding.UTF8.GetBytes(Util.Base64EncodingToString(Encoding.ASCII.GetBytes("KSVTR" + this.UniqueNo.PadRight(12).Substring(0, 12))));
             }
             else
             {
