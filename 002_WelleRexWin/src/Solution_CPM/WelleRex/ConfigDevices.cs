@@ -173,6 +173,7 @@ namespace WelleRex
 			this.cboAdslBaudRate.SetItems(CommDefine.Baudrates);
 			if (SelmelorConfig.Instance.CatUseAdsl == AppDefine.USE)
 			{
+				this.isAdslUseFlag = true;
 				this.cboAdslPort.SelectedItem = SelmelorConfig.Instance.CatUseAdslPort;
 				this.cboAdslBaudRate.SelectedItem = SelmelorConfig.Instance.CatUseAdslBaudrate;
 				return;
@@ -923,7 +924,7 @@ namespace WelleRex
 
 		private void SignPadTimeOutSetting()
 		{
-			if (this.txtTimeOutSettingSign.Text == "")
+			if (this.txtTimeOutSettingSign.Text == "" || this.txtTimeOutSettingSign.Text == "입력")
 			{
 				this.txtTimeOutSettingSign.Text = (SelmelorConfig.Instance.SignpadTimeout = "2");
 			}
