@@ -47,10 +47,17 @@ namespace WelleRex
 
             try
             {
+                if (!fileName.Contains("."))
+                {
+                    newVersion = version;
+                }
+                else
+                {
+                    newVersion = int.Parse(fileName.Split('.')[0].Substring(fileName.Split('.')[0].Length - 4));
+                }
                 if (readerSort.Length == 16 && fileName.Contains("."))
                 {
                     int readerFwVer = int.Parse(readerSort.Substring(12));
-                    newVersion = int.Parse(fileName.Split('.')[0].Substring(fileName.Split('.')[0].Length - 4));
 
                     if (readerFwVer >= newVersion)
                     {
