@@ -212,7 +212,7 @@ namespace WelleRex
                                 Array.Clear(val, 0, val.Length);
                                 if (fLen == 0 && key == "transformdata" && !TelegramChecker.Instance.IsJsonParsing)
                                 {
-                                    fields.RemoveAt(i);
+                                    fBuf[i] = null;
                                     continue;
                                 }
 
@@ -356,7 +356,7 @@ namespace WelleRex
                         fBuf[i] = KsEnc.GetBytes(Util.ToString(fields[i].Default));
                         if (KsEnc.GetBytes(Util.ToString(fields[i].Default))[0] == 2) // STX 필드 위치
                         {
-                            stx_idx = i;
+                            stx_idx = tLen;
                         }
                         break;
                     case TelegramFieldType.Charactor:
@@ -369,7 +369,7 @@ namespace WelleRex
                     case TelegramFieldType.Charactor_NEW:
                     case TelegramFieldType.Number_NEW:
                         key = fields[i].Name.ToLower();
-                        if (dic[key].GetValue(obj)==null || (dic[key].GetValue(obj) is string && (string) dic[key].GetValue(obj) == ""))
+                        if (!dic.ContainsKey(key) || dic[key].GetValue(obj)==null || (dic[key].GetValue(obj) is string && (string) dic[key].GetValue(obj) == ""))
                         {
                             continue;
                         }
@@ -557,7 +557,7 @@ namespace WelleRex
                     Q_rule = "=";
                     T_rule = "#";
                     V_rule = "^";
-                    sVal = BitConverter.ToString((byte[]) val).Replace("-", "");
+                    sVal = BitConverter.ToString((byte[]) val ?? new byte[0]).Replace("-", "");
                     newLength = sVal.Length.ToString("D4");
    
                     string ss2 = name + Q_rule + newLength + T_rule + sVal + V_rule;
@@ -826,6 +826,7 @@ namespace WelleRex
                         }
                         continue;
                     case TelegramFieldType.Charactor_NEW:
+                    case TelegramFieldType.Number_NEW:
                         key = item.Name.ToLower();
                         if (key == "")
                         {
@@ -837,6 +838,7 @@ namespace WelleRex
                         if (dic.ContainsKey(key) && item.SubIndex == sub_idx)
                         {
                             if (item.Type == TelegramFieldType.Charactor_NEW ||
+                                    item.Type == TelegramFieldType.Number_NEW ||
                                     item.Type == TelegramFieldType.Number ||
                                     item.Type == TelegramFieldType.Number2)
                             {
@@ -844,7 +846,10 @@ namespace WelleRex
                                 sVal = KsEnc.GetString(data, byteIdx + 10, length);
                                 sVal = sVal.TrimEnd();
 
-                                dic[key].SetValue(obj, sVal, null);
+                                if (item.Type == TelegramFieldType.Number_NEW && dic[key].PropertyType != typeof(string))
+                                    dic[key].SetValue(obj, Convert.ChangeType(Util.ToDouble(sVal), dic[key].PropertyType), null);
+                                else
+                                    dic[key].SetValue(obj, sVal, null);
 
                                 byteIdx += 10 + length + 1;
                             }
