@@ -362,7 +362,7 @@ namespace WelleRex
             telegram.PosEntryMode = Util.GetStringPosData(telegram.PosEntryMode, _arrTelegram, 33, 1);
             telegram.TrackII = Util.ByteArrayToSubByte(_arrTelegram, 34, 37);
 
-            telegram.CheckCategory = Util.GetStringPosData(telegram.CheckCategory, _arrTelegram, 71, 2);
+            telegram.CheckCategory = Util.GetStringPosData(telegram.CheckCategory, _arrTelegram, 72, 2);
 
             telegram.TotalAmount = Util.SafeParseDouble(_arrTelegram, 74, 9);
             telegram.PartCancelAmount = Util.SafeParseDouble(_arrTelegram, 83, 9);
