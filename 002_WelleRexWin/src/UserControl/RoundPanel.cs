@@ -297,6 +297,12 @@ namespace WelleRex
         {
             GraphicsPath path = new GraphicsPath();
 
+            if (radius < 1)
+            {
+                path.AddRectangle(rect);
+                return path;
+            }
+
             int x = rect.X;
             int y = rect.Y;
             int right = rect.Right;
