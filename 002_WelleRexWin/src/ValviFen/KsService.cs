@@ -117,7 +117,7 @@ namespace WelleRex
             {
                 TelegramChecker.Instance.CommType = TelegramCommType.Socket;
             }
-            OnPOSDataReceived.Invoke(this, processedData);
+            OnPOSDataReceived?.Invoke(this, processedData);
         }
 
         public void UpdateStatus(string newStatus)
