@@ -102,7 +102,7 @@ namespace WelleRex
                 }
                 else
                 {
-                    hep = new IPEndPoint(Dns.GetHostAddresses(ip)[0], port);
+                    hep = new IPEndPoint(Array.Find(Dns.GetHostAddresses(ip), a => a.AddressFamily == AddressFamily.InterNetwork), port);
                 }
 
                 _socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
@@ -444,7 +444,8 @@ namespace WelleRex
             try
             {
                 UtilApp.selmelorLog(LogTag.TRANSACTION, "SendCallback 진입");
-                UtilApp.selmelorLog(LogTag.TRANSACTION, "SendCallback 완료, 전송된 바이트 수: ");
+                int nSent = cinfo.Socket.EndSend(ar);
+                UtilApp.selmelorLog(LogTag.TRANSACTION, "SendCallback 완료, 전송된 바이트 수: " + nSent);
 
                 if (cinfo.OnSocketEvt != null)
                 {
