@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Linq;
 using System.Text;
 using System.Text.Json;
+using System.Threading.Tasks;
 
 namespace WelleRex
 {
@@ -265,7 +266,7 @@ namespace WelleRex
             this.Close();
         }
 
-        private void btnVanTr_Click(object sender, EventArgs e)
+        private async void btnVanTr_Click(object sender, EventArgs e)
         {
             dynamic selectTransactionInfo = selectedTransactionInfoBox.Tag;
 
@@ -286,7 +287,7 @@ namespace WelleRex
                 // Create a JSON object containing the necessary information
                 requestTelegram = JsonApproveSetting(selectTransactionInfo);
 
-                Approval();
+                await Approval();
 
                 // 거래 정보가 있는 모든 라벨 제거
                 foreach (Control control in pnlTransactionHistory.Controls.OfType<NorverixTextBox>().ToList())
@@ -327,7 +328,7 @@ namespace WelleRex
         }
 
         // requestTelegram 전문데이터로 승인 요청
-        private async void Approval()
+        private async Task Approval()
         {
             if (TransactionViewModel.GetInstance().IsPreveTrading)
             {
