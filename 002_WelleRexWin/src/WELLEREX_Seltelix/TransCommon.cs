@@ -369,7 +369,7 @@ namespace WelleRex
 
             try
             {
-                bool callSideResult = true;
+                bool callSideResult = false;
                 errmsg = "";
 
                 if (emsr.Initialize(DateTime.Now.ToString("yy"), "3", out result))
@@ -413,6 +413,7 @@ namespace WelleRex
                         UtilApp.selmelorLog(LogTag.TRANSACTION, "은련키거래 성공");
                         Application.DoEvents(); // 모든 패널이 클리어될 때까지 대기                                                               
                         AppDefine.CreditVANInfo.IsShareKey = false;
+                        callSideResult = true;
                     }
                 }
                 return callSideResult;
