@@ -102,7 +102,7 @@ namespace WelleRex
                         }
                     }
 
-                    _ipset = _ipset.Substring(1);
+                    if (_ipset.Length > 0) _ipset = _ipset.Substring(1);
 
                     //사용가능한 IP 전부 채팅창에 로그
                     UtilApp.selmelorLog(LogTag.AGENT_MSG, "Available IPs: " + _ipset);
