@@ -648,11 +648,16 @@ namespace WelleRex
             string targetLine = "";
             foreach (var line in lines)
             {
-                if (line.Contains(numAsString))
+                string[] fields = line.Split(new[] { " | " }, StringSplitOptions.None);
+                if (fields.Length > 11 && double.TryParse(fields[11], out double lineNum) && lineNum == itemValue)
                 {
                     targetLine = line;
                     break;
                 }
+            }
+            if (targetLine == "")
+            {
+                return;
             }
             ProcessTransaction(targetLine);
         }
@@ -934,8 +939,8 @@ namespace WelleRex
             btnToggleCreditNRecipt_Click(null, EventArgs.Empty);
             UIHelper.ReceiptDataUI(apprNum);
             ShowPayHistory();
-            norverixTextBox.Tag = apprNum;
-            NorverixTextBox_Click(norverixTextBox, null);
+            NorverixTextBox approvedBox = new NorverixTextBox { Text = "".PadLeft(19) + DateTime.Now.ToString("yy-MM-dd"), Tag = apprNum };
+            NorverixTextBox_Click(approvedBox, null);
             if (cmbPrintPort.SelectedItem != "" && SelmelorConfig.Instance.VanPrintPort != "")
             {
                 if (cboPrintCount.SelectedItem == ComboBoxItemsManager.GetComboBoxItems(32))
