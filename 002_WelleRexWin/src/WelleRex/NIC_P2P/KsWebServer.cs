@@ -58,12 +58,12 @@ namespace WelleRex
         {
             // INI [daemon] webport (기본 27098)
             string url = "http://127.0.0.1:" + SelmelorConfig.Instance.DaemonWebPort + "/";
-            UtilApp.selmelorLog(LogTag.AGENT_MSG, "WEB Server started on " + url);
             Initialize(url);
             try
             {
                 _listener.Start();
                 _isRunning = true;
+                UtilApp.selmelorLog(LogTag.AGENT_MSG, "WEB Server started on " + url);
 
                 // 백그라운드 전송 스레드 시작
                 _sendWorker = Task.Run(() => ProcessSendQueueAsync(_cts.Token));
@@ -71,7 +71,10 @@ namespace WelleRex
                 // 기존 리스너 루프 시작
                 Task.Run(() => ListenLoop());
             }
-            catch (Exception) { }
+            catch (Exception ex)
+            {
+                UtilApp.selmelorLog(LogTag.AGENT_MSG, "WEB Server start failed on " + url + ": " + ex.Message);
+            }
         }
 
         public void Stop()
