@@ -174,7 +174,7 @@ namespace WelleRex
             tempTelgram += Telegram.ETX;
             tempTelgram += Telegram.NULL;
 
-            tempTelgram = string.Format("{0:0000}", (tempTelgram.Length - 1)) + tempTelgram;
+            tempTelgram = string.Format("{0:0000}", (System.Text.Encoding.UTF8.GetByteCount(tempTelgram) - 1)) + tempTelgram;
             tempTelgram = Telegram.STX + tempTelgram;
             byte[] sendData = System.Text.Encoding.UTF8.GetBytes(tempTelgram);
 
