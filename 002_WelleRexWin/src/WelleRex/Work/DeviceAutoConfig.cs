@@ -213,6 +213,12 @@ namespace WelleRex
                     continue;
                 }
 
+                int portNo = Util.ToInteger(port.Replace(COM, ""));
+                if (exceptionPorts != null && portNo > 0 && exceptionPorts.Contains(portNo))
+                {
+                    continue;
+                }
+
                 if (SearchTerminal(port, "38400", out FWVer, out signpadYN, out modelName))
                 {
                     return Util.ToInteger(port.Replace(COM, ""));
