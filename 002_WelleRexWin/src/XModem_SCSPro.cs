@@ -92,7 +92,7 @@ namespace WelleRex
             }
 
             UtilApp.selmelorLog(LogTag.ERROR1, "EOT failed after multiple attempts.");
-            OnComplete?.Invoke(true);
+            OnComplete?.Invoke(false);
         }
 
         private bool WaitForAck()
