@@ -145,7 +145,7 @@ namespace WelleRex
             telegram.Reserved = Reserved;
             telegram.UniqueNo = (!string.IsNullOrEmpty(NorverixReserved) && NorverixReserved.Length >= 17)
                 ? NorverixReserved.Substring(5, 12) : string.Empty;
-            if (string.IsNullOrEmpty(NorverixReserved))
+            if (!string.IsNullOrEmpty(NorverixReserved))
             {
                 telegram.NorverixReserved = NorverixReserved;
             }
