@@ -79,6 +79,7 @@ namespace WelleRex
             }
             catch (Exception ex)
             {
+                KSProgressBar.GetInstance().Close();
                 using (var dlg = new AlarmDlg(AlarmDlg.DlgType.Fail, AlarmDlg.BtnType.Single, ex.Message))
                 {
                     dlg.ShowDialog();
