@@ -52,7 +52,10 @@ namespace WelleRex
             Thread thr;
             thr               = new Thread( new ParameterizedThreadStart( ThreadProc ) );
             thr.IsBackground  = true;
-            _thrLst.Add( thr );
+            lock( ( (ICollection)_thrLst ).SyncRoot )
+            {
+                _thrLst.Add( thr );
+            }
 
             try
             {
@@ -76,7 +79,10 @@ namespace WelleRex
                     ( (ASyncMethodParamHandler)tempArg[1] )( (object[])tempArg[2] );
 
                 //스레드 목록에서 빼고 리턴
-                _thrLst.Remove( (Thread)tempArg[0] );
+                lock( ( (ICollection)_thrLst ).SyncRoot )
+                {
+                    _thrLst.Remove( (Thread)tempArg[0] );
+                }
             }
         }
         private bool ThreadCheck( Thread thread )
