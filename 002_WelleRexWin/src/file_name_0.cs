@@ -890,6 +890,7 @@ namespace WelleRex
                 }
                 return;
             }
+            splitData = exceptionData.Length > 0 ? exceptionData : data;
         }
 
         public bool Initialize(string year, string type, out string[] result)
@@ -1087,6 +1088,16 @@ namespace WelleRex
                 _errMsg = "Packet Error (D0)";
                 return false;
             }
+            result[0] = KsEnc.GetString(_data, 0, 16);
+            result[1] = KsEnc.GetString(_data, 16, 13);
+            result[2] = KsEnc.GetString(_data, 29, 3);
+            result[3] = KsEnc.GetString(_data, 32, 1);
+            result[4] = KsEnc.GetString(_data, 33, 3);
+            result[5] = KsEnc.GetString(_data, 36, 6);
+            result[6] = KsEnc.GetString(_data, 42, 6);
+
+            AppDefine.Reader = result[0];
+            InitBuffer(_data);
             return true;
         }
         public bool InitializeWithS8ToF2(out string[] result)
@@ -1666,7 +1677,10 @@ namespace WelleRex
                     }
                     UtilApp.selmelorLog(LogTag.AGENT_MSG, "ManufactureFirmType.SCSPRO 부트 진입");
                     byte[] SCSPRO_SendData = new byte[] { 0x02, 0x00, 0x02, 0xD0, 0x03, 0xD1 };
-                    SendReceiveWithPacket(SCSPRO_SendData, out _cmd, out _data, out _code, out _errMsg, 1000);
+                    if (!SendReceiveWithPacket(SCSPRO_SendData, out _cmd, out _data, out _code, out _errMsg, 1000))
+                    {
+                        return false;
+                    }
 
                     if (_data.Length == 1 && _data[0] != 0x06)      // 부트 진입 실패
                     {
@@ -1791,7 +1805,7 @@ namespace WelleRex
 
                         int SecondsToWait = 60;
                         int secs = SecondsToWait;
-                        if (port.Read(SCSPRO_Rcv_readyMessage, 0, 6) != 6)
+                        if (port.BytesToRead < 6 || port.Read(SCSPRO_Rcv_readyMessage, 0, 6) != 6)
                         {
                             var mill_Secs = 50;
                             for(int i = 0; i <= (SecondsToWait * 20); i++)
@@ -1801,7 +1815,7 @@ namespace WelleRex
                                 {
                                     secs -= 1;
                                 }
-                                if (port.Read(SCSPRO_Rcv_readyMessage, 0, 6) != 6) continue;
+                                if (port.BytesToRead < 6 || port.Read(SCSPRO_Rcv_readyMessage, 0, 6) != 6) continue;
 
                                 if(Encoding.ASCII.GetString(SCSPRO_Rcv_readyMessage) == "DpfT4!")
                                 {
@@ -1812,6 +1826,12 @@ namespace WelleRex
                             }
                             port.Dispose();
                             return false;
+                        }
+                        if (Encoding.ASCII.GetString(SCSPRO_Rcv_readyMessage) == "DpfT4!")
+                        {
+                            UtilApp.selmelorLog(LogTag.AGENT_MSG, "ManufactureFirmType.SCSPRO_KSR ReBoot 수신 준비 Readey");
+                            port.Dispose();
+                            return true;
                         }
                     }
                     else
