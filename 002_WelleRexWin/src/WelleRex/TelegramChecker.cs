@@ -855,7 +855,7 @@ namespace WelleRex
 
             _telegramBranch = TelegramBranch.AP;
 
-            if (_arrTelegram[4] != DataUtil.ASCII_STX && _arrTelegram[_arrTelegram.Length - 2] != 3 &&
+            if (_arrTelegram[4] != DataUtil.ASCII_STX || _arrTelegram[_arrTelegram.Length - 2] != 3 ||
                 _arrTelegram[_arrTelegram.Length - 1] != 13)
             {
                 return _checkResponse = TelegramCheckResponse.ERROR;
@@ -913,7 +913,7 @@ namespace WelleRex
 
             _telegramBranch = TelegramBranch.CP;
 
-            if (_arrTelegram[4] != DataUtil.ASCII_STX && _arrTelegram[_arrTelegram.Length - 2] != 3 &&
+            if (_arrTelegram[4] != DataUtil.ASCII_STX || _arrTelegram[_arrTelegram.Length - 2] != 3 ||
                 _arrTelegram[_arrTelegram.Length - 1] != 13)
             {
                 return _checkResponse = TelegramCheckResponse.ERROR;
@@ -982,7 +982,7 @@ namespace WelleRex
 
             _telegramBranch = TelegramBranch.QB;
 
-            if (_arrTelegram[4] != DataUtil.ASCII_STX && _arrTelegram[_arrTelegram.Length - 2] != 3 &&
+            if (_arrTelegram[4] != DataUtil.ASCII_STX || _arrTelegram[_arrTelegram.Length - 2] != 3 ||
                 _arrTelegram[_arrTelegram.Length - 1] != 13)
             {
                 return _checkResponse = TelegramCheckResponse.ERROR;
@@ -1006,7 +1006,7 @@ namespace WelleRex
 
             _telegramBranch = TelegramBranch.CI;
 
-            if (_arrTelegram[4] != DataUtil.ASCII_STX && _arrTelegram[_arrTelegram.Length - 2] != 3 &&
+            if (_arrTelegram[4] != DataUtil.ASCII_STX || _arrTelegram[_arrTelegram.Length - 2] != 3 ||
                 _arrTelegram[_arrTelegram.Length - 1] != 13)
             {
                 return _checkResponse = TelegramCheckResponse.ERROR;
@@ -1030,7 +1030,7 @@ namespace WelleRex
 
             _telegramBranch = TelegramBranch.CQ;
 
-            if (_arrTelegram[4] != DataUtil.ASCII_STX && _arrTelegram[_arrTelegram.Length - 2] != 3 &&
+            if (_arrTelegram[4] != DataUtil.ASCII_STX || _arrTelegram[_arrTelegram.Length - 2] != 3 ||
                 _arrTelegram[_arrTelegram.Length - 1] != 13)
             {
                 return _checkResponse = TelegramCheckResponse.ERROR;
@@ -1387,7 +1387,7 @@ namespace WelleRex
             else if (_arrTelegram.Length == 170 || _arrTelegram.Length == 181)
             {
                 if ((_arrTelegram[0] == DataUtil.ASCII_STX && _arrTelegram[169] == 3) ||
-                    (_arrTelegram[0] == DataUtil.ASCII_STX && _arrTelegram[180] == 3))
+                    (_arrTelegram[0] == DataUtil.ASCII_STX && _arrTelegram.Length == 181 && _arrTelegram[180] == 3))
                 {
                     if (isTradeType_CT(UtilApp.GetTradeType(_arrTelegram)))
                     {
@@ -1495,7 +1495,7 @@ namespace WelleRex
             // 170과 181성분 추가하여 통과함.
             else if (_arrTelegram.Length == 170 || _arrTelegram.Length == 181) {
                 if ((_arrTelegram[0] == DataUtil.ASCII_STX && _arrTelegram[169] == 3) ||
-                    (_arrTelegram[0] == DataUtil.ASCII_STX && _arrTelegram[180] == 3)) {
+                    (_arrTelegram[0] == DataUtil.ASCII_STX && _arrTelegram.Length == 181 && _arrTelegram[180] == 3)) {
                     if (isTradeType_CT(UtilApp.GetTradeType(_arrTelegram))) {
                         _checkResponse = TelegramCheckResponse.OK;
                         string oldVersion = SelmelorConfig.Instance.CatVersion;
