@@ -103,7 +103,7 @@ namespace WelleRex
                 UtilApp.selmelorLog(LogTag.ERROR1, $"Retry {attempts}: EOT not acknowledged.");
             }
             UtilApp.selmelorLog(LogTag.ERROR1, "EOT failed after multiple attempts.");
-            OnComplete?.Invoke(true);
+            OnComplete?.Invoke(false);
         }
 
         private bool WaitForReceiverReady()
