@@ -337,16 +337,16 @@ namespace WelleRex
 
         private void SetFieldEnable()
         {
-            string[] itemController = { "TransFormDataLen", "TransFormData" };
+            string[] itemController = { "TRANSOPTIONLENGTH", "TRANSOPTIONDATA" };
             if (_transType == "IC" || _transType == "IP" || _reserved == "LPAY")
             {
                 ChangeEnable(itemController, true);
             }
             else if (_transType4 == "T")
             {
-                ChangeEnable(new[] { "TransFormDataLen" }, false);
-                ChangeEnable(new[] { "TransFormData" }, true);
-                ChangeLength("TransFormData", new TelegramFieldLength(32, false));
+                ChangeEnable(new[] { "TRANSOPTIONLENGTH" }, false);
+                ChangeEnable(new[] { "TRANSOPTIONDATA" }, true);
+                ChangeLength("TRANSOPTIONDATA", new TelegramFieldLength(32, false));
             }
             else
             {
