@@ -75,6 +75,40 @@ namespace WelleRex.Tests
         }
 
         [Fact]
+        public void ApprovalWhileTheHistoryRangeLeavesOutTodayStillShowsItsReceipt()
+        {
+            string dat = Path.Combine(Path.GetDirectoryName(typeof(MainPayment).Assembly.Location), "DATA", DateTime.Now.ToString("yyyyMMdd") + ".dat");
+            string kept = Keep(dat), biz = SelmelorConfig.Instance.CreditBiznum;
+            using (Pos())
+            {
+                var mp = MainPayment.GetInstance();
+                try
+                {
+                    File.Delete(dat);
+                    SelmelorConfig.Instance.CreditBiznum = "1234567890";
+                    mp.Show();
+                    ((MonthCalendar)Get(mp, "calStartDate")).SetDate(DateTime.Today.AddDays(-3));
+                    ((MonthCalendar)Get(mp, "calLastDate")).SetDate(DateTime.Today.AddDays(-2));
+                    ((Control)Get(mp, "txtTerminalNo")).Text = "DPT0TEST03";
+                    ((Control)Get(mp, "txtBizNO")).Text = "1234567890";
+                    ((Control)Get(mp, "txtApprovePrice")).Text = "1,004";
+                    Call(mp, "btnPay_Click", null, EventArgs.Empty);
+
+                    // 내역에 오늘 줄이 없어도 전표는 이번 승인(오늘 파일)으로 채워진다
+                    Func<string> apprNo = () => File.Exists(dat) ? File.ReadAllLines(dat).Select(l => l.Split(new[] { " | " }, StringSplitOptions.None)).Where(f => f.Length > 11).Select(f => f[11]).FirstOrDefault() : null;
+                    Assert.True(Pump(() => apprNo() != null && apprNo() == ((Label)Get(mp, "lblApprNo")).Text), "no receipt");
+                }
+                finally
+                {
+                    mp.Close();
+                    mp.Dispose();
+                    SelmelorConfig.Instance.CreditBiznum = biz;
+                    Restore(dat, kept);
+                }
+            }
+        }
+
+        [Fact]
         public void VanTrCancelFromTheHistoryIsApprovedByTheVanAndMarksTheOriginalRow()
         {
             string agg = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log", "agent_msg_" + DateTime.Now.ToString("yyyyMMdd") + ".txt");
