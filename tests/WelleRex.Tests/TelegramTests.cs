@@ -60,6 +60,11 @@ namespace WelleRex.Tests
             Assert.Equal(TelegramBranch.CI, ck.SetTelegramDetail());
             Assert.Equal(TelegramDistribution.Normal, ck.GetDistribution);
 
+            ck.InitTelegram("0350\u0002CI" + new string(' ', 345) + "\u0003 ");   // CR 자리만 틀린 현금IC
+            Assert.Equal(TelegramBranch.NONE, ck.SetTelegramDetail());
+            ck.InitTelegram("\u0002" + new string('A', 169));   // 170 B, [169] 가 ETX 가 아닌 CAT 전문
+            Assert.Equal(TelegramBranch.NONE, ck.SetTelegramDetail());
+
             ck.InitTelegram("\u00020003S2R\u0003\r");
             Assert.Equal(TelegramBranch.Sub, ck.SetTelegramDetail());
             Assert.Equal(TelegramDistribution.Sub_S2, ck.GetDistribution);
