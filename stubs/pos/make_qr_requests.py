@@ -1,5 +1,5 @@
 #!/usr/bin/env python3
-"""Stand-in for: the POS program building QR/simple-pay requests for WelleRex (issue 14): AP (ZeroPay), CP (BE WeChat/Alipay),
+"""Stand-in for: the POS program building QR/simple-pay requests for WelleRex: AP (ZeroPay), CP (BE WeChat/Alipay),
 QB/TC (QR/barcode, "nnnn"+QR in TransFormData), CQ (crypto QR, 0200/0420). Offsets as the Telegram_*.SetTelegramField_Byte readers.
   make_qr_requests.py ap  ap.bin token=800088123456789012
   make_qr_requests.py cp  cp.bin track=12111201311459567

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace WelleRex.Tests
 {
-    /// <summary>CAT 단말기 연동(CT, CATPRINT, ADSL)과 POS 부가 명령(Sub_xx) (issue 15). 포트 27215/27298/9763, tty 83/84</summary>
+    /// <summary>CAT 단말기 연동(CT, CATPRINT, ADSL)과 POS 부가 명령(Sub_xx). 포트 27215/27298/9763, tty 83/84</summary>
     public class CatAndSubCommandTests
     {
         static readonly Encoding Ks = Encoding.GetEncoding(949);

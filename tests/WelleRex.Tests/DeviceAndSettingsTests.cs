@@ -10,7 +10,7 @@ using StandIn = WelleRex.Tests.SerialDeviceTests.StandIn;
 
 namespace WelleRex.Tests
 {
-    // 디바이스 검색, 펌웨어 업데이트, 설정 화면 저장, 멀티밴, SELMELOR.ini 이관 (issue 17).
+    // 디바이스 검색, 펌웨어 업데이트, 설정 화면 저장, 멀티밴, SELMELOR.ini 이관.
     // 스탠드인 포트 /dev/ttyUSB90(리더기) 91(CAT) 92(사인패드). 화면은 메시지 루프가 도는 STA 스레드에서 다룬다.
     [Collection("WelleRex.ini")]
     public class DeviceAndSettingsTests : IClassFixture<LocalServers>
@@ -143,7 +143,7 @@ namespace WelleRex.Tests
         [Fact]
         public void HistoryWindowFromThePinDialogLeavesNoModalWindowBehindWhenClosed()
         {
-            // Mono 는 모달 창을 XplatUIX11.ModalWindows 에 쌓고, 남은 창이 있으면 다른 창의 클릭을 버린다 (issue 24)
+            // Mono 는 모달 창을 XplatUIX11.ModalWindows 에 쌓고, 남은 창이 있으면 다른 창의 클릭을 버린다
             int before = -1, after = -1;
             OnUi(() =>
             {

@@ -4,7 +4,7 @@ namespace WelleRex.Tests
 {
     /// <summary>
     /// 키 없는 리더기의 NI 승인: VAN "카드 복호화오류" -> KeyInjectForkHandler (키서버 MSAU/MSIK, libksnetenc, 리더기 C0/CA/CB)
-    /// -> 재거래 승인 (issue 18). 포트 27515/27598/10063, tty 93
+    /// -> 재거래 승인. 포트 27515/27598/10063, tty 93
     /// </summary>
     public class KeyInjectionTests
     {

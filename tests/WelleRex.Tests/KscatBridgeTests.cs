@@ -53,7 +53,7 @@ namespace WelleRex.Tests
             Process.Start(psi).WaitForExit();
         }
 
-        /// <summary>issue 19: 브리지 -> ksnetcomm 스탠드인 -> WelleRex(start-wellerex.sh, 27015) -> 리더기/VAN 스탠드인</summary>
+        /// <summary>브리지 -> ksnetcomm 스탠드인 -> WelleRex(start-wellerex.sh, 27015) -> 리더기/VAN 스탠드인</summary>
         [Fact]
         public void BridgeApprovesThroughWelleRexRefusesAStoppedCardAndGivesTheDllCodeWhenWelleRexIsDown()
         {

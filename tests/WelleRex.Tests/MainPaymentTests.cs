@@ -9,7 +9,7 @@ using Xunit;
 
 namespace WelleRex.Tests
 {
-    /// <summary>단독 결제(MainPayment), 거래내역(TransactionHistory) VAN TR 취소, 부가세 나눔 (issue 16). 포트 27315/27398/9863, tty 86</summary>
+    /// <summary>단독 결제(MainPayment), 거래내역(TransactionHistory) VAN TR 취소, 부가세 나눔. 포트 27315/27398/9863, tty 86</summary>
     public class MainPaymentTests
     {
         static PosFixture Pos() { return new PosFixture(27315, 27398, 9863, "/dev/ttyUSB86", "--delay 0.3 --card IC:9410851234567890:2812"); }

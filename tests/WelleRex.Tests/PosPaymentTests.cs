@@ -4,7 +4,7 @@ using Xunit;
 
 namespace WelleRex.Tests
 {
-    /// <summary>POS 결제 요청 -> 전문 판별 -> 리더기(C2->D2) -> VAN -> POS 회신 (issue 13). 포트 27115/27198/9663, tty 80/81/82</summary>
+    /// <summary>POS 결제 요청 -> 전문 판별 -> 리더기(C2->D2) -> VAN -> POS 회신. 포트 27115/27198/9663, tty 80/81/82</summary>
     public class PosPaymentTests
     {
         const string RefusedCard = "9410999999990009";

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace WelleRex.Tests
 {
-    /// <summary>제로페이(AP), 위챗/알리(CP), QR 결제(QB), 크립토 QR(CQ) (issue 14). 포트 27715/27798, VAN 10163, 크립토 REST 8543, tty 66</summary>
+    /// <summary>제로페이(AP), 위챗/알리(CP), QR 결제(QB), 크립토 QR(CQ). 포트 27715/27798, VAN 10163, 크립토 REST 8543, tty 66</summary>
     public class QrPaymentTests
     {
         static readonly Encoding Ks = Encoding.GetEncoding(949);

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace WelleRex.Tests
 {
-    /// <summary>README 의 시작 명령(scripts/start-wellerex.sh: 스탠드인 + stubs/WelleRex.ini)으로 WelleRex 를 띄우고 POS 의 EX 로 끝낸다 (issue 12). 포트 27015/27098/9563, tty 70-72</summary>
+    /// <summary>README 의 시작 명령(scripts/start-wellerex.sh: 스탠드인 + stubs/WelleRex.ini)으로 WelleRex 를 띄우고 POS 의 EX 로 끝낸다. 포트 27015/27098/9563, tty 70-72</summary>
     public class StartTests
     {
         static bool Listening(int port)
