@@ -1,6 +1,6 @@
 #!/usr/bin/env python3
 """Stand-in for: an encrypted IC/MS card reader or multipad (e.g. KSR-01 reader, KSP-S8 multipad,
-KSR-06 QR reader) on a serial port, as WelleRex's EncMSRManager (src/file_name_0.cs) drives it.
+KSR-06 QR reader) on a serial port, as WelleRex's EncMSRManager (src/EncMSRManager.cs) drives it.
 
 Protocol (both directions): 02 | LEN hi lo (CMD..ETX) | CMD | DATA | 03 | LRC (XOR of LEN..ETX).
 Served commands (one reply frame per command, one write each):

@@ -1,6 +1,6 @@
 #!/usr/bin/env python3
 """Stand-in for: a CAT payment terminal (V1 / V4 link protocol) on a serial port, as WelleRex's
-EncCatManager (src/wellerex_1/KSCAT/WelleRex.cs) and PrintHelper drive it.
+EncCatManager (src/EncCatManager.cs) and PrintHelper drive it.
 
 Frames: 02 | "LLLL" ASCII (CMD..ETX) | CMD | data | 03 | LRC (XOR of LLLL..ETX).
   ENQ  02 "0002" 05 03 LRC  -> ACK 02 "0002" 06 03 07      (bare 05 -> bare 06, the V1 form)
