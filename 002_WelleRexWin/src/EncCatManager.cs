@@ -1368,7 +1368,7 @@ namespace WelleRex
                             }
 
 
-                            if (_responseTg.TransType.Equals("Z1") || Util.BytesToSubString(TelegramChecker.Instance.ReqeustTelegram, 5, 2) == "Z2" || (Util.ByteArrayToSubByteEucKr(r_data, IDX_COMMAND, 2) == nameof(CatCardType.F1)))
+                            if (_responseTg.TransType.Equals("Z1") || Util.BytesToSubString(TelegramChecker.Instance.ReqeustTelegram, 5, 2) == "Z2" || (Util.ByteArrayToSubByteEucKr(r_data, IDX_COMMAND, 2) != nameof(CatCardType.F1)))
                             {
                                 SaveResponseTelegram(r_data);
 
