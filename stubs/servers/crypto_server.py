@@ -36,6 +36,8 @@ def amount(v):
 
 class Handler(BaseHTTPRequestHandler):
     server_version = 'CryptoPayStub/1.0'
+    # keep-alive as an HTTP/1.1 server: Mono's HttpClient sometimes reuses a connection that an HTTP/1.0 reply closed
+    protocol_version = 'HTTP/1.1'
 
     def log_message(self, fmt, *args):
         if self.server.logfile:
