@@ -34,6 +34,8 @@ namespace WelleRex.Tests
                     string noReq = Get("http://127.0.0.1:27099/?callback=cb");
                     Assert.Contains("\"STATUS\":\"X\"", noReq);
                     Assert.Contains("\"MSG\":\"no REQ\"", noReq);
+                    var bad = Assert.Throws<WebException>(() => Get("http://127.0.0.1:27099/?callback=alert(1)//&REQ=PING"));   // 함수 이름이 아닌 callback
+                    Assert.Equal(HttpStatusCode.BadRequest, ((HttpWebResponse)bad.Response).StatusCode);
                 }
                 finally { p.Kill(); }
             }

@@ -67,10 +67,16 @@ namespace WelleRex.Tests
         [Fact]
         public void JsonOverHttpGetsTheJsonpReply()
         {
-            using (var pos = Pos())
+            using (var pos = Pos(readerArgs: "--delay 3"))
             {
-                string r = PosClient.Http(pos.WebPort,
-                    "{\"TRADEFLAG\":\"IC\",\"TELEGRAMFLAG\":\"0200\",\"TERMID\":\"DPT0TEST03\",\"AMT\":\"1004\",\"MONTHS\":\"00\"}", "cb");
+                const string req = "{\"TRADEFLAG\":\"IC\",\"TELEGRAMFLAG\":\"0200\",\"TERMID\":\"DPT0TEST03\",\"AMT\":\"1004\",\"MONTHS\":\"00\"}";
+                Assert.Equal("", PosClient.Http(pos.WebPort, req, "alert(1)//"));   // 함수 이름이 아닌 callback 은 거절
+                var first = System.Threading.Tasks.Task.Run(() => PosClient.Http(pos.WebPort, req, "cb"));
+                System.Threading.Thread.Sleep(1000);
+                string busy = PosClient.Http(pos.WebPort, req, "cb2", 5000);   // 거래 중인 두 번째 요청
+                Assert.StartsWith("cb2(", busy);
+                Assert.Equal("1003", (string)Newtonsoft.Json.Linq.JObject.Parse(busy.Substring(4, busy.Length - 6))["RES"]);
+                string r = first.Result;
                 Assert.StartsWith("cb(", r);
                 Assert.EndsWith(");", r);
                 var json = Newtonsoft.Json.Linq.JObject.Parse(r.Substring(3, r.Length - 5));
@@ -86,10 +92,17 @@ namespace WelleRex.Tests
             {
                 var first = System.Threading.Tasks.Task.Run(() => pos.Send(Ni("0200", 1004)));
                 System.Threading.Thread.Sleep(1000);
-                var busy = Res(pos.Send(Ni("0200", 2000), 5000));
-                Assert.Equal("F", busy.Status);
-                Assert.Equal("1003", busy.ResCode);
-                Assert.Equal("O", Res(first.Result).Status);
+                using (var held = new System.Net.Sockets.TcpClient("127.0.0.1", pos.PosPort))   // 회신 뒤에도 연결을 두는 두 번째 POS
+                {
+                    byte[] req = Ni("0200", 2000), buf = new byte[2048];
+                    var s = held.GetStream();
+                    s.Write(req, 0, req.Length);
+                    s.ReadTimeout = 5000;
+                    var busy = Res(buf.Take(s.Read(buf, 0, buf.Length)).ToArray());
+                    Assert.Equal("F", busy.Status);
+                    Assert.Equal("1003", busy.ResCode);
+                    Assert.Equal("O", Res(first.Result).Status);
+                }
             }
         }
 

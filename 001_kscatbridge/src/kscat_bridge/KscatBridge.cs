@@ -50,6 +50,8 @@ class KscatBridge
             string cb = req.QueryString["callback"];
             string rawReq = req.QueryString["REQ"];
             if (string.IsNullOrEmpty(cb)) cb = "callback";
+            // the callback may only name a function: script text must not come back as the JSONP reply
+            if (!System.Text.RegularExpressions.Regex.IsMatch(cb, @"^[A-Za-z_$][\w$.]*$")) { res.StatusCode = 400; res.Close(); return; }
 
             if (string.IsNullOrEmpty(rawReq))
             {

@@ -31,6 +31,7 @@ namespace WelleRex
         private KsSockServer _server;
         private int _port;
         private KsSockEventArgs ksSockEventArgs;
+        private KsSockEventArgs _busySockEventArgs;   // 거래 진행 중에 받은 요청: 그 회신(1003/ST) 한 번은 이 클라이언트로
 
         public event EventHandler<string> OnExceptionOccurred;
         public event EventHandler<string> OnPOSDataReceived;
@@ -83,7 +84,7 @@ namespace WelleRex
 
                 return false;
             }
-            return await _server.Send(ksSockEventArgs.ClientID, sData);
+            return await _server.Send((Interlocked.Exchange(ref _busySockEventArgs, null) ?? ksSockEventArgs).ClientID, sData);
         }
 
         private void OnSocketEvent(object sender, KsSockEventArgs e)
@@ -100,10 +101,12 @@ namespace WelleRex
 
         private void HandleReceivedData(object state)
         {
-            ksSockEventArgs = (KsSockEventArgs)state;
+            var args = (KsSockEventArgs)state;
+            if (TransactionViewModel.GetInstance().IsPreveTrading) _busySockEventArgs = args; // 진행 중 거래의 회신 대상은 그대로 둔다
+            else ksSockEventArgs = args;
 
             // byte[] 데이터를 string으로 변환
-            string receivedData = Encoding.GetEncoding(949).GetString(ksSockEventArgs.Data);
+            string receivedData = Encoding.GetEncoding(949).GetString(args.Data);
 
             string processedData = ProcessData(receivedData);
             UtilApp.selmelorLog(LogTag.AGENT_MSG, "Socket 포트로 부터 데이터 수신");
@@ -118,6 +121,7 @@ namespace WelleRex
                 TelegramChecker.Instance.CommType = TelegramCommType.Socket;
             }
             OnPOSDataReceived?.Invoke(this, processedData);
+            _busySockEventArgs = null;
         }
 
         public void UpdateStatus(string newStatus)

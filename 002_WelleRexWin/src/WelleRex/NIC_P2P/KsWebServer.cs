@@ -4,6 +4,7 @@ using System.Net;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Web; // HttpUtility를 파싱하기 위해 필요 (.NET Framework 또는 Core에 System.Web 참조)
 using System.Collections.Concurrent; // ConcurrentQueue 사용을 위해 필요
 using System.Resources;
@@ -40,6 +41,7 @@ namespace WelleRex
         private readonly object _stateLock = new object();
         private readonly ConcurrentQueue<(string Message, RequestInfo Client)> _sendQueue = new ConcurrentQueue<(string Message, RequestInfo Client)>();
         private readonly ConcurrentQueue<RequestInfo> _requestQueue = new ConcurrentQueue<RequestInfo>();
+        private RequestInfo _busyRequest;   // 거래 진행 중에 받은 요청: 그 회신(1003/ST) 한 번은 이 요청으로
         private CancellationTokenSource _cts = new CancellationTokenSource();
         private Task _sendWorker; // 추가
 
@@ -125,6 +127,14 @@ namespace WelleRex
                         if (string.IsNullOrEmpty(callback))
                             callback = form["callback"];
 
+                        // callback 은 JSONP 함수 이름만 (스크립트가 그대로 되돌아가지 않게)
+                        if (!string.IsNullOrEmpty(callback) && !Regex.IsMatch(callback, @"^[A-Za-z_$][\w$.]*$"))
+                        {
+                            context.Response.StatusCode = 400;
+                            context.Response.Close();
+                            return;
+                        }
+
                         var reqInfo = new RequestInfo
                         {
                             Context = context,
@@ -135,7 +145,8 @@ namespace WelleRex
                         // 응답을 기다리는 요청 큐에 저장
                         lock (_stateLock)
                         {
-                            _requestQueue.Enqueue(reqInfo);
+                            if (TransactionViewModel.GetInstance().IsPreveTrading) _busyRequest = reqInfo; // 진행 중 거래의 요청은 큐에 그대로 둔다
+                            else _requestQueue.Enqueue(reqInfo);
                         }
 
                         // --- [Listen 관련 추가 로직] ---
@@ -152,6 +163,7 @@ namespace WelleRex
                             TelegramChecker.Instance.CommType = TelegramCommType.Http;
                         }
                         OnPOSDataReceived?.Invoke(this, requestData);
+                        lock (_stateLock) { _busyRequest = null; }
 
                     }
                 }
@@ -165,7 +177,8 @@ namespace WelleRex
             RequestInfo req = null;
             lock(_stateLock)
             {
-                if (_requestQueue.TryDequeue(out req))
+                if (_busyRequest != null) { req = _busyRequest; _busyRequest = null; }
+                if (req != null || _requestQueue.TryDequeue(out req))
                 {
                     _sendQueue.Enqueue((message, req));
                 }
