@@ -458,7 +458,7 @@ namespace WelleRex
                         byteCnt = field.Length.Value - (byteCnt - sVal.Length);
                         if (field.Type == TelegramFieldType.Number)
                         {
-                            sVal = string.Format("{0, 0:D" + Util.ToString(byteCnt) + "}", Util.ToInteger(sVal));
+                            sVal = string.Format("{0, 0:D" + Util.ToString(byteCnt) + "}", val is long ? (object)(long)val : Util.ToInteger(sVal));   // long: 12자리 전문번호(일자+일련번호)
                         }
                         else if (field.Type == TelegramFieldType.Number2)
                         {
@@ -475,6 +475,7 @@ namespace WelleRex
                     break;
                 case TelegramFieldType.Int:
                     temp = BitConverter.GetBytes(Util.ToInteger(val));
+                    if (BitConverter.IsLittleEndian) { Array.Reverse(temp); }   // SetData 와 같은 빅엔디안
                     if (temp.Length == field.Length.Value) { tBuf = temp; }
                     else { tBuf = new byte[field.Length.Value]; }
                     break;
@@ -662,7 +663,7 @@ namespace WelleRex
                                 {
                                     if (sVal == "") { sVal = "0"; }
                                     if (item.Type == TelegramFieldType.Number)
-                                        dic[key].SetValue(obj, Util.ToInteger(sVal), null);
+                                        dic[key].SetValue(obj, dic[key].PropertyType == typeof(long) ? (object)Util.ToInt64(sVal) : Util.ToInteger(sVal), null);
                                     else
                                         dic[key].SetValue(obj, Util.ToDouble(sVal), null);
                                 }

@@ -73,6 +73,22 @@ namespace WelleRex.Tests
             ck.InitTelegram(ni.Substring(0, 300) + "\u0003\r");
             Assert.Equal(TelegramCheckResponse.NONE, ck.IsTelegram_NI());
             Assert.Equal(TelegramBranch.NONE, ck.SetTelegramDetail());
+
+            TelegramTempChecker tk = TelegramTempChecker.Instance;   // 거래 중 받은 JSONP NI: CQ 가 아니면 그대로 NI 검사로
+            tk.InitTelegram("AP" + ni);
+            Assert.Equal(TelegramCheckResponse.NONE, tk.IsTelegram_JsonP_CQ());
+            Assert.Equal(TelegramCheckResponse.OK, tk.IsTelegram_JsonP_NI());
+        }
+
+        [Fact]
+        public void CiKeepsItsTwelveDigitTelegramNumberToTheVanAndBack()
+        {
+            // 전문일련번호 = 일자(8)+일련번호(4)
+            var ci = Telegram_CI.SetTelegramField_Byte(Telegram.KsEnc.GetBytes("0350\u0002CIDPT0TEST030001202612170001" + "01" + new string(' ', 317) + "\u0003\r"));
+            Assert.Equal("202612170001", Telegram.KsEnc.GetString(ci.GetData()).Substring(21, 12));
+            var res = new Telegram_CI_Res();
+            Assert.True(res.SetData(Telegram.KsEnc.GetBytes("0262\u0002CIDPT0TEST030001202612170001" + "01O" + new string(' ', 228) + "\u0003\r")));
+            Assert.Equal("202612170001", res.ConvertResTelegramCIToJson(res).TELEGRAMNO.ToString());
         }
     }
 }

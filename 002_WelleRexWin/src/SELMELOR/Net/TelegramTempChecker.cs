@@ -611,8 +611,8 @@ namespace WelleRex
             txLen = _arrTelegram.Length;
             byte[] temp = new byte[_arrTelegram.Length - 2];
             Array.Copy(_arrTelegram, 2, temp, 0, temp.Length);
+            if (UtilApp.GetTradeType(temp) != "CQ") { _checkResponse = TelegramCheckResponse.NONE; return _checkResponse; }
             _arrTelegram = temp;
-            if (UtilApp.GetTradeType(_arrTelegram) != "CQ") { _checkResponse = TelegramCheckResponse.NONE; return _checkResponse; }
 
             _checkResponse = TelegramCheckResponse.OK;
             return _checkResponse;

@@ -20,7 +20,7 @@ namespace WelleRex
         private string _merchantID;     //결제처 2Byte
         private string _merchantFiller; //결제처별미리정 50Byte
 
-        private int _telegramNO;        //전문일련번호(일자(8)+일련번호(4))
+        private long _telegramNO;        //전문일련번호(일자(8)+일련번호(4))
         private double _amt;            //거래금액
         private double _serviceAmt;     //봉사료
         private double _vat;            //부가세
@@ -86,7 +86,7 @@ namespace WelleRex
             set { _companyInfo = value; }
         }
 
-        public int TelegramNO
+        public long TelegramNO
         {
             get { return _telegramNO; }
             set { _telegramNO = value; }
@@ -202,7 +202,7 @@ namespace WelleRex
                 17, 4);
 
             //전문일련번호(일자(8)+일련번호(4))
-            _format.TelegramNO = Util.SafeParseInt(_arrTelegram, 21, 12);
+            _format.TelegramNO = Util.ToInt64(Util.BytesToSubString(_arrTelegram, 21, 12));
 
             //거래구분
             _format.TradeType = Util.GetStringPosData(_format.TradeType, _arrTelegram, 33, 2);
@@ -274,7 +274,7 @@ namespace WelleRex
                 _format.CompanyInfo = ele_companyInfo.GetString();
             //전문일련번호(일자(8)+일련번호(4))
             if (root.TryGetProperty("TELEGRAMNO", out JsonElement ele_telegramNo))
-                _format.TelegramNO = int.Parse(ele_telegramNo.GetString());
+                _format.TelegramNO = long.Parse(ele_telegramNo.GetString());
             //거래구분
             if (root.TryGetProperty("TRADETYPE", out JsonElement ele_tradeType))
                 _format.TradeType = ele_tradeType.GetString();

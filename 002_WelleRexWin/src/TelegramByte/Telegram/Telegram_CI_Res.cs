@@ -30,7 +30,7 @@ namespace WelleRex
 
         private string _reserved;       //예약 
         private string _cardType;       
-        private int _telegramNO;      //전문일련번호(일자(8)+일련번호(4))
+        private long _telegramNO;      //전문일련번호(일자(8)+일련번호(4))
 
         protected override TelegramType DefineType() //전문형태
         {
@@ -113,7 +113,7 @@ namespace WelleRex
             set { _companyInfo = value; }
         }
 
-        public int TelegramNO
+        public long TelegramNO
         {
             get { return _telegramNO; }
             set { _telegramNO = value; }

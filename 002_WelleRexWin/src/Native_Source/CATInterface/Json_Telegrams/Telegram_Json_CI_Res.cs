@@ -31,7 +31,7 @@ namespace WelleRex
         private string _remainAmount;
         private string _reserved;
         private string _cardType;
-        private int _telegramNO = 0;
+        private long _telegramNO = 0;
         protected override TelegramType DefineType()
         {
             return TelegramType.Response;
@@ -110,7 +110,7 @@ namespace WelleRex
             get { return _companyInfo; }
             set { _companyInfo = value; }
         }
-        public int TELEGRAMNO
+        public long TELEGRAMNO
         {
             get { return _telegramNO; }
             set { _telegramNO = value; }
