@@ -110,6 +110,10 @@ namespace WelleRex.Tests
                 Field<NorverixTextBox>(appr, "txtIPAddress").Text = "127.0.0.9";
                 Field<NorverixTextBox>(appr, "txtPortAddress").Text = "9964";
                 Call(appr, "btnServerSave_Click", null, EventArgs.Empty);
+                Field<NorverixTextBox>(appr, "txtIPAddress").Text = "127.0.0.999";   // 잘못된 IP: 경고 뒤 부가세 저장에 실려 가지 않는다
+                Field<NorverixTextBox>(appr, "txtPortAddress").Text = "1";
+                Call(appr, "btnServerSave_Click", null, EventArgs.Empty);
+                Call(appr, "btnTaxSave_Click", null, EventArgs.Empty);
                 SelmelorConfig.Instance.DaemonPort = SelmelorConfig.Instance.VanIP = "";
                 AppDefine.LoadAgentBaseConfig();
                 var c = SelmelorConfig.Instance;

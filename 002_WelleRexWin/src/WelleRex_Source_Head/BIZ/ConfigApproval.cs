@@ -108,11 +108,11 @@ namespace WelleRex
         private void btnServerSave_Click(object sender, EventArgs e) //승인서버 설정 저장
         {
             UtilApp.selmelorLog(LogTag.AGENT_MSG, "ConfigApproval : btnServerSave 승인서버 저장 버튼 클릭");
-            SelmelorConfig.Instance.VanIP = txtIPAddress.Text;
-            SelmelorConfig.Instance.VanPort = txtPortAddress.Text;
 
             if (IsValidIPAddress(txtIPAddress.Text) == true)
             {
+                SelmelorConfig.Instance.VanIP = txtIPAddress.Text;
+                SelmelorConfig.Instance.VanPort = txtPortAddress.Text;
 
                 if (SelmelorConfig.Instance.VanIP == AppDefine.OperateIP)
                 {
