@@ -292,6 +292,7 @@ namespace WelleRex
                 {
                     _ret = "38400,n,8,1";
                 }
+            }
 
                 int _index = -1;
 
@@ -316,7 +317,6 @@ namespace WelleRex
                 {
                     return Util.Piece(_ret, ',', _index);
                 }
-            }
             return _ret;
         }
         #endregion
